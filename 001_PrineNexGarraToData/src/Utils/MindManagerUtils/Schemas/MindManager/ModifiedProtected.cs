@@ -1,0 +1,24 @@
+namespace PrineNex.GarraTo.Data.Utils.MindManagerUtils.Schemas.MindManager {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "3.5.20706.1")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.mindjet.com/MindManager/Application/2003")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class ModifiedProtected : Value {
+        
+        private string passwordField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Password {
+            get {
+                return this.passwordField;
+            }
+            set {
+                this.passwordField = value;
+                this.RaisePropertyChanged("Password");
+            }
+        }
+    }
+}
