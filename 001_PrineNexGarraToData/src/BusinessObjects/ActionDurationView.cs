@@ -4,8 +4,6 @@ using System.Runtime.Serialization;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Environment;
-using PrineNex.Common.Util;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -4,19 +4,14 @@ using System.Linq;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Forms;
 using System.Drawing;
-using PrineNex.Common.Observables;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Resources;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Windows.Controls.Grid;
-using PrineNex.Common.Data.BusinessObjects.Comparers;
-using PrineNex.Common.Data.BusinessObjects.Validation;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
-using PrineNex.GarraTo.Data.BusinessObjects.Comparers;
 using PrineNex.GarraTo.Data.Resources;
-using PrineNex.GarraTo.Data.BusinessObjects.Validation;
 using PrineNex.GarraTo.Data.BusinessObjects.Contractors;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

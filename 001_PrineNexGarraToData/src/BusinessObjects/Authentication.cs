@@ -9,12 +9,10 @@ using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Extensions;
 using PrineNex.Common.Security;
-using PrineNex.Common.Text;
 using PrineNex.Common.Threading;
 using PrineNex.Common.Web.Azure;
 using PrineNex.GarraTo.Data.Web.Clients.Azure;
 using PrineNex.GarraTo.Data.Web.Models.Azure;
-using PrineNex.GarraTo.Data.Properties;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

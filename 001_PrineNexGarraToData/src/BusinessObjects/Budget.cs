@@ -10,13 +10,10 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Diagnostics.CodeAnalysis;
-using PrineNex.Common.Data.Database;
 using PrineNex.Common.Windows.Controls.Grid;
 using PrineNex.Common.Windows.Outlook.UI;
-using PrineNex.GarraTo.Data.BusinessObjects.ChangeHistory;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.Common.Utils;
-using PrineNex.GarraTo.Data.BusinessObjects.Utils;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
 using PrineNex.Common.Windows.Controls;
 

@@ -10,7 +10,6 @@ using PrineNex.Common.Data.SQL;
 using PrineNex.Common.Utils;
 using PrineNex.Common.Windows.Controls.Grid;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
-using PrineNex.GarraTo.Data.Properties;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

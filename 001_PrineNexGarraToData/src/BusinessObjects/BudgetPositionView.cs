@@ -7,11 +7,8 @@ using System.Linq.Expressions;
 using System.Runtime.Serialization;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.BusinessObjects.BaseClasses;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Diagnostics;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
-using PrineNex.GarraTo.Data.BusinessObjects.DataLoaders;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects {
     /// <summary>

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.BusinessObjects.Consolidation;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Collections.Generics;
-using PrineNex.Common.Data.BusinessObjects.Properties;
 using PrineNex.Common.Resources;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 

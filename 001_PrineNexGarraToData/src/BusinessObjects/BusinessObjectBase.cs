@@ -10,7 +10,6 @@ using System.Runtime.Serialization;
 using System.Threading;
 
 using PrineNex.Common;
-using PrineNex.Common.AttributeExtensions;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;

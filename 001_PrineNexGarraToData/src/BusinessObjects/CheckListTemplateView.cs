@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.Mapping;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Globalization;
 using PrineNex.Common.Utils;
 using PrineNex.GarraTo.Data.Resources;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Helper;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

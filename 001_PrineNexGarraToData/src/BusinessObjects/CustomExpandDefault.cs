@@ -11,10 +11,7 @@ using System.Runtime.Serialization;
 using PrineNex.Common;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.WebService;
-using PrineNex.GarraTo.Business.Global;
 using PrineNex.Common.Utils;
-using PrineNex.GarraTo.Data.BusinessObjects.ExtensionMethods;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -4,7 +4,6 @@ using System;
 using System.Linq.Expressions;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.Persistence;
 using PrineNex.Common.Windows.Controls.Utils;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.DB;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -23,7 +23,6 @@ using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
 using PrineNex.GarraTo.Data.BusinessObjects.Contractors;
 using PrineNex.GarraTo.Data.Configuration;
-using PrineNex.GarraTo.Data.Extensions;
 using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.GarraTo.Data.Resources;
 using PrineNex.GarraTo.Data.Web.Clients;

@@ -1,5 +1,5 @@
 using PrineNex.Common.Data.SQL;
-using PrineNex.Common.Resources.IQResourceManager;
+using static PrineNex.Common.Resources.IQResourceManager;
 using PrineNex.Common.Telemetry;
 using PrineNex.Common.Threading;
 using PrineNex.GarraTo.Data.BusinessObjects.Contractors;

@@ -7,7 +7,6 @@ using PrineNex.Common;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Localization;
 using PrineNex.Common.Utils;
 using PrineNex.Common.Windows.Controls.Grid;
 using PrineNex.GarraTo.Data.Configuration;

@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Runtime.Serialization;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Forms;
 using PrineNex.Common.Resources;
 using PrineNex.Common.Runtime;
-using PrineNex.GarraTo.Server.Domain.BusinessObjects;
 using ImageConverter = PrineNex.Common.Runtime.ImageConverter;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

@@ -5,7 +5,7 @@ using PrineNex.Common.Data.BusinessObjects.MetaData;
 using System.Security;
 using System.Security.Permissions;
 using System.Runtime.Serialization;
-using PrineNex.Common.Resources.IQResourceManager;
+using static PrineNex.Common.Resources.IQResourceManager;
 using PrineNex.Common.Utils;
 using PrineNex.GarraTo.Data.Utils.Converter;
 using System.Net.Mail;

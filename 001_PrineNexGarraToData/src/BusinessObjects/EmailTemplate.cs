@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.IO;
 using PrineNex.Common.Utils;
 using PrineNex.GarraTo.Data;
 

@@ -9,8 +9,6 @@ using System.Runtime.Serialization;
 
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.BusinessObjects.Referential;
-using PrineNex.Common.Data.BusinessObjects.References;
 using PrineNex.Common.Data;
 
 

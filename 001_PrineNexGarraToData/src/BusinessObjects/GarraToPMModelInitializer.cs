@@ -25,7 +25,6 @@ using PrineNex.Common.Windows.Outlook;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.Configuration;
 using PrineNex.GarraTo.Data.Gantt;
-using PrineNex.GarraTo.Data.Galleries;
 using PrineNex.GarraTo.Data.Resources;
 using PrineNex.GarraTo.Data.Security;
 #endregion

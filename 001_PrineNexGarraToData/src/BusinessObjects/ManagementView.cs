@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.ValueTypes;
 using PrineNex.Common.Data;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

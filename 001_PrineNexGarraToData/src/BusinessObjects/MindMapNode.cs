@@ -18,7 +18,6 @@ using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Resources;
 using PrineNex.Common.Utils;
-using PrineNex.Common.Data.BusinessObjects.Collections;
 using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.Resources;
 using PrineNex.GarraTo.Data.Utils.MindManagerUtils.Schemas.MindManager;

@@ -1,9 +1,6 @@
 using System;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.ValueTypes;
-using PrineNex.GarraTo.Data.BusinessObjects.Tags;
-using PrineNex.GarraTo.Data.Generic;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

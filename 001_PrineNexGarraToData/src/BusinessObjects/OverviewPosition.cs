@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Misc;
 using PrineNex.GarraTo.Data.Resources;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

@@ -16,7 +16,6 @@ using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Gantt;
 using PrineNex.Common.Gantt.Data;
-using PrineNex.Common.Plugin.XmlSerialization;
 using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.GarraTo.Data.Resources;
 using PrineNex.Common.Resources;
@@ -25,9 +24,7 @@ using PrineNex.Common.Utils;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Collections.Comparer;
-using PrineNex.Common.Util;
 using PrineNex.Common;
-using PrineNex.Common.Data.Expressions;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

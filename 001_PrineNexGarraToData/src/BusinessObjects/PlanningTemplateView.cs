@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Utilities;
 using PrineNex.GarraTo.Data.BusinessObjects;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

@@ -9,10 +9,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Runtime.Serialization;
-using PrineNex.Common.Utilities;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.GarraTo.Data.BusinessObjects;
-using PrineNex.GarraTo.Data.BusinessObjects.Utils;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using System.Windows.Forms;
 

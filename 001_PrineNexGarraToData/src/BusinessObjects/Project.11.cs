@@ -10,17 +10,12 @@ using System.Reflection;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Debug;
 using PrineNex.Common.Gantt.Data;
 using PrineNex.Common.Model;
 using PrineNex.Common.Model.MindMap;
 using PrineNex.Common.Windows.Outlook;
 using PrineNex.Common.Windows.Outlook.UI;
-using PrineNex.GarraTo.Client.Common;
-using PrineNex.GarraTo.Data.Actions;
 using PrineNex.GarraTo.Data.Gantt;
-using PrineNex.GarraTo.Data.MindMap;
-using PrineNex.GarraTo.Data.Notes;
 using PrineNex.GarraTo.Data.Security;
 
 using Relation = PrineNex.Common.Model.MindMap.Relation;

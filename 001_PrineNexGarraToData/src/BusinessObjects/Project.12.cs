@@ -8,7 +8,6 @@ using System.Xml;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.DatabaseFacility;
 using PrineNex.Common.Utils;
 using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;

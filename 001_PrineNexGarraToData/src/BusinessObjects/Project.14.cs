@@ -7,27 +7,15 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using PrineNex.Common;
 using PrineNex.Common.Collections.Generics;
-using PrineNex.Common.Communication.GarraToService;
-using PrineNex.Common.Communication.GarraToService.Model;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Extentions;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
 using PrineNex.GarraTo.Data.BusinessObjects.MetaData;
-using PrineNex.GarraTo.Data.BusinessObjects.MetaData.Tools;
 using PrineNex.GarraTo.Data.Gantt;
-using PrineNex.GarraTo.Data.Properties;
-using PrineNex.GarraTo.Data.Remoting;
-using PrineNex.GarraTo.Data.Remoting.DataAccess;
 using PrineNex.GarraTo.Data.ReportSchemas;
 using PrineNex.GarraTo.Data.Reporting;
-using PrineNex.GarraTo.Data.Reporting.ReportProviders;
-using PrineNex.GarraTo.Data.Reporting.ReportProviders.Collections;
-using PrineNex.GarraTo.Data.Reporting.Tools;
-using PrineNex.GarraTo.Data.Reporting.Tools.SimpleFieldSortStrategies;
 using PrineNex.GarraTo.Data.Security;
-using PrineNex.GarraTo.Data.Security.ProjectPermissions;
 using ResourceSchema = PrineNex.GarraTo.Data.ReportSchemas.ResourceSchema;
 
 

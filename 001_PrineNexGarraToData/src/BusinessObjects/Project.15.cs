@@ -8,25 +8,13 @@ using System.Text;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Diagnostics;
-using PrineNex.Common.Environment;
 using PrineNex.Common.Gantt.Data;
-using PrineNex.Common.Mail;
 using PrineNex.Common.Windows.Outlook.UI;
-using PrineNex.GarraTo.Common.Language;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
-using PrineNex.GarraTo.Data.BusinessObjects.Contracts;
-using PrineNex.GarraTo.Data.Exceptions;
 using PrineNex.GarraTo.Data.Gantt;
-using PrineNex.GarraTo.Data.Objects;
-using PrineNex.GarraTo.Data.Objects.Interfaces;
 using PrineNex.GarraTo.Data.Resources;
 using PrineNex.GarraTo.Data.Security;
-using PrineNex.GarraTo.Data.Security.Permissions;
-using PrineNex.GarraTo.Data.Service;
-using PrineNex.GarraTo.Data.Utilities;
-using GarraTo.Common.Gantt;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

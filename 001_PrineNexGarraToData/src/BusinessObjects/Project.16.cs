@@ -1,9 +1,7 @@
 using System;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.BusinessObjects.CachedBusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.DataModelBase;
 using PrineNex.Common.Extensions;
 using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;

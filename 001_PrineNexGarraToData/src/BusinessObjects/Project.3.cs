@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.ComponentObjects;
 using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.BusinessObjects.MetaData;
 using PrineNex.GarraTo.Data.Gantt;

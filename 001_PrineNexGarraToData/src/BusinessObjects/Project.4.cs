@@ -8,21 +8,10 @@ using PrineNex.Common;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.Encoding;
-using PrineNex.Common.Data.SetStatements;
-using PrineNex.Common.Net;
 using PrineNex.Common.Resources;
-using PrineNex.Common.Util;
-using PrineNex.Common.Util.Util.Math;
 using PrineNex.Common.Windows.Outlook.UI;
-using PrineNex.GarraTo.Data.DataAccess;
-using PrineNex.GarraTo.Data.DataProvider;
 using PrineNex.GarraTo.Data.Gantt;
-using PrineNex.GarraTo.Data.Reports.Domain;
 using PrineNex.GarraTo.Data.Security;
-using PrineNex.GarraTo.Data.WebSync.Account;
-using PrineNex.GarraTo.Data.WebSync.Domain;
-using PrineNex.GarraTo.Data.WebSync.Domain.Entities;
 using MemoryStream = System.IO.MemoryStream;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

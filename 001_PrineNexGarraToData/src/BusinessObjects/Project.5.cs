@@ -5,21 +5,15 @@ using System.Threading;
 using System.Xml.Serialization;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.BusinessObjects.Exceptions.Conflicts;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Extensions;
 using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
-using PrineNex.GarraTo.Data.EntityFramework;
 using System.Linq;
 using PrineNex.Common.Data;
-using PrineNex.Common.Data.BusinessObjects.Compare;
-using PrineNex.Common.Data.BusinessObjects.Exceptions;
 using PrineNex.GarraTo.Data.Gantt;
-using PrineNex.GarraTo.Data.Report;
 using PrineNex.GarraTo.Data.Security;
-using PrineNex.GarraTo.Data.ServiceInterface;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -6,7 +6,6 @@ using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.GarraTo.Data.Security;
-using PrineNex.GarraTo.Data.Validation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

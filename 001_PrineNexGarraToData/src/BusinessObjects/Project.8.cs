@@ -13,7 +13,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     using PrineNex.Common.Utils;
     using PrineNex.Common.Windows.Outlook.UI;
     using PrineNex.GarraTo.Data.BusinessObjects.Caching;
-    using PrineNex.GarraTo.Data.Extensions;
     using PrineNex.GarraTo.Data.Gantt;
     using PrineNex.GarraTo.Data.Resources;
     using PrineNex.GarraTo.Data.Security;

@@ -6,17 +6,13 @@ using System.Security.Cryptography;
 using System.Security.Principal;
 using Aspose.Tasks;
 using PrineNex.Common;
-using PrineNex.Common.Business;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Windows;
-using PrineNex.Common.Windows.Outlook.Items;
 using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.Gantt;
-using PrineNex.GarraTo.Data.Mailserver;
 using PrineNex.GarraTo.Data.Security;
-using PrineNex.GarraTo.Language.Properties;
 // ReSharper disable TooManyArguments
 
 

@@ -6,13 +6,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     using System.Runtime.Serialization;
     using System.Threading.Tasks;  // For Task<T>
     using PrineNex.Common.Data.BusinessObjects;
-    using PrineNex.Common.Data.BusinessObjects.BusinessRules;
     using PrineNex.Common.Data.BusinessObjects.MetaData;
     using PrineNex.GarraTo.Data;
-    using PrineNex.GarraTo.Data.BusinessObjects.BusinessRules;
-    using PrineNex.GarraTo.Data.BusinessObjects.BusinessRules.Exceptions;
     using PrineNex.GarraTo.Data.Gantt;
-    using PrineNex.GarraTo.Data.EntityFramework.DbContext;
     using PrineNex.GarraTo.Data.Security;
 
     [DoNotObfuscateType]

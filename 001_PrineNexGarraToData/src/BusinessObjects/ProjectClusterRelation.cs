@@ -8,8 +8,6 @@ using System.Runtime.Serialization;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using System.Drawing;
 using PrineNex.Common.Resources;
-using PrineNex.GarraTo.Data.Properties;
-using PrineNex.GarraTo.Common.Resources;
 using PrineNex.Common.Utils;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using PrineNex.Common.Data.DataAccess.DataLoader;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -3,10 +3,6 @@ using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
-using PrineNex.GarraTo.Data.BusinessObjects.Events;
-using PrineNex.GarraTo.Data.BusinessObjects.Helper;
-using PrineNex.GarraTo.Data.BusinessObjects.Mapping;
-using PrineNex.GarraTo.Data.DBAccess;
 using PrineNex.GarraTo.Data.Security;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

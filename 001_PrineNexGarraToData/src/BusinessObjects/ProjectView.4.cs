@@ -1,9 +1,7 @@
 using System;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.BusinessObjects.Helpers;
 using PrineNex.GarraTo.Data.Security;
-using PrineNex.GarraTo.Data.Helper;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.BusinessObjects.Sql;
 using PrineNex.Common.Exceptions;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.BusinessObjects.MetaData;

@@ -5,10 +5,8 @@ using System.Security.Principal;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Windows.Controls.Grid;
-using PrineNex.GarraTo.Data.Properties;
 using PrineNex.GarraTo.Data.Security;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
-using PrineNex.GarraTo.Helpers.Localization;
 using PrineNex.GarraTo.Data;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

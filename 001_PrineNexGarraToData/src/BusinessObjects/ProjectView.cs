@@ -3,15 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Logging;
-using PrineNex.Common.Util;
 using PrineNex.Common.Windows.Controls.Grid;
-using PrineNex.Common.Wpf.User;
 using PrineNex.GarraTo.Data;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
-using PrineNex.GarraTo.Data.Dal;
 using PrineNex.GarraTo.Data.Security;
-using PrineNex.GarraTo.Data.Service.Security;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

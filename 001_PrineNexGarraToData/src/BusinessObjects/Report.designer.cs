@@ -7,7 +7,6 @@ using System.Data;
 using System.Runtime.Serialization;
 
 using PrineNex.Common.Data;
-using PrineNex.Common.Data.ObjectState;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Resources;

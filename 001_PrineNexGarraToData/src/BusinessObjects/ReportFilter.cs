@@ -4,7 +4,6 @@ using System.Linq;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Strings;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.BusinessObjects.Mapping;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Data.ExtensionMethods;
 using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 using System.Data.OleDb;

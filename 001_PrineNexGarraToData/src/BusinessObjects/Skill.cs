@@ -7,7 +7,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 {
     #region Usings
     using PrineNex.Common.Data.BusinessObjects.MetaData;
-    using PrineNex.Common.Data.BusinessObjects.Notification;
     using System;
     using System.Runtime.Serialization;
     #endregion

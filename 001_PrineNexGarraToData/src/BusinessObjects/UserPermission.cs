@@ -14,11 +14,9 @@ using System.Xml.Serialization;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Exceptions;
-using PrineNex.Common.Licensing;
 using PrineNex.Common.Security;
 using PrineNex.Common.Threading;
 using PrineNex.GarraTo.Data.BusinessObjects;
-using PrineNex.GarraTo.Data.Properties;
 using PrineNex.GarraTo.Data.Resources;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

@@ -7,7 +7,6 @@ using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Security;
 using PrineNex.Common.Exceptions;
 using PrineNex.Common.Utils;
-using PrineNex.GarraTo.Data.Properties;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

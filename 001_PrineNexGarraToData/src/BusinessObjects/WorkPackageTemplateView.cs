@@ -6,7 +6,6 @@ using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.GarraTo.Data.BusinessObjects;
-using PrineNex.GarraTo.Data.ValueTypes;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

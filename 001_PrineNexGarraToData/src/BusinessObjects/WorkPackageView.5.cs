@@ -3,10 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 
 using PrineNex.Common.Collections.Generics;
-using PrineNex.Common.Globalization;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.Cache;
-using PrineNex.Common.Data.MetaData;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.GarraTo.Data.BusinessObjects.Contractors;
 

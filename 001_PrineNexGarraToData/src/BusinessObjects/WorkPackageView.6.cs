@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PrineNex.Common.Collections.BindingList;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Integration.Settings;
 using PrineNex.Common.Resources;
 using PrineNex.Common.Security;
 using PrineNex.Common.Utils;
@@ -13,8 +11,6 @@ using PrineNex.GarraTo.Data.BusinessObjects.Attributes;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.BusinessObjects.Contractors;
 using PrineNex.GarraTo.Data.Resources;
-using PrineNex.GarraTo.Data.Sql.Common;
-using PrineNex.GarraTo.Data.Sql.Reader.DataInfo;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

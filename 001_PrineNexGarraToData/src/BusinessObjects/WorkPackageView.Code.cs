@@ -1,6 +1,5 @@
 using System;
 using System.Data.Common;
-using PrineNex.GarraTo.Data.MetaData;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;

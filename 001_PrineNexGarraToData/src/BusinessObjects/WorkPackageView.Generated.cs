@@ -4,10 +4,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     using PrineNex.Common.Data;
     using PrineNex.Common.Data.BusinessObjects;
     using PrineNex.Common.Data.BusinessObjects.MetaData;
-    using PrineNex.Common.Data.Query;
-    using PrineNex.Common.Expressions;
     using PrineNex.GarraTo.Data.BusinessObjects;
-    using PrineNex.GarraTo.Data.Providers;
     using PrineNex.GarraTo.Data.Utils;
 
     #region WorkPackageView

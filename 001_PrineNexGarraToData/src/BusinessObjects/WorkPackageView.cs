@@ -8,8 +8,6 @@ using PrineNex.Common.Extensions;
 using PrineNex.Common.Windows.Controls.Grid;
 using PrineNex.GarraTo.Data.BusinessObjects.Contractors;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
-using PrineNex.GarraTo.Data.BusinessObjects.Common;
-using PrineNex.Common.Windows.Controls.Grid.Interfaces;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -11,10 +11,7 @@
 using System;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using GarraTo.Data;
-using PrineNex.Common.Data.BTransactions;
 using PrineNex.Common.Data;
-using PrineNex.Common.Data.BusinessObjects.Base;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Configuration;
 using System.Data.Common;
 using System.IO;
 using System.Web;
-using PrineNex.Common.AppResourceProvider.Managers;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Data.SQL;
 using PrineNex.Common.Resources;

@@ -7,7 +7,6 @@ using System.Data.Entity.Migrations.Sql;
 using System.Reflection;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.SQL;
-using PrineNex.Common.IWAProvider.Managers;
 using PrineNex.Common.WebSqlClient;
 using PrineNex.Common.Web.Azure;
 using System.Configuration;

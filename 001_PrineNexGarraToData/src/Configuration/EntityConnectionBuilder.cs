@@ -1,9 +1,7 @@
 using System;
 using System.Data.Entity.Core.EntityClient;
-using PrineNex.Common.AppResourceProvider.Managers;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Data.SQL;
-using PrineNex.Common.IWA_Data;
 using PrineNex.Common.Resources;
 
 namespace PrineNex.GarraTo.Data.Configuration

@@ -1,5 +1,5 @@
 using PrineNex.GarraTo.Data.BusinessObjects;
-using PrineNex.GarraTo.Data.BusinessObjects.ClientLicense;
+using static PrineNex.GarraTo.Data.BusinessObjects.ClientLicense;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.Configuration;
 

@@ -6,18 +6,14 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using combit.ListLabel21;
-using combit.ListLabel21.DataProviders;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using System.Linq;
 using DevExpress.XtraRichEdit;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Services;
-using PrineNex.Common.UIAbstraction.UIComponents.Contracts.Printing;
 using PrineNex.Common.Windows.Controls.Utils;
 using System.Collections;
 using System.Text;
-using PrineNex.Common.Windows.ResultDialog;
 
 namespace PrineNex.GarraTo.Data.Reporting
 {

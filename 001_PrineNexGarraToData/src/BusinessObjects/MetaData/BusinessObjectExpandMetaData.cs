@@ -9,7 +9,6 @@ using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Windows.SmartToolTips;
 using PrineNex.GarraTo.Data.BusinessObjects.Attributes;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PlanningReservation = PrineNex.GarraTo.Data.BusinessObjects.PlanningReservation;

@@ -1,5 +1,4 @@
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Log;
 using PrineNex.Common.Utils;
 using RazorEngine.Templating;
 using System;

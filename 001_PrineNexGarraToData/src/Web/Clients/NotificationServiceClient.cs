@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Net;
 using PrineNex.Common.Data;
 using PrineNex.Common.Gantt.Data;
-using PrineNex.Common.SharePoint.Service;
 using PrineNex.Common.Utils;
 using PrineNex.Common.Web;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.Configuration;
-using PrineNex.GarraTo.Data.Navigation;
-using PrineNex.GarraTo.Data.Outlook;
 using PrineNex.GarraTo.Data.Web;
 using PrineNex.GarraTo.Data.Web.Models;
-using PrineNex.GarraTo.Entities;
 using EmailMessage = PrineNex.GarraTo.Data.BusinessObjects.EmailMessage;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using PrineNex.GarraTo.Data.Exceptions;
 
 namespace PrineNex.GarraTo.Data.Web.Models
 {

@@ -16,14 +16,10 @@ using DevExpress.Data.Linq.Helpers;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.BusinessObjects.BusinessRules.Rules;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Data.SQL;
-using PrineNex.Common.Enumeration;
 using PrineNex.Common.Telemetry;
 using PrineNex.Common.Utils;
-using PrineNex.GarraTo.Data.BusinessObjects.BusinessRules.Contact;
-using PrineNex.GarraTo.Data.BusinessObjects.BusinessRules.Migration;
 using PrineNex.GarraTo.Data.Utils;
 using DbType = PrineNex.Common.Data.SQL.DBMSType;
 

@@ -10,7 +10,7 @@ using PrineNex.Common.Data.SQL;
 using PrineNex.Common.Security;
 using PrineNex.Common.Telemetry;
 using PrineNex.Common.Utils;
-using PrineNex.Common.Resources.IQResourceManager;
+using static PrineNex.Common.Resources.IQResourceManager;
 using PrineNex.GarraTo.Data.Configuration;
 using PrineNex.GarraTo.Data.Security;
 using PrineNex.GarraTo.Data.BusinessObjects;
