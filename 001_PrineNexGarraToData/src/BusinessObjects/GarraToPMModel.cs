@@ -576,12 +576,12 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         {
                             bo.SetCreatedInformation();
                             bo.SetChangeInformation();
-                            WorkflowHandler.BeginFireWorkflowEvents(bo, WorkflowEvent.NewElement);
+                            WorkflowHanlder.BeginFireWorkflowEvents(bo, WorkflowEvent.NewElement);
                         }
                         else if (entry.State == EntityState.Modified)
                         {
                             bo.SetChangeInformation();
-                            WorkflowHandler.BeginFireWorkflowEvents(bo, WorkflowEvent.ChangeElement);
+                            WorkflowHanlder.BeginFireWorkflowEvents(bo, WorkflowEvent.ChangeElement);
                             // Saving a modified object releases its own lock. LockedBySid is then
                             // forced into the UPDATE, because the change flag alone would not
                             // include it when the column value was set outside tracking.
@@ -593,7 +593,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         else if (entry.State == EntityState.Deleted)
                         {
                             bo.SetChangeInformation();
-                            WorkflowHandler.BeginFireWorkflowEvents(bo, WorkflowEvent.DeleteElement);
+                            WorkflowHanlder.BeginFireWorkflowEvents(bo, WorkflowEvent.DeleteElement);
                         }
                         // The event stream is skipped in setup mode. The audit fields, workflow
                         // events and OnSaving still run.

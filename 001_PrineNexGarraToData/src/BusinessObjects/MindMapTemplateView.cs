@@ -63,7 +63,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         /// <summary>Erzeugt ein <see cref="BusinessObjectDataLoader{BO}"/> Objekt für den Typ <see cref="MindMapTemplateView"/></summary>
         public static BusinessObjectDataLoader<PrineNex.GarraTo.Data.BusinessObjects.MindMapTemplateView> GetLoader()
         {
-            return new PrineNex.GarraTo.Data.Model.GarraToPMModel().GetLoader<MindMapTemplateView>();
+            return new PrineNex.GarraTo.Data.BusinessObjects.GarraToPMModel().GetLoader<MindMapTemplateView>();
         }
 
         #region - Eigenschaften -

@@ -89,7 +89,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         /// <summary>Erzeugt ein <see cref="BusinessObjectDataLoader{BO}"/> Objekt für den Typ <see cref="NavigationView"/></summary>
         public static BusinessObjectDataLoader<PrineNex.GarraTo.Data.BusinessObjects.NavigationView> GetLoader()
         {
-            return new PrineNex.GarraTo.Data.Model.GarraToPMModel().GetLoader<NavigationView>();
+            return new PrineNex.GarraTo.Data.BusinessObjects.GarraToPMModel().GetLoader<NavigationView>();
         }
 
         #region - Eigenschaften -

@@ -17,7 +17,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         FROM $PlanningReservation$
         INNER JOIN $Planning$ ON $Planning$.$PlanningId$ = $PlanningReservation$.$PlanningId$
         GROUP BY $Planning$.$PlanningId$")]
-	public class PlanningReservationCountView : PrineNex.Common.Data.BusinessObjects.BusinessObjectBase
+	public class PlanningReservationCountView : PrineNex.GarraTo.Data.BusinessObjects.BusinessObjectBase
 	{
 		#region Property Metadata
 		/// <summary>Internal name of the PlanningId persistence property.</summary>

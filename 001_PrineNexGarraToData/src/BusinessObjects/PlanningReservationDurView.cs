@@ -23,7 +23,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 INNER JOIN $PlanningReservation$ ON $Project$.$ProjectId$ = $PlanningReservation$.$ProjectId$ LEFT OUTER JOIN
                 $Planning$ ON $PlanningReservation$.$PlanningId$ = $Planning$.$PlanningId$")]
 
-	public class PlanningReservationDurView : PrineNex.Common.Data.BusinessObjects.BusinessObjectBase
+	public class PlanningReservationDurView : PrineNex.GarraTo.Data.BusinessObjects.BusinessObjectBase
 	{
 		#region Property Metadata
 		/// <summary>Internal name of the IsRecycled persistence property.</summary>

@@ -31,7 +31,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     [IndexInfo1("ClosedDateTime")]
     [Serializable]
     [DoNotObfuscateType]
-    public partial class Project : PrineNex.Common.Data.BusinessObjects.BusinessObjectBase, IDisposable, PrineNex.Common.Windows.Outlook.UI.IRangeBusinessObject, PrineNex.Common.Data.BusinessObjects.IStoredProcedure, PrineNex.GarraTo.Data.Security.IPermissionObject, PrineNex.GarraTo.Data.Gantt.IGanttModelBusinessObject
+    public partial class Project : PrineNex.GarraTo.Data.BusinessObjects.BusinessObjectBase, IDisposable, PrineNex.Common.Windows.Outlook.UI.IRangeBusinessObject, PrineNex.Common.Data.BusinessObjects.IStoredProcedure, PrineNex.GarraTo.Data.Security.IPermissionObject, PrineNex.GarraTo.Data.Gantt.IGanttModelBusinessObject
     {
         /// <summary>
         /// Deletes the removed mind map together with its nodes and renumbers the remaining maps so

@@ -24,7 +24,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     {
         #region Members
 
-        private BusinessObjectList<BudgetPosition> _actionBudgetPositions;
 
         /// <summary>
         /// Gets a list of all actions as a budget position.

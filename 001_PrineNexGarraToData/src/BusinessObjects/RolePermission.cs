@@ -948,21 +948,21 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 var name = string.Empty;
                 // RoleType is stored as a plain int and cast to the RoleType enum here; any int
                 // can be stored, so the default branch covers values the enum does not name.
-                switch ((RoleType)RoleType)
+                switch ((RoleTypes)RoleType)
                 {
-                    case Data.RoleType.Projectmanager:
+                    case RoleTypes.Projectmanager:
                         name = "Projectmanager";
                         break;
-                    case Data.RoleType.Employee:
+                    case RoleTypes.Employee:
                         name = "Employee";
                         break;
-                    case Data.RoleType.Partner:
+                    case RoleTypes.Partner:
                         name = "Partner";
                         break;
-                    case Data.RoleType.Customer:
+                    case RoleTypes.Customer:
                         name = "Customer";
                         break;
-                    case Data.RoleType.Additional:
+                    case RoleTypes.Additional:
                         name = "Additional";
                         break;
                     default:
