@@ -510,7 +510,7 @@ namespace GarraTo.Setup.Client.BootstrapperExtension.UI
 
 		private void OnError(object sender, ErrorEventArgs e)
 		{
-			_errorMessage = _metaData.FindPackageName(e.PackageId) + ": " + e.ErrorMessage + string.Format(" (0x{0:X8})", e.ErrorCode);
+			_errorMessage = _metaData.FindPackageName(e.PackageId) + ": " + e.ErrorMessage + " (" + e.ErrorCode + ")";
 			_application.Engine.Log(LogLevel.Error, "InstallDialog: " + _errorMessage);
 		}
 
