@@ -37,6 +37,7 @@ namespace BurnHost
 		private readonly Dictionary<string, string> _variables = new Dictionary<string, string>(StringComparer.Ordinal);
 		private readonly List<Package> _packages = new List<Package>();
 		private readonly StreamWriter _log;
+		private readonly List<string> _lines = new List<string>();
 		private IBootstrapperApplication _application;
 		private bool _bundleInstalled;
 		private LaunchAction _plannedAction;
@@ -74,6 +75,12 @@ namespace BurnHost
 		public IDictionary<string, string> Variables
 		{
 			get { lock (_lock) return new Dictionary<string, string>(_variables); }
+		}
+
+		/// <summary>Log lines written so far.</summary>
+		public IList<string> LogLines
+		{
+			get { lock (_lock) return _lines.ToList(); }
 		}
 
 		/// <summary>
@@ -114,6 +121,7 @@ namespace BurnHost
 				Console.Out.WriteLine(text);
 				Console.Out.Flush();
 				_log?.WriteLine(text);
+				_lines.Add(line);
 			}
 		}
 

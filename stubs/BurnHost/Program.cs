@@ -24,6 +24,17 @@ namespace BurnHost
 		[STAThread]
 		public static int Main(string[] args)
 		{
+			string commandLine;
+			var engine = new BurnEngine(Parse(args, out commandLine));
+			return engine.Run(commandLine);
+		}
+
+		/// <summary>
+		/// Splits the command line into this host's settings and the command line the application
+		/// gets.
+		/// </summary>
+		public static HostSettings Parse(string[] args, out string commandLine)
+		{
 			var settings = new HostSettings();
 			var applicationArgs = new List<string>();
 
@@ -69,8 +80,8 @@ namespace BurnHost
 				}
 			}
 
-			var engine = new BurnEngine(settings);
-			return engine.Run(string.Join(" ", applicationArgs.Select(Quote)));
+			commandLine = string.Join(" ", applicationArgs.Select(Quote));
+			return settings;
 		}
 
 		private static string Quote(string arg)

@@ -331,12 +331,14 @@ int RegEnumValueW(uintptr_t hkey, uint32_t index, wchar16 *valueName, int *nameL
 			size_t n = to_utf16(name, wname, 4096);
 			size_t valueLen = close ? (size_t)(close - tagEnd - 1) : 0;
 			char *value = malloc(valueLen + 1);
-			wchar16 *wvalue = malloc((valueLen + 1) * sizeof(wchar16));
+			/* UTF-16 never needs more units than UTF-8 has bytes; the room for a surrogate
+			 * pair and the null is added. */
+			wchar16 *wvalue = malloc((valueLen + 3) * sizeof(wchar16));
 			size_t m;
 			memcpy(value, tagEnd + 1, valueLen);
 			value[valueLen] = 0;
 			xml_decode(value);
-			m = to_utf16(value, wvalue, valueLen + 1);
+			m = to_utf16(value, wvalue, valueLen + 3);
 			if ((size_t)*nameLength <= n || (data && (size_t)*dataLength < (m + 1) * sizeof(wchar16))) {
 				*dataLength = (int)((m + 1) * sizeof(wchar16));
 				rc = ERROR_MORE_DATA;
