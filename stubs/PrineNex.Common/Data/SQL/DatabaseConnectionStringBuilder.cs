@@ -1,0 +1,91 @@
+// Stands in for the maker's framework PrineNex.Common (not available): builds and inspects a database connection string.
+using System;
+using System.Data.Common;
+
+namespace PrineNex.Common.Data.SQL
+{
+    public partial class DatabaseConnectionStringBuilder
+    {
+        private readonly DbConnectionStringBuilder _builder = new DbConnectionStringBuilder();
+        private readonly bool _isAzure;
+
+        /// <summary>
+        /// Takes a stored connection string. When it is not yet decrypted, it is decrypted first.
+        /// </summary>
+        public DatabaseConnectionStringBuilder(string connectionString, DBMSType dbType, bool decrypted)
+        {
+            if (!decrypted && !string.IsNullOrEmpty(connectionString))
+                DecryptConnectionString(ref connectionString);
+
+            DbType = dbType;
+            _builder.ConnectionString = connectionString ?? string.Empty;
+            _isAzure = dbType == DBMSType.Azure;
+        }
+
+        /// <summary>
+        /// Builds a connection string from its parts (server, database, credentials).
+        /// </summary>
+        public DatabaseConnectionStringBuilder(string dataSource, string initialCatalog, bool integratedSecurity, string userId, string password, string schema, DBMSType dbType, bool isAzure)
+        {
+            DbType = dbType;
+            _isAzure = isAzure;
+
+            _builder["Data Source"] = dataSource;
+            if (!string.IsNullOrEmpty(initialCatalog))
+                _builder[dbType == DBMSType.MYSQL ? "Database" : "Initial Catalog"] = initialCatalog;
+            if (integratedSecurity)
+                _builder["Integrated Security"] = "True";
+            if (!string.IsNullOrEmpty(userId))
+                _builder["User ID"] = userId;
+            if (!string.IsNullOrEmpty(password))
+                _builder["Password"] = password;
+            if (!string.IsNullOrEmpty(schema))
+                _builder["Schema"] = schema;
+        }
+
+        /// <summary>
+        /// Turns a stored (encrypted) connection string into plain text. Implemented beside the
+        /// framework's security code; without it the string is taken as it is.
+        /// </summary>
+        partial void DecryptConnectionString(ref string connectionString);
+
+        public string ConnectionString
+        {
+            get { return _builder.ConnectionString; }
+        }
+
+        public DBMSType DbType { get; private set; }
+
+        public string DataSource
+        {
+            get
+            {
+                foreach (var key in new[] { "Data Source", "Server", "Host", "Address", "Addr", "Network Address" })
+                {
+                    object value;
+                    if (_builder.TryGetValue(key, out value) && value != null)
+                        return value.ToString();
+                }
+                return string.Empty;
+            }
+        }
+
+        /// <summary>True for Azure SQL: by type, by the caller's word or by the server's domain.</summary>
+        public bool IsAzure
+        {
+            get
+            {
+                return _isAzure || DataSource.IndexOf(".database.windows.net", StringComparison.OrdinalIgnoreCase) >= 0;
+            }
+        }
+
+        /// <summary>True for a SQL Server LocalDB instance ("(localdb)\...").</summary>
+        public bool IsLocalDb
+        {
+            get
+            {
+                return DbType == DBMSType.MSSQL && DataSource.TrimStart().StartsWith("(localdb)", StringComparison.OrdinalIgnoreCase);
+            }
+        }
+    }
+}

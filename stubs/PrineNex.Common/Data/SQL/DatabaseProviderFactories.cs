@@ -1,0 +1,75 @@
+// Stands in for the maker's framework PrineNex.Common (not available): registers and finds ADO.NET provider factories.
+using System;
+using System.Configuration;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+
+namespace PrineNex.Common.Data.SQL
+{
+    public static class DatabaseProviderFactories
+    {
+        private static readonly object _lock = new object();
+
+        // Invariant name, display name, factory type. Types whose assembly is not present are skipped.
+        private static readonly string[][] _knownProviders =
+        {
+            new[] { DatabaseProviderNames.MYSQL, "MySQL / MariaDB provider", "Devart.Data.MySql.MySqlProviderFactory, Devart.Data.MySql" },
+            new[] { DatabaseProviderNames.ORACLE, "Oracle provider", "Devart.Data.Oracle.OracleProviderFactory, Devart.Data.Oracle" },
+            new[] { DatabaseProviderNames.MSSQLCE, "SQL Server Compact provider", "System.Data.SqlServerCe.SqlCeProviderFactory, System.Data.SqlServerCe" },
+        };
+
+        /// <summary>
+        /// Adds the known providers whose assemblies can be loaded to the process' DbProviderFactories
+        /// table, so that DbProviderFactories.GetFactory finds them by invariant name.
+        /// </summary>
+        public static void RegisterDBProviders()
+        {
+            lock (_lock)
+            {
+                var table = GetFactoryTable();
+                if (table == null)
+                    return;
+
+                foreach (var provider in _knownProviders)
+                {
+                    if (table.Rows.Cast<DataRow>().Any(r => string.Equals(r["InvariantName"] as string, provider[0], StringComparison.OrdinalIgnoreCase)))
+                        continue;
+
+                    var type = Type.GetType(provider[2], false);
+                    if (type == null)
+                        continue;
+
+                    table.Rows.Add(provider[1], provider[1], provider[0], type.AssemblyQualifiedName);
+                }
+            }
+        }
+
+        public static DbProviderFactory GetFactory(string providerName)
+        {
+            try
+            {
+                return DbProviderFactories.GetFactory(providerName);
+            }
+            catch (ArgumentException)
+            {
+                RegisterDBProviders();
+                return DbProviderFactories.GetFactory(providerName);
+            }
+        }
+
+        public static DbProviderFactory GetFactory(DBMSType dbType)
+        {
+            return GetFactory(DatabaseProviderNames.GetProviderName(dbType));
+        }
+
+        private static DataTable GetFactoryTable()
+        {
+            var section = ConfigurationManager.GetSection("system.data") as DataSet;
+            if (section == null || section.Tables.Count == 0)
+                return DbProviderFactories.GetFactoryClasses();
+
+            return section.Tables[0];
+        }
+    }
+}
