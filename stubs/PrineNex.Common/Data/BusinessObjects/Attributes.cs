@@ -1,0 +1,160 @@
+// Stands in for the maker's framework PrineNex.Common (not available): attributes that describe business object members.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace PrineNex.Common.Data.BusinessObjects
+{
+    /// <summary>The resource key of a member's display name.</summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Method)]
+    public class PromptNameAttribute : Attribute
+    {
+        public PromptNameAttribute(string promptName, string referencePropertyName = null, bool isVisibleOnList = true, bool isVisibleOnForm = true)
+        {
+            PromptName = promptName;
+            ReferencePropertyName = referencePropertyName;
+            IsVisibleOnList = isVisibleOnList;
+            IsVisibleOnForm = isVisibleOnForm;
+            ResourceAccess = true;
+        }
+
+        public string PromptName { get; private set; }
+        public string ReferencePropertyName { get; private set; }
+        public bool IsVisibleOnList { get; private set; }
+        public bool IsVisibleOnForm { get; private set; }
+        /// <summary>False: the prompt name is shown as it is, not looked up in the resources.</summary>
+        public bool ResourceAccess { get; set; }
+        public string PromptVisibilityPropertyName { get; set; }
+    }
+
+    /// <summary>The backing field of a property.</summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class FieldNameAttribute : Attribute
+    {
+        public FieldNameAttribute(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+    }
+
+    /// <summary>The property a backing field belongs to.</summary>
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+    public class PropertyNameAttribute : Attribute
+    {
+        public PropertyNameAttribute()
+        {
+        }
+
+        public PropertyNameAttribute(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+    }
+
+    /// <summary>
+    /// The sections a member is shown in. On a class it names members (by prompt or property name)
+    /// for the section.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = true)]
+    public class MemberVisibilityAttribute : Attribute
+    {
+        public MemberVisibilityAttribute()
+        {
+            PromptNames = new string[0];
+        }
+
+        public MemberVisibilityAttribute(Section section, params string[] promptNames)
+        {
+            VisibilitySection = section;
+            PromptNames = promptNames ?? new string[0];
+        }
+
+        public MemberVisibilityAttribute(params string[] promptNames)
+        {
+            PromptNames = promptNames ?? new string[0];
+        }
+
+        public Section VisibilitySection { get; set; }
+        public Section Min { get; set; }
+        public string[] PromptNames { get; private set; }
+
+        public bool Covers(Section section)
+        {
+            if (VisibilitySection == section || Min == section && section != Section.None)
+                return true;
+            if (VisibilitySection == Section.All)
+                return section != Section.Hidden;
+
+            const long combinable = (long)Section.Member | (long)Section.Gantt | (long)Section.Web;
+            return ((long)VisibilitySection & (long)section & combinable) != 0;
+        }
+
+        /// <summary>
+        /// Visible: marked for the section (on the member or by name on its class); Hidden: marked
+        /// hidden; Explicitly: marked for other sections only; Both: not marked at all.
+        /// </summary>
+        public static Visiblity IsVisibleMember(MemberInfo member, Section section)
+        {
+            if (member == null)
+                throw new ArgumentNullException("member");
+
+            var own = (MemberVisibilityAttribute[])GetCustomAttributes(member, typeof(MemberVisibilityAttribute), true);
+            var byName = member.DeclaringType == null
+                ? new MemberVisibilityAttribute[0]
+                : ((MemberVisibilityAttribute[])GetCustomAttributes(member.DeclaringType, typeof(MemberVisibilityAttribute), true))
+                    .Where(a => a.PromptNames.Contains(member.Name)).ToArray();
+
+            var all = own.Concat(byName).ToList();
+            if (all.Count == 0)
+                return Visiblity.Both;
+            if (all.Any(a => a.Covers(section)))
+                return Visiblity.Visible;
+            if (all.Any(a => a.VisibilitySection == Section.Hidden || a.VisibilitySection == Section.NeverSerialize))
+                return Visiblity.Hidden;
+            return Visiblity.Explicitly;
+        }
+    }
+
+    /// <summary>Keeps a member's name through obfuscation (used by reflection).</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public class DoNotObfuscateAttribute : Attribute
+    {
+    }
+
+    /// <summary>Keeps a type's name and members through obfuscation.</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Interface | AttributeTargets.Enum)]
+    public class DoNotObfuscateTypeAttribute : Attribute
+    {
+    }
+
+    /// <summary>The table holding the custom fields of a type and the type whose fields they are.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class ExpandTableNameAttribute : Attribute
+    {
+        public ExpandTableNameAttribute(string tableName, Type expandTableType)
+        {
+            TableName = tableName;
+            ExpandTableType = expandTableType;
+        }
+
+        public string TableName { get; private set; }
+        public Type ExpandTableType { get; private set; }
+    }
+
+    /// <summary>Marks a business object type that has no table of its own.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class ExcludeTableNameAttribute : Attribute
+    {
+        public ExcludeTableNameAttribute(bool exclude)
+        {
+            Exclude = exclude;
+        }
+
+        public bool Exclude { get; private set; }
+    }
+}

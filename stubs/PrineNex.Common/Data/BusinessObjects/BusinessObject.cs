@@ -1,0 +1,431 @@
+// Stands in for the maker's framework PrineNex.Common (not available): the base of every business object (state, data model, parent, change events, copy, locks).
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using PrineNex.Common.Collections.Generics;
+using PrineNex.Common.Data.BusinessObjects.MetaData;
+
+namespace PrineNex.Common.Data.BusinessObjects
+{
+    [Serializable]
+    public abstract class BusinessObject : IBusinessObject, IDisposable, ISerializable
+    {
+        [NonSerialized]
+        protected WeakReference _dataModel;
+        [NonSerialized]
+        protected BusinessObject _parent;
+        [NonSerialized]
+        protected bool _isMerged;
+
+        private BusinessObjectState _objectState = BusinessObjectState.Added;
+        private BusinessObjectState _previousObjectState = BusinessObjectState.Added;
+        private Guid? _originalPrimaryKeyValue;
+
+        [field: NonSerialized]
+        public event EventHandler<BusinessObjectPropertyValueChangingEventArgs> PropertyValueChanging;
+        [field: NonSerialized]
+        public event EventHandler<BusinessObjectPropertyValueChangedEventArgs> PropertyValueChanged;
+        [field: NonSerialized]
+        public event EventHandler<BusinessObjectStateChangedEventArgs> StateChanged;
+        [field: NonSerialized]
+        public event EventHandler<BusinessObjectNavigationPropertyBeforeAcessEventArgs> NavigationPropertyBeforeAccess;
+
+        /// <summary>While set (setup and migration), objects are neither locked nor unlocked.</summary>
+        public static bool IsSetupMode { get; set; }
+
+        protected BusinessObject()
+        {
+            Init();
+        }
+
+        /// <summary>Restores the fields written by GetObjectData.</summary>
+        protected BusinessObject(SerializationInfo info, StreamingContext context)
+        {
+            foreach (var field in GetSerializableFields(GetType()))
+            {
+                try
+                {
+                    field.SetValue(this, info.GetValue(FieldKey(field), field.FieldType));
+                }
+                catch (SerializationException)
+                {
+                    // a field the stream does not hold keeps its default
+                }
+            }
+            Init();
+        }
+
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            foreach (var field in GetSerializableFields(GetType()))
+                info.AddValue(FieldKey(field), field.GetValue(this), field.FieldType);
+        }
+
+        protected virtual void Init()
+        {
+        }
+
+        #region State
+
+        public virtual BusinessObjectState ObjectState
+        {
+            get { return _objectState; }
+            set
+            {
+                if (_objectState == value)
+                    return;
+
+                _previousObjectState = _objectState;
+                _objectState = value;
+                OnStateChanged(new BusinessObjectStateChangedEventArgs(_previousObjectState, value));
+            }
+        }
+
+        public BusinessObjectState PreviousObjectState { get { return _previousObjectState; } }
+
+        /// <summary>Sets the state without raising StateChanged (attaching, loading).</summary>
+        protected void SetObjectState(BusinessObjectState state)
+        {
+            if (_objectState != state)
+                _previousObjectState = _objectState;
+            _objectState = state;
+        }
+
+        public bool IsCreated { get { return ObjectState == BusinessObjectState.Added; } }
+        public bool IsDeleted { get { return ObjectState == BusinessObjectState.Deleted; } }
+        public bool IsModified { get { return ObjectState == BusinessObjectState.Modified || ObjectState == BusinessObjectState.Recycled; } }
+        public bool IsUnchanged { get { return ObjectState == BusinessObjectState.Unchanged; } }
+        public bool IsMerged { get { return _isMerged; } }
+        public bool IsRefreshing { get; set; }
+        public bool IsSearchResult { get; set; }
+
+        /// <summary>Objects that have no table of their own are never tracked by the model.</summary>
+        public virtual bool Unmapped { get { return MetaData.IsExcluded; } }
+
+        public bool IsView { get { return MetaData.IsView; } }
+
+        protected virtual void OnStateChanged(BusinessObjectStateChangedEventArgs e)
+        {
+            var handler = StateChanged;
+            if (handler != null)
+                handler(this, e);
+        }
+
+        #endregion
+
+        #region Data model and parent
+
+        public virtual IDataModel DataModel
+        {
+            get { return _dataModel == null ? null : _dataModel.Target as IDataModel; }
+        }
+
+        public virtual void SetDataModel(IDataModel dataModel)
+        {
+            _dataModel = dataModel == null ? null : new WeakReference(dataModel);
+        }
+
+        /// <summary>Takes the object into a model with the given state (no StateChanged is raised).</summary>
+        public virtual void Attach(IDataModel model, BusinessObjectState objectState)
+        {
+            SetObjectState(objectState);
+            SetDataModel(model);
+            if (!_originalPrimaryKeyValue.HasValue && !IsCreated)
+                _originalPrimaryKeyValue = PrimaryKeyValue;
+        }
+
+        /// <summary>Adds the object to the model's entity set of its own runtime type.</summary>
+        public void AttachByType(IDataModel model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("model");
+            model.Add(this);
+        }
+
+        public virtual BusinessObject Parent { get { return _parent; } }
+
+        public virtual void SetParentBusinessObject(BusinessObject parent)
+        {
+            _parent = parent;
+            if (parent != null && DataModel == null && parent.DataModel != null)
+                SetDataModel(parent.DataModel);
+        }
+
+        /// <summary>The topmost business object above this one.</summary>
+        public virtual BusinessObject FindRootParent()
+        {
+            var current = this;
+            while (current.Parent != null && !ReferenceEquals(current.Parent, this))
+                current = current.Parent;
+            return current;
+        }
+
+        #endregion
+
+        #region Meta data and key
+
+        public BusinessObjectMetaData MetaData
+        {
+            get { return new BusinessObjectMetaData(GetType()); }
+        }
+
+        public virtual Guid PrimaryKeyValue
+        {
+            get
+            {
+                var key = MetaData.PrimaryKeyMetaData;
+                if (key == null)
+                    return Guid.Empty;
+                var value = key.Field != null ? key.Field.GetValue(this) : key.Property.GetValue(this, null);
+                return value is Guid ? (Guid)value : Guid.Empty;
+            }
+        }
+
+        public Guid OriginalPrimaryKeyValue
+        {
+            get { return _originalPrimaryKeyValue ?? PrimaryKeyValue; }
+        }
+
+        public virtual void SetPrimaryKeyValue(Guid value)
+        {
+            var key = MetaData.PrimaryKeyMetaData;
+            if (key == null)
+                throw new InvalidOperationException(GetType().Name + " has no primary key column.");
+
+            if (!_originalPrimaryKeyValue.HasValue && !IsCreated)
+                _originalPrimaryKeyValue = PrimaryKeyValue;
+
+            if (key.Field != null)
+                key.Field.SetValue(this, value);
+            else
+                key.Property.SetValue(this, value, null);
+        }
+
+        #endregion
+
+        #region Change events
+
+        /// <summary>Raises PropertyValueChanging; a handler may cancel the change.</summary>
+        public virtual void OnPropertyValueChanging(BusinessObjectPropertyValueChangingEventArgs args)
+        {
+            var handler = PropertyValueChanging;
+            if (handler != null)
+                handler(this, args);
+        }
+
+        /// <summary>A stored object becomes Modified on its first change; then PropertyValueChanged is raised.</summary>
+        public virtual void OnPropertyValueChanged(BusinessObjectPropertyValueChangedEventArgs args)
+        {
+            if (ObjectState == BusinessObjectState.Unchanged)
+                ObjectState = BusinessObjectState.Modified;
+
+            var handler = PropertyValueChanged;
+            if (handler != null)
+                handler(this, args);
+        }
+
+        public virtual void OnNavigationPropertyValueChanging(BusinessObjectPropertyValueChangingEventArgs args)
+        {
+            OnPropertyValueChanging(args);
+        }
+
+        public virtual void OnNavigationPropertyValueChanged(BusinessObjectPropertyValueChangedEventArgs args)
+        {
+            OnPropertyValueChanged(args);
+        }
+
+        public virtual void OnNavigationPropertyBeforeAccess(BusinessObjectNavigationPropertyBeforeAcessEventArgs args)
+        {
+            var handler = NavigationPropertyBeforeAccess;
+            if (handler != null)
+                handler(this, args);
+        }
+
+        public virtual void OnSaving()
+        {
+        }
+
+        public virtual void OnSaved()
+        {
+        }
+
+        public virtual void OnRefreshed()
+        {
+        }
+
+        public virtual void SetChangeInformation()
+        {
+        }
+
+        public virtual void SetCreatedInformation()
+        {
+        }
+
+        #endregion
+
+        #region Locks
+
+        public virtual string LockedBySid { get; set; }
+
+        /// <summary>Lockable when the table is marked lockable and the object is not a view.</summary>
+        protected virtual bool IsLockable { get { return MetaData.IsLockable; } }
+
+        public virtual bool IsLocked { get { return IsForeignLocked; } }
+        public virtual bool IsOwnLocked { get { return false; } }
+        public virtual bool IsForeignLocked { get { return false; } }
+
+        /// <summary>While set, the object counts as not locked (it is being saved by its owner).</summary>
+        public bool SaveLocked { get; set; }
+
+        public void Lock()
+        {
+            if (!IsSetupMode)
+                LockObject();
+        }
+
+        public void Unlock()
+        {
+            if (!IsSetupMode)
+                UnlockObject();
+        }
+
+        protected virtual void LockObject()
+        {
+        }
+
+        protected virtual void UnlockObject()
+        {
+        }
+
+        protected virtual BusinessObject GetAuthenticatedContact()
+        {
+            return null;
+        }
+
+        #endregion
+
+        #region Custom fields, description, icon, search
+
+        public virtual IObserverList CustomExpands { get { return null; } }
+
+        public virtual IDescription GetInnerDescription(bool isMerged = false)
+        {
+            return null;
+        }
+
+        public virtual Image GetMemberIcon(Size size)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The first readable string property (after ValidateSearchValue) that contains the search
+        /// text, case-insensitively; null when none does.
+        /// </summary>
+        public virtual string ContainsString(string searchString)
+        {
+            if (string.IsNullOrEmpty(searchString))
+                return null;
+
+            foreach (var property in MetaData.PropertyInfos)
+            {
+                if (property.PropertyType != typeof(string) || !property.CanRead || property.GetIndexParameters().Length > 0)
+                    continue;
+
+                var value = ValidateSearchValue(property, property.GetValue(this, null) as string);
+                if (value != null && value.IndexOf(searchString, StringComparison.CurrentCultureIgnoreCase) >= 0)
+                    return value;
+            }
+            return null;
+        }
+
+        protected virtual string ValidateSearchValue(PropertyInfo info, string value)
+        {
+            return value;
+        }
+
+        #endregion
+
+        #region Copy
+
+        /// <summary>A copy into a new object of the same type, with a new primary key.</summary>
+        public BusinessObject Clone()
+        {
+            var copy = (BusinessObject)Activator.CreateInstance(GetType(), true);
+            return Copy(copy, true);
+        }
+
+        /// <summary>
+        /// Copies this object's column values into newBo (keeping newBo's own key when newPrimaryKey
+        /// is set), leaves the lock owner out, then lets newBo copy what else it needs in CopyHook.
+        /// </summary>
+        public virtual T Copy<T>(T newBo, bool newPrimaryKey = true) where T : BusinessObject
+        {
+            if (newBo == null)
+                throw new ArgumentNullException("newBo");
+
+            if (newBo.DataModel == null && DataModel != null)
+                newBo.SetDataModel(DataModel);
+
+            var target = newBo.MetaData;
+            foreach (var column in MetaData.ColumnMetaData)
+            {
+                if (column.IsPrimaryKey && newPrimaryKey)
+                    continue;
+                if (column.ColumnName == "LockedBySid")
+                    continue;
+
+                var targetColumn = target.ColumnMetaData.FirstOrDefault(c => c.ColumnName == column.ColumnName);
+                if (targetColumn == null)
+                    continue;
+
+                var value = column.Field != null ? column.Field.GetValue(this) : column.Property.GetValue(this, null);
+                if (targetColumn.Field != null)
+                    targetColumn.Field.SetValue(newBo, value);
+                else if (targetColumn.Property.CanWrite)
+                    targetColumn.Property.SetValue(newBo, value, null);
+            }
+
+            newBo.CopyHook(this);
+            return newBo;
+        }
+
+        public virtual void CopyHook<T>(T sourceObject) where T : BusinessObject
+        {
+        }
+
+        #endregion
+
+        public virtual void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+
+        private static string FieldKey(FieldInfo field)
+        {
+            return field.DeclaringType.Name + "." + field.Name;
+        }
+
+        private static FieldInfo[] GetSerializableFields(Type type)
+        {
+            return Enumerable.Range(0, 1)
+                .SelectMany(_ => Ancestors(type))
+                .SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+                .ToArray();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Type> Ancestors(Type type)
+        {
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                yield return t;
+        }
+    }
+}

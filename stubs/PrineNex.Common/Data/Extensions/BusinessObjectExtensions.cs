@@ -1,0 +1,35 @@
+// Stands in for the maker's framework PrineNex.Common (not available): extension methods for business objects and their sequences.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PrineNex.Common.Data.BusinessObjects;
+
+namespace PrineNex.Common.Data.Extensions
+{
+    public static class BusinessObjectExtensions
+    {
+        /// <summary>The objects as a business object list; objects without a model get the given one.</summary>
+        public static BusinessObjectList<T> ToBusinessObjectList<T>(this IEnumerable<T> source, IDataModel dataModel) where T : BusinessObject
+        {
+            var list = new BusinessObjectList<T>(source ?? Enumerable.Empty<T>());
+            if (dataModel != null)
+                foreach (var item in list)
+                    if (item != null && item.DataModel == null)
+                        item.SetDataModel(dataModel);
+            return list;
+        }
+
+        public static BusinessObjectList<T> ToBusinessObjectList<T>(this IEnumerable<T> source) where T : BusinessObject
+        {
+            return new BusinessObjectList<T>(source ?? Enumerable.Empty<T>());
+        }
+
+        /// <summary>A copy of the object (new primary key) in a new object of its type.</summary>
+        public static T Copy<T>(this T source) where T : BusinessObject
+        {
+            if (source == null)
+                return null;
+            return source.Copy((T)Activator.CreateInstance(source.GetType(), true), true);
+        }
+    }
+}
