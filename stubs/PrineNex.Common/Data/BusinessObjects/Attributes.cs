@@ -10,19 +10,26 @@ namespace PrineNex.Common.Data.BusinessObjects
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Method)]
     public class PromptNameAttribute : Attribute
     {
-        public PromptNameAttribute(string promptName, string referencePropertyName = null, bool isVisibleOnList = true, bool isVisibleOnForm = true)
+        /// <param name="name">Resource key of the display name.</param>
+        /// <param name="tableName">The table (or other member) the prompt belongs to, if not the declaring one.</param>
+        /// <param name="isExcludeFromEnumeration">Left out when the members are listed.</param>
+        /// <param name="isGloballyNullable">May stay empty everywhere.</param>
+        /// <param name="isVisibleOnList">Shown in lists.</param>
+        public PromptNameAttribute(string name = null, string tableName = null, bool isExcludeFromEnumeration = false, bool isGloballyNullable = false, bool isVisibleOnList = true)
         {
-            PromptName = promptName;
-            ReferencePropertyName = referencePropertyName;
+            PromptName = name;
+            TableName = tableName;
+            IsExcludeFromEnumeration = isExcludeFromEnumeration;
+            IsGloballyNullable = isGloballyNullable;
             IsVisibleOnList = isVisibleOnList;
-            IsVisibleOnForm = isVisibleOnForm;
             ResourceAccess = true;
         }
 
         public string PromptName { get; private set; }
-        public string ReferencePropertyName { get; private set; }
+        public string TableName { get; private set; }
+        public bool IsExcludeFromEnumeration { get; private set; }
+        public bool IsGloballyNullable { get; private set; }
         public bool IsVisibleOnList { get; private set; }
-        public bool IsVisibleOnForm { get; private set; }
         /// <summary>False: the prompt name is shown as it is, not looked up in the resources.</summary>
         public bool ResourceAccess { get; set; }
         public string PromptVisibilityPropertyName { get; set; }
@@ -79,13 +86,32 @@ namespace PrineNex.Common.Data.BusinessObjects
             PromptNames = promptNames ?? new string[0];
         }
 
+        /// <summary>Shown in the detail view (Section.DetailsView).</summary>
+        public MemberVisibilityAttribute(BusinessObjectSection section)
+            : this(Section.DetailsView)
+        {
+        }
+
+        /// <summary>Shown as a list column (Section.Columns).</summary>
+        public MemberVisibilityAttribute(BusinessObjectListSection section)
+            : this(Section.Columns)
+        {
+        }
+
         public Section VisibilitySection { get; set; }
-        public Section Min { get; set; }
+        /// <summary>Set: the member is (also) shown as a list column.</summary>
+        public BusinessObjectListSection Min
+        {
+            get { return BusinessObjectListSection.Column; }
+            set { _isListColumn = true; }
+        }
+
+        private bool _isListColumn;
         public string[] PromptNames { get; private set; }
 
         public bool Covers(Section section)
         {
-            if (VisibilitySection == section || Min == section && section != Section.None)
+            if (VisibilitySection == section || _isListColumn && section == Section.Columns)
                 return true;
             if (VisibilitySection == Section.All)
                 return section != Section.Hidden;
