@@ -9,15 +9,13 @@ namespace PrineNex.Common.Data.SQL
     /// </summary>
     public class SQLQueryGenerator
     {
-        private static DBMSType _currentDbType = DBMSType.MSSQL;
-
         /// <summary>
         /// The database system the application works with; set when the data configuration is made.
         /// </summary>
         public static DBMSType CurrentDbType
         {
-            get { return _currentDbType; }
-            set { _currentDbType = value; }
+            get { return AppConfig.DbType; }
+            set { AppConfig.DbType = value; }
         }
 
         public static SQLQueryGenerator Instance

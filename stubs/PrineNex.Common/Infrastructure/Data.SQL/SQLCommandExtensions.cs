@@ -32,6 +32,19 @@ namespace PrineNex.Common.Data.SQL
             return Expand(sql, AppConfig.DbType);
         }
 
+        public static string ToSQLQuery(this string sql, DBMSType dbType)
+        {
+            return Expand(sql, dbType);
+        }
+
+        /// <summary>
+        /// The identifier quote of the given DBMS.
+        /// </summary>
+        public static string GetQuotationMark(DBMSType dbType)
+        {
+            return Expand("$", dbType);
+        }
+
         private static string Expand(string sql, DBMSType dbType)
         {
             if (string.IsNullOrEmpty(sql))
@@ -39,7 +52,7 @@ namespace PrineNex.Common.Data.SQL
 
             bool isOracle = dbType == DBMSType.ORACLE10G || dbType == DBMSType.ORACLE11G;
             bool isMySql = dbType == DBMSType.MYSQL;
-            bool isSqlServer = dbType == DBMSType.MSSQL || dbType == DBMSType.MSSQLCE;
+            bool isSqlServer = dbType == DBMSType.MSSQL || dbType == DBMSType.Azure || dbType == DBMSType.MSSQLCE;
 
             string result = CaseMacro.Replace(sql, m => ExpandCase(m.Groups[1].Value == "BOOLEANCASE", m.Groups[2].Value, isSqlServer));
 
