@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
 using System.Xml;
 using DevExpress.XtraRichEdit;
@@ -108,9 +107,12 @@ namespace DevExpress.XtraReports.UI
             return html.ToString();
         }
 
+        /// <summary>
+        /// Escapes the HTML special characters only; other text stays as it is in the UTF-8 file.
+        /// </summary>
         private static string Encode(string text)
         {
-            return WebUtility.HtmlEncode(text ?? string.Empty);
+            return (text ?? string.Empty).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         public static string ToRtf(ReportDocument document)
@@ -201,11 +203,11 @@ namespace DevExpress.XtraReports.UI
         /// <summary>
         /// Excel 2003 spreadsheet XML: one worksheet per section, numbers as numbers.
         /// </summary>
-        public static string ToSpreadsheetXml(ReportDocument document)
+        public static byte[] ToSpreadsheetXml(ReportDocument document)
         {
             const string ss = "urn:schemas-microsoft-com:office:spreadsheet";
-            var builder = new StringBuilder();
-            using (var writer = XmlWriter.Create(new StringWriter(builder), new XmlWriterSettings { Indent = true }))
+            var output = new MemoryStream();
+            using (var writer = XmlWriter.Create(output, new XmlWriterSettings { Indent = true, Encoding = new UTF8Encoding(false) }))
             {
                 writer.WriteStartDocument();
                 writer.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
@@ -229,7 +231,7 @@ namespace DevExpress.XtraReports.UI
                 writer.WriteEndElement();
                 writer.WriteEndDocument();
             }
-            return builder.ToString();
+            return output.ToArray();
         }
 
         private static void WriteRow(XmlWriter writer, string ss, IEnumerable<object> values)

@@ -2,7 +2,6 @@
 // in place of a rendered project: HTML, RTF or text listing the variables and the data rows.
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Text;
 
 namespace combit.ListLabel21
@@ -92,9 +91,12 @@ namespace combit.ListLabel21
             return html.ToString();
         }
 
+        /// <summary>
+        /// Escapes the HTML special characters only; other text stays as it is in the UTF-8 file.
+        /// </summary>
         private static string Encode(string text)
         {
-            return WebUtility.HtmlEncode(text ?? string.Empty);
+            return (text ?? string.Empty).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         private static string WriteRtf(ExportDocument document)
