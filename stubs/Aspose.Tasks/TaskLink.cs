@@ -1,0 +1,23 @@
+// Stands in for Aspose.Tasks (not available): a predecessor link between two tasks.
+namespace Aspose.Tasks {
+	public class TaskLink {
+		public TaskLink(Task predTask, Task succTask, TaskLinkType linkType) {
+			PredTask = predTask;
+			SuccTask = succTask;
+			LinkType = linkType;
+			LagFormat = TimeUnitType.Day;
+		}
+
+		public Task PredTask { get; set; }
+
+		public Task SuccTask { get; set; }
+
+		public TaskLinkType LinkType { get; set; }
+
+		/// <summary>The lag in minutes of working time (the file keeps tenths of minutes).</summary>
+		public int LinkLag { get; set; }
+
+		/// <summary>The unit MS Project shows the lag in.</summary>
+		public TimeUnitType LagFormat { get; set; }
+	}
+}
