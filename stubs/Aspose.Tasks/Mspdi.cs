@@ -31,7 +31,7 @@ namespace Aspose.Tasks {
 		}
 
 		public static string Number(double value) {
-			return value.ToString("0.00", CultureInfo.InvariantCulture);
+			return value.ToString("0.0###############", CultureInfo.InvariantCulture);
 		}
 
 		public static DateTime ParseDate(string text) {

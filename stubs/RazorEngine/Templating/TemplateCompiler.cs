@@ -6,6 +6,7 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Web.Razor;
 using System.Web.Razor.Generator;
 using Microsoft.CSharp;
@@ -37,7 +38,7 @@ namespace RazorEngine.Templating {
 
 			GeneratorResults results;
 			using (var reader = new StringReader(template)) {
-				results = new RazorTemplateEngine(host).GenerateCode(reader, className, GeneratedNamespace, null);
+				results = new RazorTemplateEngine(host).GenerateCode(reader, className, GeneratedNamespace, "template.cshtml");
 			}
 			if (!results.Success) {
 				throw new TemplateCompilationException(results.ParserErrors.Select(e =>
@@ -87,7 +88,17 @@ namespace RazorEngine.Templating {
 			assemblies.Add(typeof(System.Web.IHtmlString).Assembly);
 			assemblies.Add(typeof(Microsoft.CSharp.RuntimeBinder.Binder).Assembly);
 			assemblies.Add(typeof(System.Linq.Enumerable).Assembly);
-			if (modelType != null) assemblies.Add(modelType.Assembly);
+			if (modelType != null) {
+				// The model's members may use types of the assemblies the model's assembly references.
+				assemblies.Add(modelType.Assembly);
+				foreach (AssemblyName name in modelType.Assembly.GetReferencedAssemblies()) {
+					try {
+						assemblies.Add(Assembly.Load(name));
+					}
+					catch (IOException) {
+					}
+				}
+			}
 
 			var names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 			foreach (var assembly in assemblies) {
