@@ -117,15 +117,19 @@ namespace Aspose.Tasks {
 			AssignUids(Calendars, c => c.Uid, (c, uid) => c.Uid = uid, 1);
 		}
 
+		/// <summary>Uid 0 stays with a blank (unnamed) resource; a named resource on 0 gets the next free uid.</summary>
 		public void CalcResourceUids() {
+			foreach (Resource resource in Resources) {
+				if (resource.Uid == 0 && resource.Name != null) resource.Uid = -1;
+			}
 			AssignUids(Resources, r => r.Uid, (r, uid) => r.Uid = uid, 0);
 		}
 
-		/// <summary>Numbers the resources in list order; the blank resource (uid 0) is 0.</summary>
+		/// <summary>Numbers the resources in list order; the blank resource (uid 0, no name) is 0.</summary>
 		public void CalcResourceIds() {
 			int id = 1;
 			foreach (Resource resource in Resources) {
-				resource.Id = resource.Uid == 0 ? 0 : id++;
+				resource.Id = resource.Uid == 0 && resource.Name == null ? 0 : id++;
 			}
 		}
 
