@@ -25,12 +25,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     /// A project.
     /// </summary>
     [MemberVisibility(Section.Global, "ActivityCostAmount", "Note")]
-    [ExpandTableName("CustomExpand", typeof(Project))]
-    [TableInfo(typeof(Project), true)]
-    [IndexInfo("ProjectId", "IsRecycled", "IsRequest", "IsArchived")]
-    [IndexInfo1("ClosedDateTime")]
-    [Serializable]
-    [DoNotObfuscateType]
     public partial class Project : PrineNex.GarraTo.Data.BusinessObjects.BusinessObjectBase, IDisposable, PrineNex.Common.Windows.Outlook.UI.IRangeBusinessObject, PrineNex.Common.Data.BusinessObjects.IStoredProcedure, PrineNex.GarraTo.Data.Security.IPermissionObject, PrineNex.GarraTo.Data.Gantt.IGanttModelBusinessObject
     {
         /// <summary>

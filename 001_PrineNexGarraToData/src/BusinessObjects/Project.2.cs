@@ -8,22 +8,11 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     using PrineNex.GarraTo.Data.Gantt;
     using PrineNex.GarraTo.Data.Security;
 
-    [Serializable]
-    [DoNotObfuscateType]
-    [TableInfo(typeof(Project), true)]
-    [IndexInfo("ProjectId", new[]
-    {
-        "IsRecycled",
-        "IsRequest",
-        "IsArchived"
-    })]
-    [IndexInfo1("ClosedDateTime", new string[] { })]
     [MemberVisibility(Section.Details, new[]
     {
         "ActivityCostAmount",
         "Note"
     })]
-    [ExpandTableName("CustomExpand", typeof(Project))]
     public partial class Project : BusinessObjectBase, IDisposable, IRangeBusinessObject, IStoredProcedure, IPermissionObject, IGanttModelBusinessObject
     {
 
