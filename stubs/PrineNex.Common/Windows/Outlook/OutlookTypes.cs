@@ -53,7 +53,6 @@ namespace PrineNex.Common.Windows.Outlook
 		public string Email { get; set; }
 		public string Sid { get; set; }
 		public string Type { get; set; }
-		public string DisplayName { get; set; }
 	}
 
 	/// <summary>A distribution list of contacts.</summary>
