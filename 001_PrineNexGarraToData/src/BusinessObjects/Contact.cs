@@ -36,6 +36,7 @@ using System.Net.Sockets;
 using System.Data.Entity;
 using PrineNex.Common.Web.Azure;
 using System.Web;
+using SchedulingResource = PrineNex.GarraTo.Data.Gantt.SchedulingResource;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

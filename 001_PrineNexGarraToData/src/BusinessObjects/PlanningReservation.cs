@@ -26,6 +26,7 @@ using PrineNex.GarraTo.Data.BusinessObjects.Collections;
 using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.GarraTo.Data.Resources;
 using PrineNex.Common.Threading;
+using SchedulingReservation = PrineNex.GarraTo.Data.Gantt.SchedulingReservation;
 
 #endregion
 

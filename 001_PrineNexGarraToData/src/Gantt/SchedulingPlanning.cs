@@ -10,6 +10,7 @@ using PrineNex.Common.Gantt.Data;
 using PrineNex.Common.Resources;
 using PrineNex.Common.Windows.Controls.Gantt;
 using PrineNex.GarraTo.Data.BusinessObjects;
+using WorkingTime = PrineNex.GarraTo.Data.BusinessObjects.WorkingTime;
 
 namespace PrineNex.GarraTo.Data.Gantt
 {
