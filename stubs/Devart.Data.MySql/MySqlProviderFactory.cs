@@ -5,6 +5,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Configuration;
+using System.Reflection;
 
 namespace Devart.Data.MySql
 {
@@ -47,25 +48,34 @@ namespace Devart.Data.MySql
 		}
 
 		/// <summary>
-		/// Adds this factory to the process's DbProviderFactories table (the "system.data" section
-		/// that System.Data caches), unless an app.config entry already names the invariant name.
-		/// Afterwards DbProviderFactories.GetFactory("Devart.Data.MySql") returns <see cref="Instance"/>.
+		/// Makes DbProviderFactories.GetFactory("Devart.Data.MySql") return <see cref="Instance"/>,
+		/// unless an app.config DbProviderFactories entry already names the invariant name. System.Data
+		/// keeps the table it read from the "system.data" section (Mono reads the section anew on each
+		/// GetSection call), so the row goes into that kept table where it can be reached, else into
+		/// the section's DataSet.
 		/// </summary>
 		public static void Register()
 		{
 			lock (_registerLock)
 			{
-				var dataSet = ConfigurationManager.GetSection("system.data") as DataSet;
-				if (dataSet == null)
-					throw new InvalidOperationException("The system.data configuration section is not available; add a DbProviderFactories entry for " + InvariantName + " to the application configuration file.");
-				var table = dataSet.Tables["DbProviderFactories"];
+				DataTable table = null;
+				var getProviderTable = typeof(DbProviderFactories).GetMethod("GetProviderTable", BindingFlags.NonPublic | BindingFlags.Static, null, Type.EmptyTypes, null);
+				if (getProviderTable != null)
+					table = getProviderTable.Invoke(null, null) as DataTable;
 				if (table == null)
 				{
-					table = dataSet.Tables.Add("DbProviderFactories");
-					table.Columns.Add("Name");
-					table.Columns.Add("Description");
-					table.Columns.Add("InvariantName");
-					table.Columns.Add("AssemblyQualifiedName");
+					var dataSet = ConfigurationManager.GetSection("system.data") as DataSet;
+					if (dataSet == null)
+						throw new InvalidOperationException("The system.data configuration section is not available; add a DbProviderFactories entry for " + InvariantName + " to the application configuration file.");
+					table = dataSet.Tables["DbProviderFactories"];
+					if (table == null)
+					{
+						table = dataSet.Tables.Add("DbProviderFactories");
+						table.Columns.Add("Name");
+						table.Columns.Add("Description");
+						table.Columns.Add("InvariantName");
+						table.Columns.Add("AssemblyQualifiedName");
+					}
 				}
 				foreach (DataRow row in table.Rows)
 				{

@@ -574,11 +574,19 @@ namespace Devart.Data.MySql.Entity
 						return sb.ToString();
 					}
 				case DbExpressionKind.Cast:
-					return Cast(Visit(((DbCastExpression)e).Argument), e.ResultType);
+					{
+						var argument = ((DbCastExpression)e).Argument;
+						string sql = Visit(argument);
+						// C# and EF truncate a fraction when casting to an integer; MariaDB would round.
+						if (IsInteger(e.ResultType) && !IsInteger(argument.ResultType) && argument.ResultType.EdmType is PrimitiveType
+							&& Kind(argument.ResultType) != PrimitiveTypeKind.String && Kind(argument.ResultType) != PrimitiveTypeKind.Boolean)
+							sql = "TRUNCATE(" + sql + ", 0)";
+						return Cast(sql, e.ResultType);
+					}
 				case DbExpressionKind.Function:
 					return Function((DbFunctionExpression)e);
 				case DbExpressionKind.Element:
-					return Structural(e).Single().Sql;
+					return "(" + VisitRelational(((DbElementExpression)e).Argument).ToSql() + ")";
 				case DbExpressionKind.IsEmpty:
 					return "(NOT EXISTS (" + VisitRelational(((DbIsEmptyExpression)e).Argument).ToSql() + "))";
 				default:
