@@ -5,8 +5,6 @@ using System.Runtime.Serialization;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Resources;
-using PrineNex.Common.Runtime;
-using ImageConverter = PrineNex.Common.Runtime.ImageConverter;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

@@ -11,14 +11,11 @@ using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Gantt.Data;
-using PrineNex.Common.Model;
-using PrineNex.Common.Model.MindMap;
 using PrineNex.Common.Windows.Outlook;
 using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.GarraTo.Data.Security;
 
-using Relation = PrineNex.Common.Model.MindMap.Relation;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

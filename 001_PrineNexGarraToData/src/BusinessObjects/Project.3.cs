@@ -7,7 +7,6 @@ using PrineNex.Common.Windows.Outlook.UI;
 using PrineNex.GarraTo.Data.BusinessObjects.MetaData;
 using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.GarraTo.Data.Security;
-using Microsoft.SqlServer.Types;
 
 namespace PrineNex.GarraTo.Data.BusinessObjects
 {

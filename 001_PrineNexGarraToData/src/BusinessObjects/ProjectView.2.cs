@@ -17,12 +17,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     // to Project. A project listed in two clusters therefore yields two rows with the same
     // ProjectId, while a project in none yields one row with a null ProjectClusterId. Code that
     // keys rows by ProjectId must allow for these duplicates.
-    [DoNotObfuscateTypeAttribute()]
-    [ExpandTableNameAttribute("CustomExpand", typeof(PrineNex.GarraTo.Data.BusinessObjects.Project))]
     [MemberVisibilityAttribute(PrineNex.Common.Data.BusinessObjects.Section.Undefined, new string[] {
             "Private",
             "Note"})]
-    [TableInfoAttribute(typeof(PrineNex.GarraTo.Data.BusinessObjects.ProjectView), true, true)]
     public partial class ProjectView : BusinessObjectBase, IPermissionObject, System.IDisposable
     {
         

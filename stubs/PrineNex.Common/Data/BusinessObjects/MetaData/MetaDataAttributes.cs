@@ -69,6 +69,12 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
         public bool AllowColumnClipping { get; private set; }
     }
 
+    public enum PostCreationMode
+    {
+        None,
+        FillOnlyAtSqlEnumProviders
+    }
+
     /// <summary>
     /// The body of a view ("VIEW $Name$ AS SELECT ..."), the order views are created in, and the one
     /// DBMS it is written for when it is not for all.
@@ -99,6 +105,17 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
         {
             _dbType = dbType;
         }
+
+        public ViewMetaDataAttribute(string statement, PostCreationMode postCreationMode)
+            : this(statement, 0)
+        {
+            PostCreationMode = postCreationMode;
+        }
+
+        /// <summary>
+        /// What is done with the view once it is created.
+        /// </summary>
+        public PostCreationMode PostCreationMode { get; private set; }
 
         public string Statement { get; private set; }
         public int OrdinalPosition { get; private set; }
