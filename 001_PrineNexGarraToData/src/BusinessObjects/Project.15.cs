@@ -459,6 +459,32 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             get { return _workPackages != null; }
         }
 
+        public BusinessObjectList<PlanningReservation> WorkPackages
+        {
+            get
+            {
+                if (_workPackages == null)
+                {
+                    var workPackages = new BusinessObjectList<PlanningReservation>();
+                    if (!IsCreated)
+                    {
+                        lock (DataModel)
+                        {
+                            var queryResults = DataModel.GetQueryable<PlanningReservation>().Where(workPackage => workPackage.ProjectId == ProjectId);
+                            workPackages = new BusinessObjectList<PlanningReservation>(queryResults.OrderBy(workPackage => workPackage.PositionNumber), this);
+                        }
+                        Validate(workPackages);
+                    }
+
+                    _workPackages = workPackages;
+                    _workPackages.Inserting += _workPackages_Inserted;
+                    _workPackages.Removed += _workPackages_Removed;
+                }
+
+                return _workPackages;
+            }
+        }
+
         //Called after all work packages are loaded.
         private void Validate(BusinessObjectList<PlanningReservation> workPackages)
         {
