@@ -25,6 +25,9 @@ using PrineNex.GarraTo.Data.Utils.MindManagerUtils.MindManager;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 
 using TopicType = PrineNex.GarraTo.Data.Utils.MindManagerUtils.Schemas.MindManager.Topic;
+using Font = System.Drawing.Font;
+using Image = System.Drawing.Image;
+using Color = System.Drawing.Color;
 
 #endregion
 
