@@ -854,12 +854,12 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     _positions = new BusinessObjectList<BudgetPosition>();
 					// When Project is null, an Expense or WorkPackageExpense budget falls through
 					// to the database branch below.
-					if(BudgetType == (int)BudgetTypes.Expense && Project != null)
+					if(BudgetType == (int)BudgetTypes.TimeRecord && Project != null)
 					{
 						_positions = Project.ActionBudgetPositions;
 						_positions.Inserted += new EventHandler<PrineNex.Common.Collections.Generics.ObserverListInsertEventArgs<BudgetPosition>>(GeneratedPositions_Inserted);
 					}
-					else if (BudgetType == (int)BudgetTypes.WorkPackageExpense && Project != null)
+					else if (BudgetType == (int)BudgetTypes.PlannedResourceExpense && Project != null)
 					{
 						_positions = Project.WorkPackageBudgetPositions;
 						_positions.Inserted += new EventHandler<PrineNex.Common.Collections.Generics.ObserverListInsertEventArgs<BudgetPosition>>(GeneratedPositions_Inserted);
@@ -905,7 +905,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 		{
 			// Removing positions from the generated Expense and WorkPackageExpense lists is always
 			// cancelled.
-			if(BudgetType == (int)BudgetTypes.Expense || BudgetType == (int)BudgetTypes.WorkPackageExpense)
+			if(BudgetType == (int)BudgetTypes.TimeRecord || BudgetType == (int)BudgetTypes.PlannedResourceExpense)
 			{
 				e.Cancel = true;
 			}
@@ -1067,7 +1067,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 			base.CopyHook<T>(sourceObject);
             // Generated Expense and WorkPackageExpense budgets do not copy positions, because
             // their positions come from the project.
-            if (BudgetType == (int)BudgetTypes.Expense || BudgetType == (int)BudgetTypes.WorkPackageExpense)
+            if (BudgetType == (int)BudgetTypes.TimeRecord || BudgetType == (int)BudgetTypes.PlannedResourceExpense)
                 return;
 			Budget source = sourceObject as Budget;
 			foreach (BudgetPosition budgetPosition in source.Positions)
@@ -1094,11 +1094,11 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 			// Generated budget types are stored as their planned counterparts, so a template is
 			// never of type Expense or WorkPackageExpense. AmountAssets is the sum of the
 			// positions' Amount, not the Amount property of the budget.
-			if (BudgetType == (int)BudgetTypes.Expense)
+			if (BudgetType == (int)BudgetTypes.TimeRecord)
 			{
 				preset.PresetType = (int)BudgetTypes.PlannedExpense;
 			}
-			else if (BudgetType == (int)BudgetTypes.WorkPackageExpense)
+			else if (BudgetType == (int)BudgetTypes.PlannedResourceExpense)
 			{
 				preset.PresetType = (int)BudgetTypes.PlannedResourceExpense;
 			}
