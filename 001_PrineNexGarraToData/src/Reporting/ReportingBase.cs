@@ -1343,6 +1343,27 @@ namespace PrineNex.GarraTo.Data.Reporting
             return GetUsedFieldsFromDevExpressReport(xtraReport);
         }
 
+        /// <summary>
+        /// Reads the fields a DevExpress report uses from its layout: the data members its bands
+        /// and controls are bound to and the fields named in its expressions ([Project.Name]).
+        /// </summary>
+        private List<string> GetUsedFieldsFromDevExpressReport(XtraReport xtraReport)
+        {
+            var fields = new List<string>();
+            var layout = xtraReport.Layout ?? string.Empty;
+            var references = System.Text.RegularExpressions.Regex.Matches(layout, "\\[([A-Za-z_]\\w*(?:\\.[A-Za-z_]\\w*)+)\\]")
+                .Cast<System.Text.RegularExpressions.Match>()
+                .Concat(System.Text.RegularExpressions.Regex.Matches(layout, "\\bDataMember\\s*=\\s*\"([^\"]+)\"")
+                .Cast<System.Text.RegularExpressions.Match>());
+            foreach (var reference in references)
+            {
+                var field = reference.Groups[1].Value;
+                if (!field.StartsWith("Parameters.") && !fields.Contains(field))
+                    fields.Add(field);
+            }
+            return fields;
+        }
+
         private List<string>GetUsedFieldsFromListLabelReport(Report report)
         {            
             var path =  GetReportFile(report);
