@@ -8,7 +8,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
     using System.Runtime.Serialization;
 
     using PrineNex.GarraTo.Data.Licensing;
-    using PrineNex.GarraTo.Data.Model;
     using PrineNex.Common.Data.BusinessObjects;
     using PrineNex.Common.Data.BusinessObjects.MetaData;
     #endregion

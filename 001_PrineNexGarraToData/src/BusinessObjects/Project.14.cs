@@ -13,10 +13,8 @@ using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
 using PrineNex.GarraTo.Data.BusinessObjects.MetaData;
 using PrineNex.GarraTo.Data.Gantt;
-using PrineNex.GarraTo.Data.ReportSchemas;
 using PrineNex.GarraTo.Data.Reporting;
 using PrineNex.GarraTo.Data.Security;
-using ResourceSchema = PrineNex.GarraTo.Data.ReportSchemas.ResourceSchema;
 
 
 namespace PrineNex.GarraTo.Data.BusinessObjects

@@ -7,7 +7,6 @@ using PrineNex.Common.Resources;
 using PrineNex.Common.Windows.Controls.Gantt;
 using PrineNex.Common.Windows.Outlook;
 using PrineNex.GarraTo.Data.BusinessObjects;
-using Activity = PrineNex.GarraTo.Data.BusinessObjects.Activity;
 using Project = PrineNex.GarraTo.Data.BusinessObjects.Project;
 
 namespace PrineNex.GarraTo.Data.Gantt
