@@ -459,6 +459,34 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             get { return _workPackages != null; }
         }
 
+        /// <summary>
+        /// The project's work packages, loaded on first use (none for a new project or without the
+        /// right to read them).
+        /// </summary>
+        public BusinessObjectList<PlanningReservation> WorkPackages
+        {
+            get
+            {
+                if (_workPackages == null)
+                {
+                    var workPackages = new BusinessObjectList<PlanningReservation>();
+                    if (!IsCreated && Permission.WorkPackageReadAllowed)
+                    {
+                        lock (DataModel)
+                        {
+                            workPackages = new BusinessObjectList<PlanningReservation>(
+                                DataModel.GetQueryable<PlanningReservation>().Where(workPackage => workPackage.ProjectId == ProjectId), this);
+                        }
+                        Validate(workPackages);
+                    }
+                    _workPackages = workPackages;
+                    _workPackages.Inserting += _workPackages_Inserted;
+                    _workPackages.Removed += _workPackages_Removed;
+                }
+                return _workPackages;
+            }
+        }
+
         //Called after all work packages are loaded.
         private void Validate(BusinessObjectList<PlanningReservation> workPackages)
         {
