@@ -5,6 +5,7 @@ using System.Linq;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Gantt;
 using PrineNex.Common.Gantt.Data;
+using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.BusinessObjects.Collections;
 using PrineNex.Common.Windows.Controls.Gantt;
 

@@ -1,5 +1,6 @@
 using PrineNex.Common.Gantt;
 using System;
+using PrineNex.GarraTo.Data.BusinessObjects;
 
 namespace PrineNex.GarraTo.Data.Gantt
 {
