@@ -459,6 +459,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             get { return _workPackages != null; }
         }
 
+        /// <summary>
+        /// The project's work packages, loaded on first use (none for a new project or without the
+        /// right to read them).
+        /// </summary>
         public BusinessObjectList<PlanningReservation> WorkPackages
         {
             get
@@ -466,21 +470,19 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 if (_workPackages == null)
                 {
                     var workPackages = new BusinessObjectList<PlanningReservation>();
-                    if (!IsCreated)
+                    if (!IsCreated && Permission.WorkPackageReadAllowed)
                     {
                         lock (DataModel)
                         {
-                            var queryResults = DataModel.GetQueryable<PlanningReservation>().Where(workPackage => workPackage.ProjectId == ProjectId);
-                            workPackages = new BusinessObjectList<PlanningReservation>(queryResults.OrderBy(workPackage => workPackage.PositionNumber), this);
+                            workPackages = new BusinessObjectList<PlanningReservation>(
+                                DataModel.GetQueryable<PlanningReservation>().Where(workPackage => workPackage.ProjectId == ProjectId), this);
                         }
                         Validate(workPackages);
                     }
-
                     _workPackages = workPackages;
                     _workPackages.Inserting += _workPackages_Inserted;
                     _workPackages.Removed += _workPackages_Removed;
                 }
-
                 return _workPackages;
             }
         }
