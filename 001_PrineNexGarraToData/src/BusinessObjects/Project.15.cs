@@ -450,6 +450,32 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
         }
 
+        /// <summary>
+        /// Ids of the project's note links that the current contact has no read marker for.
+        /// </summary>
+        internal HashSet<Guid> UnreadWorkPackageNotes
+        {
+            get
+            {
+                if (_unreadWorkPackageNotes == null)
+                {
+                    var noteIds = WorkPackageNotes.Select(relation => relation.PlanningReservationNoteRelId).ToList();
+                    var contactId = Contact.CurrentContact.ContactId;
+                    _unreadWorkPackageNotes = new HashSet<Guid>(noteIds);
+                    if (noteIds.Count > 0)
+                    {
+                        lock (DataModel)
+                        {
+                            _unreadWorkPackageNotes.ExceptWith(DataModel.GetQueryable<ReadObject>()
+                                .Where(readObject => readObject.CreatedByContactId == contactId && noteIds.Contains(readObject.ObjectId))
+                                .Select(readObject => readObject.ObjectId).ToList());
+                        }
+                    }
+                }
+                return _unreadWorkPackageNotes;
+            }
+        }
+
         #endregion -------------------- ## WORK PACKAGE NOTES ## -------------------- ##
 
         #region -------------------- ## WORK PACKAGES ## -------------------- ##

@@ -266,6 +266,30 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Caching
         }
 
         /// <summary>
+        /// Per work package, how many of its note links the current contact has no read marker for.
+        /// </summary>
+        internal Dictionary<Guid, int> UnreadNotes
+        {
+            get
+            {
+                if (_unreadNotes == null)
+                {
+                    var contactId = Contact.CurrentContact.ContactId;
+                    using (var dc = new GarraToPMModel())
+                    {
+                        var readObjects = dc.GetQueryable<ReadObject>().Where(readObject => readObject.CreatedByContactId == contactId);
+                        _unreadNotes = dc.GetQueryable<PlanningReservationNoteRel>()
+                            .Where(relation => !readObjects.Any(readObject => readObject.ObjectId == relation.PlanningReservationNoteRelId))
+                            .GroupBy(relation => relation.PlanningReservationId)
+                            .Select(group => new { group.Key, Count = group.Count() })
+                            .ToDictionary(group => group.Key, group => group.Count);
+                    }
+                }
+                return _unreadNotes;
+            }
+        }
+
+        /// <summary>
         /// The list is built on the first call only. Every later call returns that stored list.
         /// </summary>
         internal BusinessObjectList<Document> FreeDocuments(Guid planningReservationId)
