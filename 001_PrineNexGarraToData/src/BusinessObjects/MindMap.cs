@@ -555,6 +555,34 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
     private BusinessObjectList<MindMapNode> _nodes;
 
+    private BusinessObjectList<MindMapNodeContact> _nodeContactRelations;
+
+    /// <summary>
+    /// The contact links of all nodes of this map; each node takes its own from here.
+    /// </summary>
+    internal BusinessObjectList<MindMapNodeContact> NodeContactRelations
+    {
+      get
+      {
+        if (_nodeContactRelations == null)
+        {
+          _nodeContactRelations = new BusinessObjectList<MindMapNodeContact>();
+          if (!IsCreated)
+          {
+            lock (DataModel)
+            {
+              var nodeQuery = DataModel.GetQueryable<MindMapNode>().Where(node => node.MindMapId == MindMapId);
+              var relationQuery = DataModel.GetQueryable<MindMapNodeContact>()
+                .Join(nodeQuery, relation => relation.MindMapNodeId, node => node.MindMapNodeId, (relation, node) => relation)
+                .OrderBy(relation => relation.OrdinalPosition);
+              _nodeContactRelations = new BusinessObjectList<MindMapNodeContact>(relationQuery, this);
+            }
+          }
+        }
+        return _nodeContactRelations;
+      }
+    }
+
     private MindMapNode _selectedNode;
 
     private BusinessObjectList<MindMapNode> _selectedNodes;

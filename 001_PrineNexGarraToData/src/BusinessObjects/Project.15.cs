@@ -179,7 +179,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
 
             foreach (NotificationObjectRelation notObj in NotificationObjectRelations.Where(n =>
-                    n.ObjectId == planning.PlanningId && n.ObjectType == ObjectType.PlanningReservation))
+                    n.ObjectId == planning.PlanningId))
             {
                 DataModel.Delete(notObj);
             }
@@ -578,7 +578,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
             //Delete work package relations to notifications.
             foreach (NotificationObjectRelation notObj in NotificationObjectRelations.Where(n =>
-                n.ObjectId == e.Item.PlanningReservationId && n.ObjectType == ObjectType.PlanningReservation))
+                n.ObjectId == e.Item.PlanningReservationId))
             {
                 DataModel.Delete(notObj);
             }
@@ -604,7 +604,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
             // The budget list may not be loaded yet, in which case there is no line to remove.
             BudgetPosition bps = _workPackageBudgetPositions == null ? null :
-                _workPackageBudgetPositions.FirstOrDefault(itr => itr.ActivityId == e.Item.PlanningReservationId) ;
+                _workPackageBudgetPositions.FirstOrDefault(itr => (itr as PlanningReservationBudgetPosition)?.PlanningReservationId == e.Item.PlanningReservationId) ;
             if (bps != null)
             {
                 _workPackageBudgetPositions.Remove(bps);

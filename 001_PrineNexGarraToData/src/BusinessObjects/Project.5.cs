@@ -197,7 +197,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
             else
             {
-                foreach (DocumentObjectRelation documentObjectRelation in DocumentObjectRelations.Where(a => a.BusinessObjectId == action.ActionId).ToList())
+                foreach (DocumentObjectRelation documentObjectRelation in DocumentObjectRelations.Where(a => a.ObjectId == action.ActionId).ToList())
                 {
                     DataModel.Delete(documentObjectRelation);
                     DocumentObjectRelations.Remove(documentObjectRelation);
@@ -216,7 +216,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 action.Workpackage.ResetCache();
             }
 
-            BudgetPosition posToRemove = _actionBudgetPositions != null ? _actionBudgetPositions.FirstOrDefault(p => p.BusinessObjectId == action.ActionId) : null;
+            BudgetPosition posToRemove = _actionBudgetPositions != null ? _actionBudgetPositions.FirstOrDefault(p => (p as ActionBudgetPosition)?.ActionId == action.ActionId) : null;
 
             if (posToRemove != null)
             {
@@ -529,10 +529,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 return;
             }
 
-            // if exist one not billable, budget status can't be 'BILLED'
+            // if exist one not billed, budget status can't be 'BILLED'
             foreach (BudgetPosition position in ActionBudgetPositions)
             {
-                if (position.State == BudgetPosition.PositionState.NoStatus)
+                if (position.State == BudgetPositionState.NotBilled)
                 {
                     AllPositionsBilled = false;
                     return;

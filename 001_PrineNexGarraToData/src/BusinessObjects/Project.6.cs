@@ -583,10 +583,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         private ProjectTrace GetNoteTrace(string propertyName, ProjectNoteRelation noteRelation)
         {
             var pInfo = noteRelation.GetType().GetProperty(propertyName);
-            // This requires noteRelation.NoteId to have a value. Each trace RecordId is cast to
-            // Guid.
-            return Trace.FindAll(trace => ((Guid)trace.RecordId == noteRelation.NoteId.Value)).Where(
-                t => t.PropertyName == pInfo.Name).FirstOrDefault();
+            // AddTraceEntry records the relation's key and the property name of a note entry.
+            return Trace.FindAll(trace => trace.BusinessObjectId == noteRelation.ProjectNoteRelationId).Where(
+                t => t.ChangedField == pInfo.Name).FirstOrDefault();
         }
 
         private void SetProjectNote()
