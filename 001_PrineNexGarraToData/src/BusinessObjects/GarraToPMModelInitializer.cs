@@ -187,7 +187,7 @@ private string _masterLicense;
             if (Contact.CurrentContact != null)
             {
                 var projectContactRelation = new ProjectContactRelation();
-                projectContactRelation.ContactType = (short)ContactType.ProjectManager;
+                projectContactRelation.ContactType = (short)ProjectContactType.Manager;
                 projectContactRelation.ContactId = Contact.CurrentContact.ContactId;
                 projectContactRelation.ProjectId = project.ProjectId;
                 project.FirstManager = Contact.CurrentContact.DisplayName;
@@ -295,7 +295,7 @@ private string _masterLicense;
             if (Contact.CurrentContact != null)
             {
                 var projectContactRelation = new ProjectContactRelation();
-                projectContactRelation.ContactType = (short)ContactType.ProjectManager;
+                projectContactRelation.ContactType = (short)ProjectContactType.Manager;
                 projectContactRelation.ContactId = Contact.CurrentContact.ContactId;
                 projectContactRelation.ProjectId = project.ProjectId;
                 project.FirstManager = Contact.CurrentContact.DisplayName;
@@ -399,7 +399,7 @@ private string _masterLicense;
             if (Contact.CurrentContact != null)
             {
                 var projectContactRelation = new ProjectContactRelation();
-                projectContactRelation.ContactType = (short)ContactType.ProjectManager;
+                projectContactRelation.ContactType = (short)ProjectContactType.Manager;
                 projectContactRelation.ContactId = Contact.CurrentContact.ContactId;
                 projectContactRelation.ProjectId = project.ProjectId;
                 project.FirstManager = Contact.CurrentContact.DisplayName;
@@ -852,7 +852,7 @@ private string _masterLicense;
                 planning.CalendarId = Calendar.DefaultCalendarId;
             if (planning.ConstraintType == null)
             {
-                planning.ConstraintType = (int)ConstraintType.StartNoEarlierThan;
+                planning.ConstraintType = (int)PrineNex.Common.Gantt.Data.ActivityConstraintType.StartNoEarlierThan;
                 planning.ConstraintDate = planning.StartDateTime;
             }
             DataModel.Add(planning);
@@ -1050,7 +1050,7 @@ private string _masterLicense;
         }
         // ProgressViews
         if (currentViews == null
-            || currentViews.All(k => k.Type != (int)ViewType.Progress)) // in 8.1.3 und 8.1.4 waren die Standardviews falsch gesetzt. Der Standard sind jetzt Projektviews (nachträglicher Fehler in 9.0.0)
+            || currentViews.All(k => k.Type != (int)ViewTypes.Dashboard)) // in 8.1.3 und 8.1.4 waren die Standardviews falsch gesetzt. Der Standard sind jetzt Projektviews (nachträglicher Fehler in 9.0.0)
         {
             if (IsoCode.Equals("de"))
             {
@@ -1174,7 +1174,7 @@ private string _masterLicense;
         reportObject.ShowInBudgets = showInBudgets;
         reportObject.ShowInCheckList = showInCheckList;
         // Reports flagged false here are the three Gantt reports, which use the other engine.
-        reportObject.ReportEngine = isDevExpressReport ? (int?)ReportEngine.DevExpress : (int?)ReportEngine.CombitListigngLabel;
+        reportObject.ReportEngine = isDevExpressReport ? (int?)Reporting.ReportEngines.DevExpress : (int?)Reporting.ReportEngines.ListAndLabel;
         DataModel.Add(reportObject);
     }
 

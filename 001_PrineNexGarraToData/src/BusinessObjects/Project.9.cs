@@ -180,5 +180,71 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 model.Delete<Action>(actions.ToList());
             }
         }
+
+        /// <summary>
+        /// Removes the project's mind maps with their nodes and the nodes' contact links.
+        /// </summary>
+        private void DeleteMindMaps()
+        {
+            lock (DataModel)
+            {
+                var model = (GarraToPMModel)DataModel;
+
+                var mindMaps = model.GetQueryable<MindMap>().Where(mindMap => mindMap.ProjectId == ProjectId);
+                var nodes = model.GetQueryable<MindMapNode>().Join(mindMaps, node => node.MindMapId, mindMap => mindMap.MindMapId, (node, mindMap) => node);
+                var nodeContactIds = model.GetQueryable<MindMapNodeContact>().Join(nodes, relation => relation.MindMapNodeId, node => node.MindMapNodeId, (relation, node) => relation.MindMapNodeContactId).ToList();
+                var nodeIds = nodes.Select(node => node.MindMapNodeId).ToList();
+                var mindMapIds = mindMaps.Select(mindMap => mindMap.MindMapId).ToList();
+
+                model.Delete<MindMapNodeContact>(nodeContactIds);
+                model.Delete<MindMapNode>(nodeIds);
+                model.Delete<MindMap>(mindMapIds);
+            }
+        }
+
+        /// <summary>
+        /// Removes the project's work packages with their note links and notes, and the project's
+        /// work package statuses.
+        /// </summary>
+        private void DeleteWorkpackages()
+        {
+            lock (DataModel)
+            {
+                var model = (GarraToPMModel)DataModel;
+
+                var workPackages = model.GetQueryable<PlanningReservation>().Where(workPackage => workPackage.ProjectId == ProjectId);
+                var noteRelations = model.GetQueryable<PlanningReservationNoteRel>().Join(workPackages, relation => relation.PlanningReservationId, workPackage => workPackage.PlanningReservationId, (relation, workPackage) => relation);
+                var noteRelationIds = noteRelations.Select(relation => relation.PlanningReservationNoteRelId).ToList();
+                var noteIds = noteRelations.Select(relation => relation.PlanningReservationNoteId).ToList();
+                var workPackageIds = workPackages.Select(workPackage => workPackage.PlanningReservationId).ToList();
+                var statusIds = model.GetQueryable<PlanningReservationStatus>().Where(status => status.ProjectId == ProjectId).Select(status => status.PlanningReservationStatusId).ToList();
+
+                model.Delete<PlanningReservationNoteRel>(noteRelationIds);
+                model.Delete<PlanningReservationNote>(noteIds);
+                model.Delete<PlanningReservation>(workPackageIds);
+                model.Delete<PlanningReservationStatus>(statusIds);
+            }
+        }
+
+        /// <summary>
+        /// Removes the project's checklists with their columns and values.
+        /// </summary>
+        private void DeleteCheckLists()
+        {
+            lock (DataModel)
+            {
+                var model = (GarraToPMModel)DataModel;
+
+                var checkLists = model.GetQueryable<CheckList>().Where(checkList => checkList.ProjectId == ProjectId);
+                var columns = model.GetQueryable<CheckListColumn>().Join(checkLists, column => column.CheckListId, checkList => checkList.CheckListId, (column, checkList) => column);
+                var valueIds = model.GetQueryable<CheckListValue>().Join(columns, value => value.CheckListColumnId, column => column.CheckListColumnId, (value, column) => value.CheckListValueId).ToList();
+                var columnIds = columns.Select(column => column.CheckListColumnId).ToList();
+                var checkListIds = checkLists.Select(checkList => checkList.CheckListId).ToList();
+
+                model.Delete<CheckListValue>(valueIds);
+                model.Delete<CheckListColumn>(columnIds);
+                model.Delete<CheckList>(checkListIds);
+            }
+        }
     }
 }
