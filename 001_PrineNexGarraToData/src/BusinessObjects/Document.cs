@@ -2136,7 +2136,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 var copyResult = CopyToStoreResult.ERROR;
                 // The store picks the final SharePoint path and returns it. sourcePath is uploaded
                 // into subFolder, and targetPath is not used on this branch.
-                var copiedDocumentPath = project.CopyFileToSPSStore(sourcePath, subFolder, out copyResult);
+                var copiedDocumentPath = project.CopyFileToSPSStore(sourcePath, subFolder, ref copyResult);
                 if (copyResult == CopyToStoreResult.OK)
                 {
                     IsSPSDocument = true;

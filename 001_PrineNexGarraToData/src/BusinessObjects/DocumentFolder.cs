@@ -90,7 +90,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
         public static BusinessObjectDataLoader<DocumentFolder> GetLoader()
         {
-            return new Configuration.GarraToPMModel().GetLoader<DocumentFolder>();
+            return new GarraToPMModel().GetLoader<DocumentFolder>();
         }
 
         [FieldName("_documentFolderId")]
@@ -533,7 +533,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     // Azure.
                     if (ProjectId == null && CreatedByContactId == Contact.CurrentContact.ContactId && ParentDocumentFolderId == null)
                     {
-                        _displayname = Configuration.GarraToPMModelConnection.Current.IsAzure
+                        _displayname = GarraToPMModelConnection.Current.IsAzure
                                           ? ResourceManager.GetString(FREEDOCUMENTS_RESOURCEKEY)
                                           : ResourceManager.GetString(PRIVATELINKS_RESOURCEKEY);
                     }
@@ -588,7 +588,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     // storage are listed.
                     if (AppConfig.Application == 0) // if GarraTo is desktop
                     {
-                        query = query.Where(document => document.StorageType == null || document.StorageType == StorageType.Windows);
+                        query = query.Where(document => document.StorageType == null || document.StorageType == (int)StorageTypes.FileStore);
                     }
 
                     return new BusinessObjectList<Document>(query);

@@ -1236,7 +1236,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 						{
 							// The cast to byte is needed because StorageType is compared as a
 							// byte, not as the enum.
-							queryable = queryable.Where(document => document.StorageType == null || document.StorageType == (byte)DocumentStorageType.Database);
+							queryable = queryable.Where(document => document.StorageType == null || document.StorageType == (byte)StorageTypes.IISServer);
 						}
 
 						_documents = new BusinessObjectList<DocumentView>(queryable);

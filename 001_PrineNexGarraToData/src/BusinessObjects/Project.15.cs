@@ -573,7 +573,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             // to load.
             if (e.Item.PlanningId != null && GanttModelInitialized)
             {
-                GanttModel.Remove(e.Item);
+                GanttModel.Remove((SchedulingPlanning)e.Item);
             }
 
             //Delete work package relations to notifications.

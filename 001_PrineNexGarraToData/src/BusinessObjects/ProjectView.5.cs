@@ -518,8 +518,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
                     // Each flag is tested by masking, so a LockMode with both bits set shows both
                     // icons, with the lock icon before the mail-pause icon.
-                    if ((lockMode & (int)LockRights.ProjectLock) == (int)LockRights.ProjectLock) lockImages.Add(BusinessObjectIcons.Lock);
-                    if ((lockMode & (int)LockRights.EmailLock) == (int)LockRights.EmailLock) lockImages.Add(BusinessObjectIcons.Mail_Pause);
+                    if ((lockMode & (int)ProjectModes.Locked) == (int)ProjectModes.Locked) lockImages.Add(BusinessObjectIcons.Lock);
+                    if ((lockMode & (int)ProjectModes.Silent) == (int)ProjectModes.Silent) lockImages.Add(BusinessObjectIcons.Mail_Pause);
 
                     _lockModeImage = ImageUtils.MergeImages(lockImages);
                 }

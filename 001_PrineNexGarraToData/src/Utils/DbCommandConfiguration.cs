@@ -10,7 +10,7 @@ namespace PrineNex.GarraTo.Data.Utils
     /// <summary>
     /// Konfiguriert die SQL-Befehle.
     /// </summary>
-    internal class DbCommandConfiguration
+    internal static class DbCommandConfiguration
     {
         #region Constants
         /// <summary>
@@ -48,7 +48,7 @@ namespace PrineNex.GarraTo.Data.Utils
         /// </summary>
         /// <param name="command">Zu konfigurierender DbCommand. </param>
         /// <param name="dbconfig">Die aktiive Datenbankkonfiguration.</param>
-        internal static void SetCommandTimeout(DbCommand command, DatabaseConfiguration dbconfig)
+        internal static void SetCommandTimeout(this DbCommand command, DatabaseConfiguration dbconfig)
         {
             SetCommandTimeout(command, DEFAULT_TIMEOUT, dbconfig);
         }

@@ -147,7 +147,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration
             if (Configuration.DbType == DBMSType.MYSQL)
                 table = table.ToLower();
 
-            DropTable(table, null);
+            DropTable(table);
         }
 
         /// <summary>

@@ -165,7 +165,7 @@ namespace PrineNex.GarraTo.Data.Web.Clients
         public void DeleteAsync(Document document)
         {
             // Runs the delete with one retry in the background; failures do not reach the caller.
-            IQAppDomain.BeginInvoke(new Action
+            IQAppDomain.BeginInvoke(new System.Action
                 (() =>
                 {
                     Delete(document, true);
