@@ -197,7 +197,7 @@ namespace PrineNex.GarraTo.Data.Utils
             _xmlDocument = document;
             BusinessObjectList<T> businessObjects = new BusinessObjectList<T>();
 
-            XmlNode rootNode = XmlDocument.ChildNodes.Item(typeof(T).Name + "s");
+            XmlNode rootNode = XmlDocument[typeof(T).Name + "s"];
             var cultureInfoAttribute = rootNode.Attributes["Culture"];
             var culture = cultureInfoAttribute != null ? new System.Globalization.CultureInfo(cultureInfoAttribute.InnerText) : IQResourceManager.CurrentCulture;
 
@@ -234,7 +234,7 @@ namespace PrineNex.GarraTo.Data.Utils
                 if ((columnMetaData.ColumnName == "CostPerHour" || columnMetaData.ColumnName == "SecondaryCostPerHour") 
                      && !Project.Permission.BudgetReadAllowed) continue;
 
-                XmlNode propertyNode = boNode.ChildNodes.Item(columnMetaData.Property.Name);
+                XmlNode propertyNode = boNode[columnMetaData.Property.Name];
                 if (propertyNode != null)
                 {
                     var children = columnMetaData.Property.GetValue(bo, null) as IObserverList;
@@ -256,7 +256,7 @@ namespace PrineNex.GarraTo.Data.Utils
         private void AssignDescription(BusinessObject bo, XmlNode boNode, System.Globalization.CultureInfo culture)
         {
             BusinessObjectMetaData boMetaData = new BusinessObjectMetaData(bo.GetType());
-            var descriptionNode = boNode.ChildNodes.Item("DescriptionRTF");
+            var descriptionNode = boNode["DescriptionRTF"];
             if (descriptionNode != null)
             {
                 var descriptionProperty = boMetaData.PropertyInfos.FirstOrDefault(p => p.Name == "DescriptionRTF");
@@ -271,7 +271,7 @@ namespace PrineNex.GarraTo.Data.Utils
         {
             foreach (CustomExpand customExpand in bo.CustomExpands)
             {
-                var customNode = boNode.ChildNodes.Item("c_" + customExpand.CustomExpandDefaultId);
+                var customNode = boNode["c_" + customExpand.CustomExpandDefaultId];
                 if (customNode != null)
                 {
                     object value = BinaryUtils.DeserializeObject(Convert.FromBase64String(customNode.InnerText));
@@ -333,7 +333,7 @@ namespace PrineNex.GarraTo.Data.Utils
 
         private Contact GetContact(BusinessObject bo, XmlNode childNode)
         {
-            var contactIdNode = childNode.ChildNodes.Item("ContactId");
+            var contactIdNode = childNode["ContactId"];
             if (contactIdNode != null)
             {
                 var contact = BusinessObjectCache.GetContactById(new Guid(contactIdNode.InnerText));
@@ -350,7 +350,7 @@ namespace PrineNex.GarraTo.Data.Utils
         {
             if (Project.Permission.DocumentModifyAllowed)
             {
-                var documentIdNode = childNode.ChildNodes.Item("DocumentId");
+                var documentIdNode = childNode["DocumentId"];
                 if (documentIdNode != null)
                 {
                     Guid documentId = new Guid(documentIdNode.InnerText);
