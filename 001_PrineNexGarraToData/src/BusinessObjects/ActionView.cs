@@ -150,7 +150,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         {
             // Each call builds a new GarraToPMModel, so loaders from separate calls do not share
             // a model or its cache.
-            DataModel dataModel = new GarraToPMModel();
+            GarraToPMModel dataModel = new GarraToPMModel();
             return dataModel.GetLoader<ActionView>();
         }
 

@@ -593,7 +593,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 bool anyOldEventMessages = false;
                 foreach (EventMessage previousMessage in notificationBusinessObject.Recipients)
                 {
-                    if (previousMessage.ChangeState == ChangeState.Unchanged)
+                    if (previousMessage.ChangeState == ChangeStates.None)
                         continue;
 
                     anyOldEventMessages = anyOldEventMessages || !previousMessage.ReadDateTime.HasValue;

@@ -4215,7 +4215,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
         }
 
-        public void Impersonate(Action action)
+        public void Impersonate(System.Action action)
         {
             // Impersonation applies only when possible. Otherwise the action runs as the current
             // identity, and the context is undone even when the action throws.

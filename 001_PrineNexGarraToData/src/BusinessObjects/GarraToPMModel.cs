@@ -196,7 +196,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 // Created lazily and bound to the contact that is current at first access; later
                 // contact changes do not rebuild it.
                 if (this._query == null)
-                    this._query = new GarraToPMModelQuery(this, Contact.CurrentContact);
+                    this._query = new GarraToPMModelQuery(this, PrineNex.GarraTo.Data.BusinessObjects.Contact.CurrentContact);
                 return this._query;
             }
         }
@@ -438,7 +438,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
             if (local == null && !businessObject.IsCreated)
             {
-                local = set.Find(businessObject.PrimaryKeyValue);
+                local = (BusinessObject)set.Find(businessObject.PrimaryKeyValue);
             }
             return local;
         }

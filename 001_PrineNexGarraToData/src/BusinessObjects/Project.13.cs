@@ -231,7 +231,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
                     PrineNex.GarraTo.Data.BusinessObjects.DocumentFolder.SearchAndCreateParentDocumentFolder(
                         new DirectoryInfo(this.DocumentFolder + subfolder).FullName, this.ProjectId, this.DocumentFolders,
-                        this.DocumentFolder);
+                        this.DocumentFolder, false);
                 }
                 else
                 {
@@ -245,7 +245,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     }
 
                     PrineNex.GarraTo.Data.BusinessObjects.DocumentFolder.SearchAndCreateParentDocumentFolder(destFolder.FullName, this.ProjectId, this.DocumentFolders,
-                        this.DocumentFolder);
+                        this.DocumentFolder, false);
                 }
             }
         }
@@ -751,7 +751,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
                     // The folder object is registered even when the joined subfolder path was
                     // empty.
-                    var projectFolder = PrineNex.GarraTo.Data.BusinessObjects.DocumentFolder.SearchAndCreateParentDocumentFolder((this.DocumentFolder + @"/" + destSubfolderString).Trim(new[] { '/', '\\' }), this.ProjectId, this.DocumentFolders, this.DocumentFolder);
+                    var projectFolder = PrineNex.GarraTo.Data.BusinessObjects.DocumentFolder.SearchAndCreateParentDocumentFolder((this.DocumentFolder + @"/" + destSubfolderString).Trim(new[] { '/', '\\' }), this.ProjectId, this.DocumentFolders, this.DocumentFolder, true);
                     if (projectFolder != null && projectFolder.Project == null)
                     {
 #pragma warning disable 693
@@ -764,7 +764,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             {
                 foreach (Configuration configBox in folderStructure)
                 {
-                    var projectFolder = PrineNex.GarraTo.Data.BusinessObjects.DocumentFolder.SearchAndCreateParentDocumentFolder(FileUtils.GetUniversalName(FileUtils.CleanFileName(folderPath + @"\" + configBox.Value, "_")), this.ProjectId, this.DocumentFolders, this.DocumentFolder);
+                    var projectFolder = PrineNex.GarraTo.Data.BusinessObjects.DocumentFolder.SearchAndCreateParentDocumentFolder(FileUtils.GetUniversalName(FileUtils.CleanFileName(folderPath + @"\" + configBox.Value, "_")), this.ProjectId, this.DocumentFolders, this.DocumentFolder, false);
                     if (projectFolder != null && projectFolder.Project == null)
                     {
 #pragma warning disable 693

@@ -430,7 +430,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             _documents = new BusinessObjectList<Document>();
 
             // A new project starts with one actual budget and one expense budget.
-            _budgets = new BusinessObjectList<Budget> { new Budget { BudgetType = (int)BudgetType.ActualBudget }, new Budget { BudgetType = (int)BudgetType.ExpenseBudget } };
+            _budgets = new BusinessObjectList<Budget> { new Budget { BudgetType = (int)BudgetTypes.TimeRecord }, new Budget { BudgetType = (int)BudgetTypes.PlannedResourceExpense } };
         }
 
         public void UpdatePlannings()

@@ -54,7 +54,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             var lastUpdateMinor = 0;
 
 
-            var configurations = model == null ? BusinessObjects.Caching.BusinessObjectCache.Configurations : model.GetQueryable<Configuration>();
+            var configurations = model == null ? BusinessObjects.Caching.BusinessObjectCache.Configurations.AsQueryable() : model.GetQueryable<Configuration>();
             // Any exception while querying is swallowed, and the versions keep whatever parts were
             // parsed before the failure.
             try

@@ -189,7 +189,7 @@ namespace PrineNex.GarraTo.Data.Configuration
             {
                 // Accessing the cache forces a read query. An EF command failure is treated as a
                 // lack of read permission.
-                BusinessObjectCache hash = BusinessObjectCache.Configurations;
+                var hash = BusinessObjectCache.Configurations;
             }
             catch (EntityCommandExecutionException ex)
             {

@@ -738,7 +738,7 @@ namespace PrineNex.GarraTo.Data.Gantt
                 {
                     for (int i = 0; i < plannings[k].FromConstraints.Count; i++)
                     {
-                        PlanningConstraintRelation dbDependency = plannings[k].FromConstraints[i];
+                        PlanningConstraintRelation dbDependency = plannings[k].FromDependencies[i];
                         dbDependency.SetGanttModel(this);
                         dbDependency.SetIsInModel(true);
 

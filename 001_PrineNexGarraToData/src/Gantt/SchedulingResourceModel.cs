@@ -43,7 +43,7 @@ namespace PrineNex.GarraTo.Data.Gantt
         {
             // The model's first calendar runs around the clock, so aggregated and free/busy bars
             // keep their real durations.
-            var cal = new WorkCalendar(Calendar.GetInternal24HoursCalendar(), false);
+            var cal = new WorkCalendar(GarraTo.Data.BusinessObjects.Calendar.GetInternal24HoursCalendar(), false);
 
             Calendars.Add(cal);
         }
@@ -484,7 +484,7 @@ namespace PrineNex.GarraTo.Data.Gantt
                     activity.Duration = new TimeSpan(endDate.Ticks - startDate.Ticks);
                     activity.Constraint = ActivityConstraintType.ASAP;
                     activity.ConstraintDate = startDate;
-                    activity.CalendarId = Calendar.Internal24HourCalendarId;
+                    activity.CalendarId = GarraTo.Data.BusinessObjects.Calendar.Internal24HourCalendarId;
 
                     if (activity.Duration.Ticks > 0)
                     {
@@ -628,7 +628,7 @@ namespace PrineNex.GarraTo.Data.Gantt
                 planning.Duration = freeBusyEvent.Duration;
                 planning.Constraint = ActivityConstraintType.ASAP;
                 planning.ConstraintDate = planning.StartTime;
-                planning.CalendarId = Calendar.Internal24HourCalendarId;
+                planning.CalendarId = GarraTo.Data.BusinessObjects.Calendar.Internal24HourCalendarId;
                 planning.Name = string.Format("Outlook: {0}", GetOutlookName(freeBusyEvent.FreeBusyState));
 
                 SchedulingPlanning pln = planning;
@@ -706,7 +706,7 @@ namespace PrineNex.GarraTo.Data.Gantt
                         // Each reservation's activity is cloned. When the clone's ID matches an
                         // activity already in the model, that model activity is reused instead, so
                         // it is not added twice.
-                        var act = ((SchedulingPlanning)res.Activity).Clone() as Planning;
+                        var act = ((Planning)(SchedulingPlanning)res.Activity).Clone() as Planning;
                         act.ResetSchedulingPlanning();
                         act.SetGanttModel(this);
                         act.ObjectState = BusinessObjectState.New;

@@ -394,7 +394,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Collections
                     // The copy is looked up by its new id through the list's id indexer.
                     var mappedPlanning = copyPlannings[mappedPlanningId];
 
-                    foreach (var constraint in dependent.FromConstraints)
+                    foreach (var constraint in dependent.FromDependencies)
                     {
                         var copyConstraint = constraint.Copy<PlanningConstraintRelation>();
                         if (mappedIds.ContainsKey(constraint.ToPlanningId))
