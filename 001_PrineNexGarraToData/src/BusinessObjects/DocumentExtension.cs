@@ -72,7 +72,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     {
                         // Message boxes are posted through IQAppDomain.BeginInvoke, so this method
                         // returns without waiting for the user to close them.
-                        IQAppDomain.BeginInvoke(new Action(() =>
+                        IQAppDomain.BeginInvoke(new System.Action(() =>
                         {
                             MessageBox.Show(StringResources.GetString("FOLDER_DOESNT_EXIST"), StringResources.GetString("GARRATO_APP_TITLE"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -86,7 +86,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             // Process.Start to fail on.
             if (!File.Exists(document.FullName))
             {
-                IQAppDomain.BeginInvoke(new Action(() =>
+                IQAppDomain.BeginInvoke(new System.Action(() =>
                 {
                     MessageBox.Show(StringResources.GetString("FILE_DOESNT_EXIST"), StringResources.GetString("GARRATO_APP_TITLE"),
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -102,7 +102,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
             catch (Win32Exception exception)
             {
-                IQAppDomain.BeginInvoke(new Action(() =>
+                IQAppDomain.BeginInvoke(new System.Action(() =>
                 {
                     MessageBox.Show(exception.Message, StringResources.GetString("GARRATO_APP_TITLE"),
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -123,7 +123,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 {
                     // Any download failure counts as "not found", and the method stops without
                     // trying to open anything.
-                    IQAppDomain.BeginInvoke(new Action(() =>
+                    IQAppDomain.BeginInvoke(new System.Action(() =>
                     {
                         MessageBox.Show(StringResources.GetString("WEB_API_DOCUMENT_NOT_FOUND"),
                             StringResources.GetString("GARRATO_APP_TITLE"),
@@ -139,7 +139,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
             catch (Win32Exception e)
             {
-                IQAppDomain.BeginInvoke(new Action(() =>
+                IQAppDomain.BeginInvoke(new System.Action(() =>
                 {
                     MessageBox.Show(e.Message, StringResources.GetString("GARRATO_APP_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }));
@@ -155,7 +155,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
             catch (Exception)
             {
-                IQAppDomain.BeginInvoke(new Action(() =>
+                IQAppDomain.BeginInvoke(new System.Action(() =>
                 {
                     MessageBox.Show(StringResources.GetString("WEBSITE_NOT_OPEN"), StringResources.GetString("GARRATO_APP_TITLE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }));

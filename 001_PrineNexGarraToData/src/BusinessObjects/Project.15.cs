@@ -614,6 +614,23 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             AddTraceEntry(WORKPACKAGES_PROPERTYNAME, e.Item);
         }
 
+        /// <summary>
+        /// The project's work packages as budget positions; kept in step with WorkPackages once built.
+        /// </summary>
+        internal BusinessObjectList<BudgetPosition> WorkPackageBudgetPositions
+        {
+            get
+            {
+                if (_workPackageBudgetPositions == null)
+                {
+                    _workPackageBudgetPositions = new BusinessObjectList<BudgetPosition>(WorkPackages.Select(workPackage => (BudgetPosition)new PlanningReservationBudgetPosition(workPackage)).OrderBy(position => position.OrdinalPosition));
+                    _workPackageBudgetPositions.Inserted += _workPackageBudgetPositions_Inserted;
+                    _workPackageBudgetPositions.Removed += _workPackageBudgetPositions_Removed;
+                }
+                return _workPackageBudgetPositions;
+            }
+        }
+
         void _workPackageBudgetPositions_Removed(object sender, ObserverListRemoveEventArgs<BudgetPosition> e)
         {
             UpdateProjectBudgetAmount(BudgetTypes.PlannedResourceExpense);
