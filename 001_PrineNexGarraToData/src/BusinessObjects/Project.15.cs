@@ -179,7 +179,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
 
             foreach (NotificationObjectRelation notObj in NotificationObjectRelations.Where(n =>
-                    n.ObjectId == planning.PlanningId && n.ObjectType == ObjectType.PlanningReservation))
+                    n.ObjectId == planning.PlanningId))
             {
                 DataModel.Delete(notObj);
             }
@@ -450,6 +450,32 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
         }
 
+        /// <summary>
+        /// Ids of the project's note links that the current contact has no read marker for.
+        /// </summary>
+        internal HashSet<Guid> UnreadWorkPackageNotes
+        {
+            get
+            {
+                if (_unreadWorkPackageNotes == null)
+                {
+                    var noteIds = WorkPackageNotes.Select(relation => relation.PlanningReservationNoteRelId).ToList();
+                    var contactId = Contact.CurrentContact.ContactId;
+                    _unreadWorkPackageNotes = new HashSet<Guid>(noteIds);
+                    if (noteIds.Count > 0)
+                    {
+                        lock (DataModel)
+                        {
+                            _unreadWorkPackageNotes.ExceptWith(DataModel.GetQueryable<ReadObject>()
+                                .Where(readObject => readObject.CreatedByContactId == contactId && noteIds.Contains(readObject.ObjectId))
+                                .Select(readObject => readObject.ObjectId).ToList());
+                        }
+                    }
+                }
+                return _unreadWorkPackageNotes;
+            }
+        }
+
         #endregion -------------------- ## WORK PACKAGE NOTES ## -------------------- ##
 
         #region -------------------- ## WORK PACKAGES ## -------------------- ##
@@ -547,12 +573,12 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             // to load.
             if (e.Item.PlanningId != null && GanttModelInitialized)
             {
-                GanttModel.Remove(e.Item);
+                GanttModel.Remove((SchedulingPlanning)e.Item);
             }
 
             //Delete work package relations to notifications.
             foreach (NotificationObjectRelation notObj in NotificationObjectRelations.Where(n =>
-                n.ObjectId == e.Item.PlanningReservationId && n.ObjectType == ObjectType.PlanningReservation))
+                n.ObjectId == e.Item.PlanningReservationId))
             {
                 DataModel.Delete(notObj);
             }
@@ -578,7 +604,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
             // The budget list may not be loaded yet, in which case there is no line to remove.
             BudgetPosition bps = _workPackageBudgetPositions == null ? null :
-                _workPackageBudgetPositions.FirstOrDefault(itr => itr.ActivityId == e.Item.PlanningReservationId) ;
+                _workPackageBudgetPositions.FirstOrDefault(itr => (itr as PlanningReservationBudgetPosition)?.PlanningReservationId == e.Item.PlanningReservationId) ;
             if (bps != null)
             {
                 _workPackageBudgetPositions.Remove(bps);
@@ -586,6 +612,23 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
             DataModel.Delete(e.Item);
             AddTraceEntry(WORKPACKAGES_PROPERTYNAME, e.Item);
+        }
+
+        /// <summary>
+        /// The project's work packages as budget positions; kept in step with WorkPackages once built.
+        /// </summary>
+        internal BusinessObjectList<BudgetPosition> WorkPackageBudgetPositions
+        {
+            get
+            {
+                if (_workPackageBudgetPositions == null)
+                {
+                    _workPackageBudgetPositions = new BusinessObjectList<BudgetPosition>(WorkPackages.Select(workPackage => (BudgetPosition)new PlanningReservationBudgetPosition(workPackage)).OrderBy(position => position.OrdinalPosition));
+                    _workPackageBudgetPositions.Inserted += _workPackageBudgetPositions_Inserted;
+                    _workPackageBudgetPositions.Removed += _workPackageBudgetPositions_Removed;
+                }
+                return _workPackageBudgetPositions;
+            }
         }
 
         void _workPackageBudgetPositions_Removed(object sender, ObserverListRemoveEventArgs<BudgetPosition> e)
