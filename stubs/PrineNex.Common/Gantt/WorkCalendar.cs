@@ -130,6 +130,12 @@ namespace PrineNex.Common.Gantt
 			return result.ToArray();
 		}
 
+		/// <summary>True when the weekday has working times in the weekly pattern (days off aside).</summary>
+		public bool IsWorkingDay(DayOfWeek day)
+		{
+			return GetWorkingTimes(day).Length > 0;
+		}
+
 		public bool IsWorkingDay(DateTime date)
 		{
 			return GetWorkIntervals(date.Date).Count > 0;

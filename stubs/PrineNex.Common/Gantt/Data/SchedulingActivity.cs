@@ -12,7 +12,7 @@ namespace PrineNex.Common.Gantt.Data
 	/// reschedule). The scheduler writes computed dates through SetTimeInterval.
 	/// </summary>
 	[Serializable]
-	public class SchedulingActivity : GanttModelItem, IActivity
+	public class SchedulingActivity : GanttModelItem, IActivity, ICloneable
 	{
 		protected DateTime _startTime;
 		protected DateTime _endTime;
@@ -24,9 +24,9 @@ namespace PrineNex.Common.Gantt.Data
 		private WorkCalendar _calendar;
 		private bool _critical;
 		private IActivity _parent;
-		private readonly ActivityCollection _childActivities;
-		private readonly List<IConstraint> _fromConstraints = new List<IConstraint>();
-		private readonly List<IConstraint> _toConstraints = new List<IConstraint>();
+		private ActivityCollection _childActivities;
+		private List<IConstraint> _fromConstraints = new List<IConstraint>();
+		private List<IConstraint> _toConstraints = new List<IConstraint>();
 
 		public SchedulingActivity(ProjectSchedulingModel model)
 			: base(model)
@@ -256,6 +256,25 @@ namespace PrineNex.Common.Gantt.Data
 		protected void SetWorkComplete(float workComplete)
 		{
 			_workComplete = workComplete;
+		}
+
+		/// <summary>
+		/// A copy with the same id, texts, dates, duration, constraint and calendar, outside the
+		/// model: no parent, no children, no dependencies, not critical. Fields of derived types
+		/// are copied as they are (shallow).
+		/// </summary>
+		public virtual object Clone()
+		{
+			var clone = (SchedulingActivity)MemberwiseClone();
+			clone._isInModel = false;
+			clone._parent = null;
+			clone._critical = false;
+			clone._childActivities = new ActivityCollection(Model, clone);
+			clone._fromConstraints = new List<IConstraint>();
+			clone._toConstraints = new List<IConstraint>();
+			if (clone._calendar != null)
+				clone._calendar.Changed += clone.Calendar_Changed;
+			return clone;
 		}
 
 		/// <summary>Stops listening to changes of the calendar.</summary>

@@ -15,7 +15,10 @@ namespace PrineNex.Common.Windows.Controls.Grid
 		private readonly Dictionary<string, DirectionTypes> _defaultDirections = new Dictionary<string, DirectionTypes>();
 		private readonly HashSet<string> _ignoreColumns = new HashSet<string>();
 
-		/// <summary>Columns shown by default, with their width.</summary>
+		/// <summary>Width of a default column whose width the grid chooses itself.</summary>
+		public const int AutoWidth = 0;
+
+		/// <summary>Columns shown by default, with their width (AutoWidth: the grid's choice).</summary>
 		public IDictionary<string, int> DefaultColumns
 		{
 			get { return _defaultColumns; }
@@ -30,6 +33,11 @@ namespace PrineNex.Common.Windows.Controls.Grid
 		public ICollection<string> IgnoreColumns
 		{
 			get { return _ignoreColumns; }
+		}
+
+		public void AddDefaultColumn(string propertyName)
+		{
+			AddDefaultColumn(propertyName, AutoWidth);
 		}
 
 		public void AddDefaultColumn(string propertyName, int width)
