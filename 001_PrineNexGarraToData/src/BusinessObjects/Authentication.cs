@@ -7,7 +7,6 @@ using System.Security.Cryptography;
 using System.Web.Security;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Extensions;
 using PrineNex.Common.Security;
 using PrineNex.Common.Threading;
 using PrineNex.Common.Web.Azure;

@@ -10,7 +10,6 @@ using PrineNex.Common.Collections.Comparer;
 using PrineNex.Common.Collections.Generics;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Extensions;
 using PrineNex.Common.Utils;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.Resources;

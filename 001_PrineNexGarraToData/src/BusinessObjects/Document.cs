@@ -12,7 +12,6 @@ using PrineNex.Common.Data;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
 using PrineNex.Common.Data.SQL;
-using PrineNex.Common.Extensions;
 using PrineNex.Common.Resources;
 using PrineNex.Common.SharePoint;
 using PrineNex.Common.Telemetry;

@@ -11,7 +11,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using PrineNex.Common;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Extensions;
 using PrineNex.Common.SharePoint;
 using PrineNex.Common.Utils;
 using PrineNex.Common.Web.Azure;

@@ -4,7 +4,6 @@ using System.Linq;
 using DevExpress.Data.Filtering;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Data.BusinessObjects.MetaData;
-using PrineNex.Common.Extensions;
 using PrineNex.Common.Windows.Controls.Grid;
 using PrineNex.GarraTo.Data.BusinessObjects.Contractors;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
