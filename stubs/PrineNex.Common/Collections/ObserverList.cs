@@ -6,11 +6,13 @@ using System.ComponentModel;
 
 namespace PrineNex.Common.Collections.Generics
 {
-    public interface IObserverList : IEnumerable
+    /// <summary>
+    /// An observed list seen without its item type. Find hands each item to the predicate as
+    /// dynamic, so the caller's lambda can read the members of the items it knows the type of.
+    /// </summary>
+    public interface IObserverList : IList
     {
-        int Count { get; }
-        object this[int index] { get; }
-        void Add(object item);
+        dynamic Find(Predicate<dynamic> match);
     }
 
     public class ObserverListInsertEventArgs<T> : CancelEventArgs
@@ -39,13 +41,12 @@ namespace PrineNex.Common.Collections.Generics
 
     /// <summary>
     /// A list whose Inserting/Removing handlers may cancel a change and whose Inserted/Removed/Cleared
-    /// handlers hear of it afterwards.
+    /// handlers hear of it afterwards. Seen as a List&lt;T&gt; (a cast), it changes without being
+    /// observed; through the list itself or its interfaces every change is observed.
     /// </summary>
     [Serializable]
-    public class ObserverList<T> : IList<T>, IObserverList
+    public class ObserverList<T> : List<T>, IList<T>, ICollection<T>, IList, IObserverList
     {
-        private readonly List<T> _items;
-
         [field: NonSerialized]
         public event EventHandler<ObserverListInsertEventArgs<T>> Inserting;
         [field: NonSerialized]
@@ -59,21 +60,18 @@ namespace PrineNex.Common.Collections.Generics
 
         public ObserverList()
         {
-            _items = new List<T>();
         }
 
         public ObserverList(IEnumerable<T> items)
+            : base(items ?? new T[0])
         {
-            _items = items == null ? new List<T>() : new List<T>(items);
         }
-
-        public int Count { get { return _items.Count; } }
 
         public bool IsReadOnly { get { return false; } }
 
-        public T this[int index]
+        public new T this[int index]
         {
-            get { return _items[index]; }
+            get { return base[index]; }
             set
             {
                 RemoveAt(index);
@@ -81,19 +79,24 @@ namespace PrineNex.Common.Collections.Generics
             }
         }
 
-        object IObserverList.this[int index] { get { return _items[index]; } }
-
-        public void Add(T item)
+        object IList.this[int index]
         {
-            Insert(_items.Count, item);
+            get { return base[index]; }
+            set { this[index] = (T)value; }
         }
 
-        void IObserverList.Add(object item)
+        public new void Add(T item)
         {
-            Add((T)item);
+            Insert(Count, item);
         }
 
-        public void AddRange(IEnumerable<T> items)
+        int IList.Add(object value)
+        {
+            Add((T)value);
+            return IndexOf((T)value);
+        }
+
+        public new void AddRange(IEnumerable<T> items)
         {
             if (items == null)
                 return;
@@ -101,7 +104,7 @@ namespace PrineNex.Common.Collections.Generics
                 Add(item);
         }
 
-        public virtual void Insert(int index, T item)
+        public new virtual void Insert(int index, T item)
         {
             var args = new ObserverListInsertEventArgs<T>(item, index);
             if (Inserting != null)
@@ -110,8 +113,13 @@ namespace PrineNex.Common.Collections.Generics
                 if (args.Cancel)
                     return;
             }
-            _items.Insert(index, item);
+            base.Insert(index, item);
             OnInserted(args);
+        }
+
+        void IList.Insert(int index, object value)
+        {
+            Insert(index, (T)value);
         }
 
         protected virtual void OnInserted(ObserverListInsertEventArgs<T> args)
@@ -120,7 +128,7 @@ namespace PrineNex.Common.Collections.Generics
                 Inserted(this, args);
         }
 
-        public void InsertRange(int index, IEnumerable<T> items)
+        public new void InsertRange(int index, IEnumerable<T> items)
         {
             if (items == null)
                 return;
@@ -128,68 +136,68 @@ namespace PrineNex.Common.Collections.Generics
                 Insert(index++, item);
         }
 
-        public bool Remove(T item)
+        public new bool Remove(T item)
         {
-            int index = _items.IndexOf(item);
+            int index = IndexOf(item);
             if (index < 0)
                 return false;
             return RemoveItem(index);
         }
 
-        public void RemoveAt(int index)
+        void IList.Remove(object value)
+        {
+            if (value is T)
+                Remove((T)value);
+        }
+
+        public new void RemoveAt(int index)
         {
             RemoveItem(index);
         }
 
-        public void RemoveRange(int index, int count)
+        public new void RemoveRange(int index, int count)
         {
             for (int i = index + count - 1; i >= index; i--)
                 RemoveItem(i);
         }
 
-        public int RemoveAll(Predicate<T> match)
+        public new int RemoveAll(Predicate<T> match)
         {
             int removed = 0;
-            for (int i = _items.Count - 1; i >= 0; i--)
-                if (match(_items[i]) && RemoveItem(i))
+            for (int i = Count - 1; i >= 0; i--)
+                if (match(base[i]) && RemoveItem(i))
                     removed++;
             return removed;
         }
 
         protected virtual bool RemoveItem(int index)
         {
-            var args = new ObserverListRemoveEventArgs<T>(_items[index], index);
+            var args = new ObserverListRemoveEventArgs<T>(base[index], index);
             if (Removing != null)
             {
                 Removing(this, args);
                 if (args.Cancel)
                     return false;
             }
-            _items.RemoveAt(index);
+            base.RemoveAt(index);
             if (Removed != null)
                 Removed(this, args);
             return true;
         }
 
-        public void Clear()
+        public new void Clear()
         {
-            _items.Clear();
+            base.Clear();
             if (Cleared != null)
                 Cleared(this, EventArgs.Empty);
         }
 
-        public bool Contains(T item) { return _items.Contains(item); }
-        public int IndexOf(T item) { return _items.IndexOf(item); }
-        public void CopyTo(T[] array, int arrayIndex) { _items.CopyTo(array, arrayIndex); }
-        public bool Exists(Predicate<T> match) { return _items.Exists(match); }
-        public T Find(Predicate<T> match) { return _items.Find(match); }
-        public List<T> FindAll(Predicate<T> match) { return _items.FindAll(match); }
-        public void ForEach(Action<T> action) { _items.ForEach(action); }
-        public void Sort() { _items.Sort(); }
-        public void Sort(Comparison<T> comparison) { _items.Sort(comparison); }
-        public void Sort(IComparer<T> comparer) { _items.Sort(comparer); }
-
-        public IEnumerator<T> GetEnumerator() { return _items.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
+        dynamic IObserverList.Find(Predicate<dynamic> match)
+        {
+            foreach (var item in this)
+                if (match(item))
+                    return item;
+            return null;
+        }
     }
 }

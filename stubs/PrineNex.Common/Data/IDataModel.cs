@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Data.Entity;
+using System.Linq;
 using PrineNex.Common.Data.BusinessObjects;
 
 namespace PrineNex.Common.Data
@@ -19,7 +20,8 @@ namespace PrineNex.Common.Data
         void Delete(IEnumerable businessObjects);
 
         BusinessObjectDataLoader<T> GetLoader<T>() where T : BusinessObject;
-        DbSet<T> GetQueryable<T>() where T : BusinessObject;
+        /// <summary>The objects of T as a query (the model's entity set, or a query over it).</summary>
+        IQueryable<T> GetQueryable<T>() where T : BusinessObject;
         DbSet GetQueryable(Type type);
 
         void Refresh<T>(T entity) where T : BusinessObject;

@@ -32,6 +32,9 @@ namespace PrineNex.Common.Data.BusinessObjects
         [field: NonSerialized]
         public event EventHandler<BusinessObjectNavigationPropertyBeforeAcessEventArgs> NavigationPropertyBeforeAccess;
 
+        /// <summary>The field that holds the lock owner (LockedBySid); copies leave it out.</summary>
+        public const string LOCKEDBYSID_FIELD = "_lockedBySid";
+
         /// <summary>While set (setup and migration), objects are neither locked nor unlocked.</summary>
         public static bool IsSetupMode { get; set; }
 
@@ -86,7 +89,7 @@ namespace PrineNex.Common.Data.BusinessObjects
         public BusinessObjectState PreviousObjectState { get { return _previousObjectState; } }
 
         /// <summary>Sets the state without raising StateChanged (attaching, loading).</summary>
-        protected void SetObjectState(BusinessObjectState state)
+        public void SetObjectState(BusinessObjectState state)
         {
             if (_objectState != state)
                 _previousObjectState = _objectState;
@@ -136,6 +139,21 @@ namespace PrineNex.Common.Data.BusinessObjects
                 _originalPrimaryKeyValue = PrimaryKeyValue;
         }
 
+        /// <summary>
+        /// Takes the object into the model as a stored, unchanged row (the model tracks it from now
+        /// on and writes only what changes later).
+        /// </summary>
+        public void Attach(IDataModel model)
+        {
+            if (model == null)
+                throw new ArgumentNullException("model");
+            model.GetQueryable(GetType()).Attach(this);
+            SetObjectState(BusinessObjectState.Unchanged);
+            SetDataModel(model);
+            if (!_originalPrimaryKeyValue.HasValue)
+                _originalPrimaryKeyValue = PrimaryKeyValue;
+        }
+
         /// <summary>Adds the object to the model's entity set of its own runtime type.</summary>
         public void AttachByType(IDataModel model)
         {
@@ -146,11 +164,11 @@ namespace PrineNex.Common.Data.BusinessObjects
 
         public virtual BusinessObject Parent { get { return _parent; } }
 
-        public virtual void SetParentBusinessObject(BusinessObject parent)
+        public virtual void SetParentBusinessObject(BusinessObject value)
         {
-            _parent = parent;
-            if (parent != null && DataModel == null && parent.DataModel != null)
-                SetDataModel(parent.DataModel);
+            _parent = value;
+            if (value != null && DataModel == null && value.DataModel != null)
+                SetDataModel(value.DataModel);
         }
 
         /// <summary>The topmost business object above this one.</summary>
@@ -320,6 +338,12 @@ namespace PrineNex.Common.Data.BusinessObjects
             return null;
         }
 
+        /// <summary>The icon in the list size (16 x 16).</summary>
+        public Image GetMemberIcon()
+        {
+            return GetMemberIcon(new Size(16, 16));
+        }
+
         /// <summary>
         /// The first readable string property (after ValidateSearchValue) that contains the search
         /// text, case-insensitively; null when none does.
@@ -394,6 +418,73 @@ namespace PrineNex.Common.Data.BusinessObjects
 
         public virtual void CopyHook<T>(T sourceObject) where T : BusinessObject
         {
+        }
+
+        /// <summary>A copy (new primary key) in a new object of this object's type.</summary>
+        public T Copy<T>() where T : BusinessObject
+        {
+            var type = typeof(T).IsAssignableFrom(GetType()) ? GetType() : typeof(T);
+            return Copy((T)Activator.CreateInstance(type, true), true);
+        }
+
+        /// <summary>
+        /// A twin of this object in a new object of its type: every field (key, state, model, lists
+        /// included; the lists are shared, not copied), no event handlers.
+        /// </summary>
+        public T Clone<T>() where T : BusinessObject
+        {
+            var type = typeof(T).IsAssignableFrom(GetType()) ? GetType() : typeof(T);
+            return Clone((T)Activator.CreateInstance(type, true));
+        }
+
+        /// <summary>
+        /// Writes this object's fields into target (which is of this object's type or derived from
+        /// one of its types); the fields of types target is not of are left out, and so are event
+        /// handlers.
+        /// </summary>
+        public T Clone<T>(T target) where T : BusinessObject
+        {
+            if (target == null)
+                throw new ArgumentNullException("target");
+
+            foreach (var type in Ancestors(GetType()))
+            {
+                if (!type.IsInstanceOfType(target))
+                    continue;
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!typeof(Delegate).IsAssignableFrom(field.FieldType))
+                        field.SetValue(target, field.GetValue(this));
+            }
+            return target;
+        }
+
+        #endregion
+
+        #region Save and delete
+
+        /// <summary>
+        /// Writes the object through its data model (a new object is added to the model first);
+        /// the model's other pending changes are written with it. Returns the model's result.
+        /// </summary>
+        public virtual int SaveChanges()
+        {
+            var model = DataModel;
+            if (model == null)
+                throw new InvalidOperationException(GetType().Name + " has no data model to save to.");
+
+            if (!IsDeleted)
+                model.Add(this);
+            return model.SaveChanges();
+        }
+
+        /// <summary>Marks the object for deletion in its data model; SaveChanges deletes the row.</summary>
+        public virtual void Delete()
+        {
+            var model = DataModel;
+            if (model != null)
+                model.Delete(this);
+            else
+                ObjectState = BusinessObjectState.Deleted;
         }
 
         #endregion

@@ -10,17 +10,34 @@ namespace PrineNex.Common.Data.BusinessObjects
     /// <summary>
     /// Queries the model's DbSet of T. As an IQueryable it also takes LINQ (Count, FirstOrDefault...)
     /// straight to the database; Where, Join and the Load methods return business object lists.
+    /// Disposing the loader lets go of the model (which its caller owns); the objects it loaded
+    /// keep theirs.
     /// </summary>
-    public class BusinessObjectDataLoader<T> : IQueryable<T> where T : BusinessObject
+    public class BusinessObjectDataLoader<T> : IQueryable<T>, IDisposable where T : BusinessObject
     {
+        private IDataModel _dataModel;
+
         public BusinessObjectDataLoader(IDataModel dataModel)
         {
             if (dataModel == null)
                 throw new ArgumentNullException("dataModel");
-            DataModel = dataModel;
+            _dataModel = dataModel;
         }
 
-        public IDataModel DataModel { get; private set; }
+        public IDataModel DataModel
+        {
+            get
+            {
+                if (_dataModel == null)
+                    throw new ObjectDisposedException(GetType().Name);
+                return _dataModel;
+            }
+        }
+
+        public void Dispose()
+        {
+            _dataModel = null;
+        }
 
         public IQueryable<T> GetQueryable()
         {
@@ -43,7 +60,7 @@ namespace PrineNex.Common.Data.BusinessObjects
         /// <summary>The object with the primary key, from the model's tracked objects or the database; null if none.</summary>
         public T LoadSingle(Guid primaryKey)
         {
-            return DataModel.GetQueryable<T>().Find(primaryKey);
+            return (T)DataModel.GetQueryable(typeof(T)).Find(primaryKey);
         }
 
         /// <summary>
@@ -72,6 +89,12 @@ namespace PrineNex.Common.Data.BusinessObjects
         {
             var predicate = conditions == null ? null : conditions.Combine();
             return predicate == null ? LoadAll() : Where(predicate);
+        }
+
+        /// <summary>The largest value of the selector over the objects of T (computed by the database).</summary>
+        public TResult Max<TResult>(Expression<Func<T, TResult>> selector)
+        {
+            return GetQueryable().Max(selector);
         }
 
         /// <summary>The objects of T that have a matching TJoin (inner key = outer key) passing joinWhere.</summary>

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using PrineNex.Common.Utils;
 
 namespace PrineNex.Common.Data.BusinessObjects
 {
@@ -34,6 +35,8 @@ namespace PrineNex.Common.Data.BusinessObjects
         bool? BoolValue { get; }
         double? DecimalValue { get; }
         DateTime? DateTimeValue { get; }
+        IQList ListValue { get; }
+        IQCurrency CurrencyValue { get; }
         bool IsUnchanged { get; }
     }
 

@@ -31,5 +31,14 @@ namespace PrineNex.Common.Data.Extensions
                 return null;
             return source.Copy((T)Activator.CreateInstance(source.GetType(), true), true);
         }
+
+        /// <summary>The first item of each key, in the order of the source.</summary>
+        public static IEnumerable<T> Distinct<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
+        {
+            var seen = new HashSet<TKey>();
+            foreach (var item in source)
+                if (seen.Add(keySelector(item)))
+                    yield return item;
+        }
     }
 }
