@@ -24,14 +24,6 @@ namespace PrineNex.Common.Data.Extensions
             return new BusinessObjectList<T>(source ?? Enumerable.Empty<T>());
         }
 
-        /// <summary>A copy of the object (new primary key) in a new object of its type.</summary>
-        public static T Copy<T>(this T source) where T : BusinessObject
-        {
-            if (source == null)
-                return null;
-            return source.Copy((T)Activator.CreateInstance(source.GetType(), true), true);
-        }
-
         /// <summary>The first item of each key, in the order of the source.</summary>
         public static IEnumerable<T> Distinct<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
         {
