@@ -420,6 +420,13 @@ namespace PrineNex.Common.Data.BusinessObjects
         {
         }
 
+        /// <summary>A copy (new primary key) in a new object of this object's type, as T.</summary>
+        public T Copy<T>() where T : BusinessObject
+        {
+            var type = typeof(T).IsAssignableFrom(GetType()) ? GetType() : typeof(T);
+            return Copy((T)Activator.CreateInstance(type, true), true);
+        }
+
         /// <summary>
         /// A twin of this object in a new object of its type: every field (key, state, model, lists
         /// included; the lists are shared, not copied), no event handlers.
