@@ -342,7 +342,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
         }
 
-        public DbSet<T> GetQueryable<T>() where T : BusinessObject
+        public IQueryable<T> GetQueryable<T>() where T : BusinessObject
         {
             lock (this)
             {
