@@ -17,7 +17,12 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
         private ModelMetaData(Type modelType)
         {
             ModelType = modelType;
-            NameSpace = modelType.Namespace;
+            // The model's metadata is named after the class generated for it: the one that
+            // derives from DbContext directly.
+            var generatedType = modelType;
+            while (generatedType.BaseType != null && generatedType.BaseType != typeof(DbContext))
+                generatedType = generatedType.BaseType;
+            NameSpace = generatedType.BaseType == typeof(DbContext) ? generatedType.FullName : modelType.Namespace;
 
             // One entry per entity set (DbSet<T> property) of the model and its base classes.
             TableMetaData = modelType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
