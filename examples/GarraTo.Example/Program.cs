@@ -17,14 +17,18 @@ namespace GarraTo.Example
             string connectionString = "Server=127.0.0.1;Port=3306;Database=" + database + ";User Id=garrato;Password=garrato";
             GarraToPMModelConnection.SetInstance(connectionString, DBMSType.MYSQL);
 
+            bool exists;
             using (var model = new GarraToPMModel())
+                exists = model.Database.Exists();
+
+            if (!exists)
             {
-                if (!model.Database.Exists())
-                {
+                // CreateDatabase disposes the model's connection: the initialisation takes a new model.
+                using (var model = new GarraToPMModel())
                     model.CreateDatabase();
+                using (var model = new GarraToPMModel())
                     model.InitializeDatabase(CultureInfo.GetCultureInfo("en-US"));
-                    Console.WriteLine("Created and initialised database " + database);
-                }
+                Console.WriteLine("Created and initialised database " + database);
             }
 
             using (var model = new GarraToPMModel())

@@ -71,7 +71,7 @@ namespace Devart.Data.MySql.Entity
 				var keys = set.ElementType.KeyMembers.Select(k => SqlGenerator.Quote(k.Name)).ToList();
 				if (keys.Count > 0)
 					columns.Add("PRIMARY KEY (" + string.Join(", ", keys) + ")");
-				statements.Add("CREATE TABLE " + SqlGenerator.Quote(SqlGenerator.TableName(set)) + " (\n  " + string.Join(",\n  ", columns) + "\n) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4");
+				statements.Add("CREATE TABLE " + SqlGenerator.Quote(SqlGenerator.TableName(set)) + " (\n  " + string.Join(",\n  ", columns) + "\n) ENGINE=InnoDB DEFAULT CHARSET=utf8");
 			}
 			foreach (var association in items.GetItems<EntityContainer>().SelectMany(c => c.BaseEntitySets.OfType<AssociationSet>()))
 			{

@@ -112,7 +112,7 @@ namespace Devart.Data.MySql.Entity
 			using (var server = ServerConnection(connection))
 			{
 				server.Open();
-				Execute(server, commandTimeout, "CREATE DATABASE IF NOT EXISTS " + SqlGenerator.Quote(database) + " CHARACTER SET utf8mb4");
+				Execute(server, commandTimeout, "CREATE DATABASE IF NOT EXISTS " + SqlGenerator.Quote(database) + " CHARACTER SET utf8");
 			}
 			// DDL is not transactional in MariaDB: a failure leaves the tables made so far.
 			using (var target = new MySqlConnection(connection.ConnectionString))

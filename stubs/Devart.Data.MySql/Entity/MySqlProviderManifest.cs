@@ -12,7 +12,7 @@ namespace Devart.Data.MySql.Entity
 	{
 		public const string Token = "MySQL";
 
-		/// <summary>Longest VARCHAR kept as VARCHAR (utf8mb4 rows are limited to 65535 bytes); longer or unbounded strings are LONGTEXT.</summary>
+		/// <summary>Longest VARCHAR kept as VARCHAR (rows are limited to 65535 bytes); longer or unbounded strings are LONGTEXT.</summary>
 		internal const int MaxVarcharLength = 16383;
 
 		public static readonly MySqlProviderManifest Instance = new MySqlProviderManifest();

@@ -36,7 +36,7 @@ namespace Devart.Data.MySql.Entity.Migrations
 				var columns = createTable.Columns.Select(ColumnDefinition).ToList();
 				if (createTable.PrimaryKey != null && createTable.PrimaryKey.Columns.Count > 0)
 					columns.Add("PRIMARY KEY (" + Columns(createTable.PrimaryKey.Columns) + ")");
-				yield return "CREATE TABLE " + Table(createTable.Name) + " (\n  " + string.Join(",\n  ", columns) + "\n) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4";
+				yield return "CREATE TABLE " + Table(createTable.Name) + " (\n  " + string.Join(",\n  ", columns) + "\n) ENGINE=InnoDB DEFAULT CHARSET=utf8";
 				yield break;
 			}
 			var dropTable = operation as DropTableOperation;

@@ -118,7 +118,7 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
         public PostCreationMode PostCreationMode { get; private set; }
 
         public string Statement { get; private set; }
-        public int OrdinalPosition { get; private set; }
+        public int OrdinalPosition { get; internal set; }
 
         public bool IsSupportedDbType(DBMSType dbType)
         {

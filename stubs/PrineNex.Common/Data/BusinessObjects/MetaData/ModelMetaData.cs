@@ -35,12 +35,30 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
                 .Where(m => !m.IsExcluded)
                 .ToList();
 
+            // A view is created after the views it selects from: one given no position gets one past
+            // the highest of the views its statement names.
+            var views = Views.ToList();
+            foreach (var view in views)
+                SetViewPosition(view, views, new HashSet<BusinessObjectMetaData>());
+
             StoredProcedures = modelType.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .Select(m => new { Method = m, Info = (StoredProcedureInfoAttribute)Attribute.GetCustomAttribute(m, typeof(StoredProcedureInfoAttribute)) })
                 .Where(m => m.Info != null)
                 .GroupBy(m => m.Method.Name).Select(g => g.First())
                 .Select(m => new StoredProcedureMetaData(m.Method, m.Info))
                 .ToList();
+        }
+
+        private static int SetViewPosition(BusinessObjectMetaData view, List<BusinessObjectMetaData> views, HashSet<BusinessObjectMetaData> visiting)
+        {
+            var info = view.ViewMetaData;
+            if (info.OrdinalPosition > 0 || !visiting.Add(view))
+                return info.OrdinalPosition;
+
+            int position = 0;
+            foreach (var other in views.Where(v => v != view && info.Statement.IndexOf("$" + v.TableName + "$", StringComparison.OrdinalIgnoreCase) >= 0))
+                position = Math.Max(position, SetViewPosition(other, views, visiting) + 1);
+            return info.OrdinalPosition = position;
         }
 
         public static ModelMetaData GetMetaData(Type modelType)
