@@ -7,6 +7,12 @@ using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.Configuration;
 using PrineNex.GarraTo.Data.Licensing;
 using PrineNex.GarraTo.Data.Security;
+using PrineNex.Common;
+using PrineNex.Common.Security;
+using PrineNex.Common.UserDefaults;
+using PrineNex.GarraTo.Data.Utils;
+using PrineNex.GarraTo.Data.BusinessObjects.Caching;
+using PrineNex.GarraTo.Data.Web.Models.Azure;
 using Xunit;
 
 namespace GarraTo.Tests
@@ -55,6 +61,199 @@ namespace GarraTo.Tests
 
             Contact.SetCurrentContact(anna);
             Assert.Same(anna, Contact.CurrentContact);
+
+            // the token carries the account and a session that is stored once and then reused
+            var account = new AzureAccount { AccountId = Guid.NewGuid() };
+            string token = anna.GetLoginToken(account);
+            string clear = IQSecurity.Instance.Decrypt(Uri.UnescapeDataString(token));
+            Assert.StartsWith(account.AccountId + "#", clear);
+            Assert.EndsWith(" #" + anna.SessionId, clear);
+            Assert.Equal(anna.SessionId, Contact.GetLoader().LoadSingle(anna.ContactId).SessionId);
+            anna.GetLoginToken(account);
+            Assert.Equal(anna.SessionId, Contact.GetLoader().LoadSingle(anna.ContactId).SessionId);
+
+            // a GARRATO user has no Windows identity: the action runs as the process
+            Assert.False(anna.CanImpersonate);
+            Assert.Equal(7, anna.Impersonate(() => 7));
+        }
+
+        static readonly string ChecksumFails = "YRBYXG-BYFYAD-OONEKB-CGY4DO-XNYET4";
+        static readonly string DecryptionFails = "YRBYXG-BYFYAD-OONEKB-CGY4DO-XNYEB4";
+
+        [Fact]
+        public void KeysThatFailLeaveTheInstallationUnlicensed()
+        {
+            Assert.False(new MasterLicense(ChecksumFails).Decrypted);
+            Assert.False(new MasterLicense(DecryptionFails).Decrypted);
+            Assert.False(new MasterLicense("ABC").Decrypted);
+
+            // an update stores each new key once, whatever it decodes to
+            using (var model = new GarraToPMModel())
+                model.InitializeDatabase(CultureInfo.GetCultureInfo("en-US"), ChecksumFails, DecryptionFails, ChecksumFails, "");
+            var stored = MasterLicense.GetLoader().LoadAll();
+            Assert.Equal(new[] { ChecksumFails, DecryptionFails }, stored.Select(l => l.LicenseKey).OrderByDescending(k => k));
+
+            var user = Contact.CreateUser("erik@example.org", "Pw3");
+            var manager = new IQAppLicenseManager(stored, user, true, AppKeys.Outlook);
+            Assert.Same(manager, IQLicenseManager.Instance);
+            var features = manager.Features;
+            Assert.False(features.DivisionEnabled);
+            Assert.False(features.ProjectRequestEnabled);
+            Assert.False(features.IsReadOnly);
+            Assert.True(features.ContactsEnabled);
+            // no seat to take: no client licence is written
+            Assert.Empty(ClientLicense.GetLoader().LoadAll());
+
+            // what the gates hide from their users
+            Assert.NotEmpty(Division.GetLoader().LoadAll());
+            Assert.Empty(BusinessObjectCache.Divisions);
+            Assert.False(GlobalPermission.IsProjectRequestCreateAllowed());
+
+            // a licence slot keeps the type it is given
+            var slot = new ClientLicense();
+            slot.LicenseKey = "slot-1";
+            slot.SetLicenseType(ClientLicense.ClientLicenseType.ViewerLicense);
+            var other = new ClientLicense();
+            other.LicenseKey = "slot-2";
+            other.SetLicenseType(ClientLicense.ClientLicenseType.WebUserLicense);
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(slot);
+                model.Add(other);
+                model.SaveChanges();
+            }
+            var types = ClientLicense.GetLoader().LoadAll().OrderBy(l => l.LicenseKey).Select(l => l.LicenseType);
+            Assert.Equal(new[] { ClientLicense.ClientLicenseType.ViewerLicense, ClientLicense.ClientLicenseType.WebUserLicense }, types);
+            using (var model = new GarraToPMModel())
+            {
+                foreach (var l in model.GetLoader<ClientLicense>().LoadAll())
+                    model.Delete(l);
+                model.SaveChanges();
+            }
+        }
+
+        [Fact]
+        public void SecurityOnGivesAdministratorsAllAndPlainUsersTheirOwnRights()
+        {
+            var before = Contact.CurrentContact;
+            var carla = Contact.CreateUser("carla@example.org", "Pw4");
+            var dave = Contact.CreateUser("dave@example.org", "Pw5");
+            var admin = new UserPermission { UserSid = carla.Sid };
+            admin.EnableAllPermissions();
+            var plain = new UserPermission { UserSid = dave.Sid, ProjectRead = true };
+            var project = new Project { Name = "Secured" };
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(admin);
+                model.Add(plain);
+                model.Add(project);
+                model.SaveChanges();
+            }
+            try
+            {
+                Assert.Equal(new[] { carla.ContactId }, UserPermission.GetAllAdministrators().Select(c => c.ContactId));
+
+                Contact.SetCurrentContact(carla);
+                BusinessObjectCache.ReloadCache();
+                Assert.True(GlobalPermission.IsSecurityEnabled);
+                Assert.True(GlobalPermission.IsPermissionsAdministrateAllowed());
+                Assert.True(GlobalPermission.IsProjectCreateAllowed());
+                Assert.True(GlobalPermission.IsPermissionAllowed("AddressBookModify"));
+                Assert.True(Project.GetLoader().LoadSingle(project.ProjectId).Permission.ProjectModifyAllowed);
+
+                Contact.SetCurrentContact(dave);
+                BusinessObjectCache.ReloadCache();
+                Assert.True(GlobalPermission.IsSecurityEnabled);
+                Assert.False(GlobalPermission.IsPermissionsAdministrateAllowed());
+                Assert.False(GlobalPermission.IsProjectCreateAllowed());
+                Assert.True(GlobalPermission.IsProjectReadAllowed());
+                Assert.False(GlobalPermission.IsPermissionAllowed("NoSuchPermission"));
+                var permission = Project.GetLoader().LoadSingle(project.ProjectId).Permission;
+                Assert.True(permission.ProjectReadAllowed);
+                Assert.False(permission.ProjectModifyAllowed);
+                var view = new GarraToPMModel().GetLoader<ProjectView>().LoadSingle(project.ProjectId);
+                Assert.True(view.Permission.ProjectReadAllowed);
+                Assert.False(view.Permission.ProjectModifyAllowed);
+
+                var none = RolePermission.GetLoader().LoadAll().Single(r => r.RoleType == 16);
+                Assert.False(none.ProjectRead);
+                none.EnableAllPermissions();
+                Assert.True(none.ProjectRead && none.ProjectDelete && none.NoteAccess);
+            }
+            finally
+            {
+                using (var model = new GarraToPMModel())
+                {
+                    model.Delete(model.GetLoader<UserPermission>().LoadAll());
+                    model.SaveChanges();
+                }
+                Contact.SetCurrentContact(before);
+                BusinessObjectCache.ReloadCache();
+            }
+        }
+
+        [Fact]
+        public void SettingsUserDefaultsViewsAndCustomFields()
+        {
+            var before = Contact.CurrentContact;
+            var fay = Contact.CreateUser("fay@example.org", "Pw6");
+            var gus = Contact.CreateUser("gus@example.org", "Pw7");
+            Contact.SetCurrentContact(fay);
+            try
+            {
+                Assert.Null(OtherConfiguration.GetOptionDialogLock());
+                OtherConfiguration.SetOptionDialogLock(gus);
+                Assert.Equal(gus.ContactId, OtherConfiguration.GetOptionDialogLock().ContactId);
+                OtherConfiguration.SetOptionDialogLock(null);
+                Assert.Null(OtherConfiguration.GetOptionDialogLock());
+
+                var other = new OtherConfiguration();
+                Assert.True(other.GetAutomaticLicenseDistributionEnabled());
+                other.SetAutomaticLicenseDistribution(false);
+                other.SetWorkDurationPerDay(30);
+                using (var model = new GarraToPMModel())
+                {
+                    other.AddToDataModel(model);
+                    model.SaveChanges();
+                }
+                other.ForceReload();
+                Assert.False(other.GetAutomaticLicenseDistributionEnabled());
+                Assert.Equal(1, other.GetWorkDurationPerDay());
+
+                AppConfig.Application = AppKeys.GarraToClient;
+                var defaults = UserDefaultManager.Instance;
+                AppConfig.Application = AppKeys.GarraTo;
+                defaults.SetValue(StorageType.User, "Grid.Width", 640);
+                defaults.SetValue(StorageType.User, "Grid.Title", "Mine");
+                Assert.Equal(640, defaults.GetInteger(StorageType.User, "Grid.Width", 0));
+                Assert.Equal("Mine", defaults.GetValue(StorageType.User, "Grid.Title", null));
+                Assert.Equal(5, defaults.GetInteger(StorageType.User, "Grid.Missing", 5));
+                defaults.DeleteKey(StorageType.User, "Grid.Width");
+                Assert.Equal(0, defaults.GetInteger(StorageType.User, "Grid.Width", 0));
+
+                var mine = new View { Name = "B mine", ContactId = fay.ContactId, Type = 1 };
+                var shared = new View { Name = "A shared", ContactId = gus.ContactId, IsGlobalView = true, Type = 1 };
+                var hidden = new View { Name = "C gantt", ContactId = fay.ContactId, Type = 100 };
+                var foreign = new View { Name = "D his", ContactId = gus.ContactId, Type = 1 };
+                var field = new CustomExpandDefault { TableName = "Project", ColumnName = "Budget code", DisplayName = "Budget code", Type = DataTypes.Int };
+                using (var model = new GarraToPMModel())
+                {
+                    model.Add(new object[] { mine, shared, hidden, foreign, field });
+                    model.SaveChanges();
+                }
+                var names = NavigationView.LoadMyViews().Select(v => v.Name).Where(n => n.Length > 2 && n[1] == ' ').ToList();
+                Assert.Equal(new[] { "A shared", "B mine" }, names);
+
+                BusinessObjectCache.ReloadCache();
+                var value = new CustomExpand { CustomExpandDefaultId = field.CustomExpandDefaultId, ObjectId = Guid.NewGuid() };
+                value.SetValue(42);
+                value.SetValue("not a number");
+                Assert.Equal(42, value.GetValue());
+            }
+            finally
+            {
+                Contact.SetCurrentContact(before);
+            }
         }
     }
 }
