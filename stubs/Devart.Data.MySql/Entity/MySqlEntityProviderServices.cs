@@ -68,7 +68,7 @@ namespace Devart.Data.MySql.Entity
 				sql = generator.GenerateFunction((DbFunctionCommandTree)commandTree, out columnTypes);
 			else
 				throw new NotSupportedException("The MariaDB provider does not support the command tree '" + commandTree.GetType().Name + "'.");
-			return new MySqlCommandDefinition(sql, generator.Parameters, columnTypes, generator.IsProcedure);
+			return new MySqlCommandDefinition(sql, generator.Parameters, columnTypes);
 		}
 
 		#region Database
@@ -177,21 +177,17 @@ namespace Devart.Data.MySql.Entity
 		private readonly string _sql;
 		private readonly List<MySqlConnector.MySqlParameter> _parameters;
 		private readonly Type[] _columnTypes;
-		private readonly bool _isProcedure;
 
-		public MySqlCommandDefinition(string sql, List<MySqlConnector.MySqlParameter> parameters, Type[] columnTypes, bool isProcedure)
+		public MySqlCommandDefinition(string sql, List<MySqlConnector.MySqlParameter> parameters, Type[] columnTypes)
 		{
 			_sql = sql;
 			_parameters = parameters;
 			_columnTypes = columnTypes;
-			_isProcedure = isProcedure;
 		}
 
 		public override DbCommand CreateCommand()
 		{
 			var command = new MySqlCommand { CommandText = _sql, ExpectedColumnTypes = _columnTypes };
-			if (_isProcedure)
-				command.CommandType = System.Data.CommandType.StoredProcedure;
 			foreach (var prototype in _parameters)
 			{
 				var parameter = new MySqlConnector.MySqlParameter

@@ -144,9 +144,7 @@ namespace Devart.Data.MySql.Entity
 			MetadataProperty storeName;
 			if (function.MetadataProperties.TryGetValue("StoreFunctionNameAttribute", false, out storeName) && storeName.Value is string && !string.IsNullOrEmpty((string)storeName.Value))
 				name = (string)storeName.Value;
-			// A stored procedure call: MySqlConnector reads OUT and INOUT parameters back only then.
-			IsProcedure = true;
-			return name;
+			return "CALL " + Quote(name) + "(" + string.Join(", ", function.Parameters.Select(p => "@" + p.Name)) + ")";
 		}
 	}
 }

@@ -24,7 +24,6 @@ namespace Devart.Data.MySql.Entity
 		private readonly Dictionary<string, VarBinding> _vars = new Dictionary<string, VarBinding>();
 		private int _aliasCount;
 		internal readonly List<MySqlParameter> Parameters = new List<MySqlParameter>();
-		internal bool IsProcedure;
 
 		#region Names and types
 
