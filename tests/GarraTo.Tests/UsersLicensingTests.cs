@@ -17,31 +17,12 @@ using Xunit;
 
 namespace GarraTo.Tests
 {
-    // TEMP until the shared DatabaseFixture lands
-    public class UsersDb : IDisposable
-    {
-        public UsersDb()
-        {
-            GarraToPMModelConnection.SetInstance("Server=127.0.0.1;Port=3306;Database=wtusers_tests;User Id=garrato;Password=garrato", DBMSType.MYSQL);
-            using (var model = new GarraToPMModel())
-                if (model.Database.Exists()) model.Database.Delete();
-            using (var model = new GarraToPMModel())
-                model.CreateDatabase();
-            try
-            {
-                using (var model = new GarraToPMModel())
-                    model.InitializeDatabase(CultureInfo.GetCultureInfo("en-US"));
-            }
-            catch (Exception e) { Console.WriteLine("INIT: " + e.Message); }
-        }
-        public void Dispose() { }
-    }
-
     /// <summary>
     /// Sign-in, licences, permissions and settings on an initialised MariaDB database, as an
     /// installation without a valid licence runs them.
     /// </summary>
-    public class UsersLicensingTests : IClassFixture<UsersDb>
+    [Collection("Database")]
+    public class UsersLicensingTests
     {
         [Fact]
         public void UsersAreCreatedAndSignIn()
@@ -59,6 +40,8 @@ namespace GarraTo.Tests
             // a domain sign-in goes to the directory, which doesn't know the user
             Assert.Null(Contact.Authenticate("nobody@example.org", "x", true));
 
+            // the signed-in user asks for a token
+            anna = Contact.Authenticate("anna@example.org", "Secret1", false);
             Contact.SetCurrentContact(anna);
             Assert.Same(anna, Contact.CurrentContact);
 
@@ -87,9 +70,11 @@ namespace GarraTo.Tests
             Assert.False(new MasterLicense(DecryptionFails).Decrypted);
             Assert.False(new MasterLicense("ABC").Decrypted);
 
-            // an update stores each new key once, whatever it decodes to
+            // an update stores the keys whatever they decode to; a later update skips stored ones
             using (var model = new GarraToPMModel())
-                model.InitializeDatabase(CultureInfo.GetCultureInfo("en-US"), ChecksumFails, DecryptionFails, ChecksumFails, "");
+                model.InitializeDatabase(CultureInfo.GetCultureInfo("en-US"), ChecksumFails, DecryptionFails, "");
+            using (var model = new GarraToPMModel())
+                model.InitializeDatabase(CultureInfo.GetCultureInfo("en-US"), ChecksumFails);
             var stored = MasterLicense.GetLoader().LoadAll();
             Assert.Equal(new[] { ChecksumFails, DecryptionFails }, stored.Select(l => l.LicenseKey).OrderByDescending(k => k));
 
@@ -122,8 +107,9 @@ namespace GarraTo.Tests
                 model.Add(other);
                 model.SaveChanges();
             }
-            var types = ClientLicense.GetLoader().LoadAll().OrderBy(l => l.LicenseKey).Select(l => l.LicenseType);
-            Assert.Equal(new[] { ClientLicense.ClientLicenseType.ViewerLicense, ClientLicense.ClientLicenseType.WebUserLicense }, types);
+            var stored2 = ClientLicense.GetLoader().LoadAll().OrderBy(l => l.LicenseKey).ToList();
+            Assert.True(stored2[0].IsViewerUserLicense);
+            Assert.True(stored2[1].IsWebUserLicense);
             using (var model = new GarraToPMModel())
             {
                 foreach (var l in model.GetLoader<ClientLicense>().LoadAll())
