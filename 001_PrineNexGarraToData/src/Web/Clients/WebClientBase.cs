@@ -73,7 +73,7 @@ namespace PrineNex.GarraTo.Data.Web.Clients
         {
             Uri url = ConnectionBuilder.DefaultHost;
 
-            String baseUrl = url.AbsoluteUri.Replace(url.AbsolutePath, String.Empty);
+            String baseUrl = url.GetLeftPart(UriPartial.Authority);
             if(UseMvcRoute)
                 url = new Uri(baseUrl);
 

@@ -166,7 +166,7 @@ namespace PrineNex.GarraTo.Data.Web.Clients.Azure
                 if (ticket.IsValid)
                 {
                     bool IsAzure = ConnectionBuilder != null ? ConnectionBuilder.IsAzure : true;
-                    var host2 = host.AbsoluteUri.Replace(host.AbsolutePath, string.Empty);
+                    var host2 = host.GetLeftPart(UriPartial.Authority);
                     var path = host.AbsolutePath;
                     if (path.StartsWith("/"))
                     {
