@@ -3,6 +3,7 @@
 // database from the store model. All ADO.NET work goes to MySqlConnector.
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
 using System.Data.Entity.Core.Common.CommandTrees;
@@ -68,7 +69,7 @@ namespace Devart.Data.MySql.Entity
 				sql = generator.GenerateFunction((DbFunctionCommandTree)commandTree, out columnTypes);
 			else
 				throw new NotSupportedException("The MariaDB provider does not support the command tree '" + commandTree.GetType().Name + "'.");
-			return new MySqlCommandDefinition(sql, generator.Parameters, columnTypes);
+			return new MySqlCommandDefinition(sql, generator.Parameters, columnTypes, generator.IsProcedureCall ? CommandType.StoredProcedure : CommandType.Text);
 		}
 
 		#region Database
@@ -177,9 +178,11 @@ namespace Devart.Data.MySql.Entity
 		private readonly string _sql;
 		private readonly List<MySqlConnector.MySqlParameter> _parameters;
 		private readonly Type[] _columnTypes;
+		private readonly CommandType _commandType;
 
-		public MySqlCommandDefinition(string sql, List<MySqlConnector.MySqlParameter> parameters, Type[] columnTypes)
+		public MySqlCommandDefinition(string sql, List<MySqlConnector.MySqlParameter> parameters, Type[] columnTypes, CommandType commandType)
 		{
+			_commandType = commandType;
 			_sql = sql;
 			_parameters = parameters;
 			_columnTypes = columnTypes;
@@ -187,7 +190,7 @@ namespace Devart.Data.MySql.Entity
 
 		public override DbCommand CreateCommand()
 		{
-			var command = new MySqlCommand { CommandText = _sql, ExpectedColumnTypes = _columnTypes };
+			var command = new MySqlCommand { CommandText = _sql, CommandType = _commandType, ExpectedColumnTypes = _columnTypes };
 			foreach (var prototype in _parameters)
 			{
 				var parameter = new MySqlConnector.MySqlParameter

@@ -130,6 +130,8 @@ namespace Devart.Data.MySql.Entity
 			return property != null && property.StoreGeneratedPattern == StoreGeneratedPattern.Identity;
 		}
 
+		internal bool IsProcedureCall { get; private set; }
+
 		internal string GenerateFunction(DbFunctionCommandTree tree, out Type[] columnTypes)
 		{
 			var function = tree.EdmFunction;
@@ -144,7 +146,9 @@ namespace Devart.Data.MySql.Entity
 			MetadataProperty storeName;
 			if (function.MetadataProperties.TryGetValue("StoreFunctionNameAttribute", false, out storeName) && storeName.Value is string && !string.IsNullOrEmpty((string)storeName.Value))
 				name = (string)storeName.Value;
-			return "CALL " + Quote(name) + "(" + string.Join(", ", function.Parameters.Select(p => "@" + p.Name)) + ")";
+			// Called as a stored procedure, not as CALL text: MySqlConnector takes OUT parameters only so.
+			IsProcedureCall = true;
+			return Quote(name);
 		}
 	}
 }
