@@ -17,6 +17,7 @@ namespace PrineNex.Common.Data.SQL
     /// <item><c>#BOOLEANCASE#a;b;name</c>: true when a or b is set, as column name.</item>
     /// <item><c>#ORACLECASTVARCHAR2(x)#</c>: x cast to VARCHAR2 on Oracle, x elsewhere.</item>
     /// <item><c>#REFCURSOR#</c>: opens the next result cursor on Oracle, nothing elsewhere.</item>
+    /// <item><c>#DATEDIFF(a, b)#</c>: the whole minutes from a to b.</item>
     /// <item><c>#@#</c>: the prefix of a procedure parameter (@ on SQL Server, none elsewhere).</item>
     /// </list>
     /// The callers lower-case names on MySQL themselves where needed.
@@ -25,6 +26,7 @@ namespace PrineNex.Common.Data.SQL
     {
         private static readonly Regex CaseMacro = new Regex(@"#(BOOLEANCASE|CASE)#([^,\r\n]*)", RegexOptions.Compiled);
         private static readonly Regex OracleCastMacro = new Regex(@"#ORACLECASTVARCHAR2\((.*?)\)#", RegexOptions.Compiled | RegexOptions.Singleline);
+        private static readonly Regex DateDiffMacro = new Regex(@"#DATEDIFF\((.*?),(.*?)\)#", RegexOptions.Compiled);
         private static readonly Regex QuotedName = new Regex(@"\$([A-Za-z0-9_ ]+)\$", RegexOptions.Compiled);
 
         public static string ToSQLQuery(this string sql)
@@ -57,6 +59,10 @@ namespace PrineNex.Common.Data.SQL
             string result = CaseMacro.Replace(sql, m => ExpandCase(m.Groups[1].Value == "BOOLEANCASE", m.Groups[2].Value, isSqlServer));
 
             result = OracleCastMacro.Replace(result, m => isOracle ? "CAST(" + m.Groups[1].Value + " AS VARCHAR2(4000))" : m.Groups[1].Value);
+
+            result = DateDiffMacro.Replace(result, m => isMySql ? "TIMESTAMPDIFF(MINUTE, " + m.Groups[1].Value.Trim() + ", " + m.Groups[2].Value.Trim() + ")"
+                : isOracle ? "ROUND((" + m.Groups[2].Value.Trim() + " - " + m.Groups[1].Value.Trim() + ") * 1440)"
+                : "DATEDIFF(MINUTE, " + m.Groups[1].Value.Trim() + ", " + m.Groups[2].Value.Trim() + ")");
 
             result = result.Replace("#AS#", isOracle ? string.Empty : "AS");
             result = result.Replace("#SIGNED#", isMySql ? "SIGNED" : isOracle ? "NUMBER(10)" : "INT");
