@@ -1,0 +1,149 @@
+using System;
+using System.Linq;
+using PrineNex.Common;
+using PrineNex.Common.Data.BusinessObjects;
+using PrineNex.GarraTo.Data.BusinessObjects;
+using PrineNex.GarraTo.Data.Configuration;
+using Xunit;
+using Action = PrineNex.GarraTo.Data.BusinessObjects.Action;
+
+namespace GarraTo.Tests
+{
+    // Jobs D11-D14 on the initialised MariaDB database, run as the client application does with
+    // its first contact signed in.
+    [Collection("Database")]
+    public class ProjectWorkTests
+    {
+        public ProjectWorkTests()
+        {
+            AppConfig.Application = AppKeys.GarraToClient;
+            using (var model = new GarraToPMModel())
+                Contact.SetCurrentContact(model.GetQueryable<Contact>().OrderBy(c => c.CreatedDate).First());
+        }
+
+        private static Guid NewProject(string name)
+        {
+            var project = new Project { Name = name };
+            project.SaveChanges();
+            return project.ProjectId;
+        }
+
+        [Fact]
+        public void ProjectsAreNumberedCopiedSearchedClusteredNotedAndDeleted()
+        {
+            var configuration = new ProjectNumberConfiguration();
+            int counter = 0;
+            var alpha = new Project { Name = "Alpha" };
+            alpha.Number = configuration.BuildProjectNumber("", "", ref counter);
+            alpha.SaveChanges();
+            int first = counter;
+            var beta = new Project { Name = "Beta", Number = configuration.BuildProjectNumber("", "", ref counter) };
+            beta.SaveChanges();
+            Assert.Equal(first + 1, counter);
+            Assert.Equal(counter.ToString().PadLeft(4, '0'), Project.GetLoader().LoadSingle(beta.ProjectId).Number);
+            Assert.False(ProjectNumberConfiguration.IsPrefixValid(configuration, "x"));
+
+            var copy = Project.GetLoader().LoadSingle(alpha.ProjectId).Clone();
+            copy.SaveChanges();
+            Assert.StartsWith("Alpha (", Project.GetLoader().LoadSingle(copy.ProjectId).Name);
+
+            var loaded = Project.GetLoader().LoadSingle(alpha.ProjectId);
+            Assert.NotEmpty(loaded.Search("Alp"));
+            Assert.Empty(loaded.Search("zzz"));
+            var view = ProjectView.GetLoader().LoadSingle(alpha.ProjectId);
+            Assert.Same(view, view.Search("Alp", false));
+            Assert.Null(view.Search("zzz", true));
+            ProjectView.ToggleFavorite(new BusinessObjectList<ProjectView> { view });
+            Assert.True(ProjectView.GetLoader().LoadSingle(alpha.ProjectId).IsFavorite);
+
+            Assert.Equal(ProjectClusterOperationResults.Success, loaded.CreateCluster("Cluster"));
+            Assert.Equal(ProjectClusterOperationResults.Success, loaded.Cluster.AddProject(beta.ProjectId));
+            Assert.Equal(ProjectClusterOperationResults.ProjectAlreadyClustered, loaded.Cluster.AddProject(beta.ProjectId));
+            var note = new ProjectNoteRelation();
+            note.AddNote("first\r\nsecond\r\nthird", null);
+            loaded.AddNote(note);
+            loaded.SaveChanges();
+            Assert.Equal("first\r\nsecond", Project.GetLoader().LoadSingle(alpha.ProjectId).Note);
+
+            var gone = Project.GetLoader().LoadSingle(copy.ProjectId);
+            gone.Delete();
+            gone.SaveChanges();
+            Assert.Null(Project.GetLoader().LoadSingle(copy.ProjectId));
+        }
+
+        [Fact]
+        public void ActionDurationsAreReadBackThroughTheViews()
+        {
+            Guid id = NewProject("Actions");
+            var project = Project.GetLoader().LoadSingle(id);
+            Action first = project.CreateAction();
+            first.StartDateTime = new DateTime(2026, 3, 2, 8, 0, 0);
+            first.EndDateTime = new DateTime(2026, 3, 2, 10, 30, 0);
+            project.Actions.Add(first);
+            Action second = project.CreateAction();
+            second.StartDateTime = new DateTime(2026, 3, 3, 9, 0, 0);
+            second.EndDateTime = new DateTime(2026, 3, 3, 9, 45, 0);
+            project.Actions.Add(second);
+            Assert.Equal(Group.GetDefaultGroup().PurchasePrice ?? 0, first.PricePerUnit);
+            project.SaveChanges();
+
+            var again = Project.GetLoader().LoadSingle(id);
+            Assert.Equal(2, again.PasteActions(again.Actions).Count);
+            again.SaveChanges();
+
+            Assert.Equal(new[] { 45, 45, 150, 150 }, ActionView.GetLoader().Where(v => v.ProjectId == id).Select(v => v.DurationMinutes ?? 0).OrderBy(m => m));
+            Assert.Equal(390, ActionDurationView.GetLoader().Where(v => v.ProjectId == id).Sum(v => v.Duration.TotalMinutes));
+        }
+
+        [Fact]
+        public void BudgetPositionsTotalAndTurnIntoPresetsAndInvoices()
+        {
+            var project = Project.GetLoader().LoadSingle(NewProject("Budget"));
+            var budget = project.CreateBudget(BudgetTypes.PlannedExpense, BudgetState.GetLoader().LoadAll().First());
+            project.Budgets.Add(budget);
+            budget.BeginCalculate();
+            var group = Group.GetDefaultGroup();
+            var paint = BudgetPosition.NewDefault(Contact.CurrentContact.ContactId, group, budget);
+            paint.Quantity = 3.5;
+            paint.PricePerUnit = 20;
+            budget.Positions.Add(paint);
+            var nails = BudgetPosition.NewDefault(Contact.CurrentContact.ContactId, group, budget);
+            nails.Quantity = 2;
+            nails.PricePerUnit = 15;
+            budget.Positions.Add(nails);
+            budget.EndCalculate();
+            Assert.Equal(new[] { 1, 2 }, new[] { paint.OrdinalPosition, nails.OrdinalPosition });
+            project.SaveChanges();
+
+            var stored = Budget.GetLoader().LoadSingle(budget.BudgetId);
+            Assert.Equal(100, stored.Amount);
+            Assert.Equal(2, stored.Positions.Count);
+
+            var preset = stored.ToPreset();
+            var fromPreset = preset.PresetPositions.Select(p => p.ToBudgetPosition()).OrderBy(p => p.Quantity).ToList();
+            Assert.Equal(new[] { 30.0, 70.0 }, fromPreset.Select(p => p.PurchaseAmount));
+            var invoice = paint.ToInvoicePosition();
+            Assert.True(invoice.IsBilled);
+            Assert.Equal(70, invoice.PurchaseAmount);
+        }
+
+        [Fact]
+        public void PlanningsAndWorkPackagesAreCreated()
+        {
+            var project = Project.GetLoader().LoadSingle(NewProject("Planning"));
+            project.Plannings.Add(project.CreatePlanning(false, "Design"));
+            var milestone = project.CreatePlanning(true, null);
+            project.Plannings.Add(milestone);
+            Assert.True(milestone.IsMilestone);
+            Assert.Equal(2, project.AddPlannings(new[] { "Build", "\tWalls" }, null).Count);
+            Assert.Equal(4, project.Plannings.Count);
+
+            var package = project.CreateWorkPackage("Paint");
+            project.WorkPackages.Add(package);
+            package.SetState(true);
+            Assert.Same(project.WorkPackageStatuses.Last(), package.Status);
+            package.SetState(false);
+            Assert.Same(project.WorkPackageStatuses.First(), package.Status);
+        }
+    }
+}
