@@ -68,7 +68,7 @@ namespace Devart.Data.MySql.Entity
 				sql = generator.GenerateFunction((DbFunctionCommandTree)commandTree, out columnTypes);
 			else
 				throw new NotSupportedException("The MariaDB provider does not support the command tree '" + commandTree.GetType().Name + "'.");
-			return new MySqlCommandDefinition(sql, generator.Parameters, columnTypes);
+			return new MySqlCommandDefinition(sql, generator.Parameters, columnTypes, generator.IsStoredProcedure);
 		}
 
 		#region Database
@@ -177,9 +177,11 @@ namespace Devart.Data.MySql.Entity
 		private readonly string _sql;
 		private readonly List<MySqlConnector.MySqlParameter> _parameters;
 		private readonly Type[] _columnTypes;
+		private readonly bool _isStoredProcedure;
 
-		public MySqlCommandDefinition(string sql, List<MySqlConnector.MySqlParameter> parameters, Type[] columnTypes)
+		public MySqlCommandDefinition(string sql, List<MySqlConnector.MySqlParameter> parameters, Type[] columnTypes, bool isStoredProcedure)
 		{
+			_isStoredProcedure = isStoredProcedure;
 			_sql = sql;
 			_parameters = parameters;
 			_columnTypes = columnTypes;
@@ -188,6 +190,8 @@ namespace Devart.Data.MySql.Entity
 		public override DbCommand CreateCommand()
 		{
 			var command = new MySqlCommand { CommandText = _sql, ExpectedColumnTypes = _columnTypes };
+			if (_isStoredProcedure)
+				command.CommandType = System.Data.CommandType.StoredProcedure;
 			foreach (var prototype in _parameters)
 			{
 				var parameter = new MySqlConnector.MySqlParameter

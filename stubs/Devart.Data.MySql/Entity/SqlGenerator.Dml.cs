@@ -144,7 +144,8 @@ namespace Devart.Data.MySql.Entity
 			MetadataProperty storeName;
 			if (function.MetadataProperties.TryGetValue("StoreFunctionNameAttribute", false, out storeName) && storeName.Value is string && !string.IsNullOrEmpty((string)storeName.Value))
 				name = (string)storeName.Value;
-			return "CALL " + Quote(name) + "(" + string.Join(", ", function.Parameters.Select(p => "@" + p.Name)) + ")";
+			IsStoredProcedure = true;
+			return name;
 		}
 	}
 }

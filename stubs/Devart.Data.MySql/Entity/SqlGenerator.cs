@@ -24,6 +24,8 @@ namespace Devart.Data.MySql.Entity
 		private readonly Dictionary<string, VarBinding> _vars = new Dictionary<string, VarBinding>();
 		private int _aliasCount;
 		internal readonly List<MySqlParameter> Parameters = new List<MySqlParameter>();
+		/// <summary>True when the text is a procedure's name, called as a stored procedure so its out parameters come back.</summary>
+		internal bool IsStoredProcedure;
 
 		#region Names and types
 
