@@ -1,0 +1,165 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using PrineNex.Common.Data.SQL;
+using PrineNex.GarraTo.Data.BusinessObjects;
+using PrineNex.GarraTo.Data.BusinessObjects.Caching;
+using PrineNex.GarraTo.Data.Configuration;
+using Xunit;
+
+namespace GarraTo.Tests
+{
+    /// <summary>
+    /// One fresh database per test run on the MariaDB that .ci/run starts: created and initialised
+    /// through the library, dropped at the end. Tests join it with [Collection("Database")].
+    /// </summary>
+    public class DatabaseFixture : IDisposable
+    {
+        public const string Server = "Server=127.0.0.1;Port=3306;User Id=garrato;Password=garrato;Database=";
+
+        public string DatabaseName { get; private set; }
+
+        public string ConnectionString { get { return Server + DatabaseName; } }
+
+        public DatabaseFixture()
+        {
+            DatabaseName = "garrato_test_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            GarraToPMModelConnection.SetInstance(ConnectionString, DBMSType.MYSQL);
+            using (var model = new GarraToPMModel())
+                model.CreateDatabase();
+            using (var model = new GarraToPMModel())
+                model.InitializeDatabase(CultureInfo.GetCultureInfo("en-US"));
+            BusinessObjectCache.ReloadCache();
+        }
+
+        public void Dispose()
+        {
+            GarraToPMModelConnection.SetInstance(ConnectionString, DBMSType.MYSQL);
+            using (var model = new GarraToPMModel())
+                model.Database.Delete();
+        }
+    }
+
+    [CollectionDefinition("Database")]
+    public class DatabaseCollection : ICollectionFixture<DatabaseFixture>
+    {
+    }
+
+    [Collection("Database")]
+    public class DatabaseTests
+    {
+        private readonly DatabaseFixture _db;
+
+        public DatabaseTests(DatabaseFixture db)
+        {
+            _db = db;
+        }
+
+        private static long Count(GarraToPMModel model, string sql)
+        {
+            return model.Database.SqlQuery<long>(sql).Single();
+        }
+
+        [Fact]
+        public void D1_Connect_WrongPasswordFails()
+        {
+            Assert.True(GarraToPMModelConnection.Connect(new DatabaseConfiguration(_db.ConnectionString, DBMSType.MYSQL), false));
+            Assert.True(GarraToPMModelConnection.IsConnected);
+
+            var wrong = new DatabaseConfiguration(_db.ConnectionString.Replace("Password=garrato", "Password=wrong"), DBMSType.MYSQL);
+            Assert.ThrowsAny<Exception>(() => GarraToPMModelConnection.Connect(wrong, false));
+            Assert.False(GarraToPMModelConnection.IsConnected);
+        }
+
+        [Fact]
+        public void D2_Create_ObjectsExist_ExistingDatabaseFails()
+        {
+            using (var model = new GarraToPMModel())
+            {
+                Assert.True(model.TableExists<Project>());
+                Assert.True(Count(model, "SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE() AND TABLE_TYPE = 'BASE TABLE'") > 80);
+                Assert.True(Count(model, "SELECT COUNT(*) FROM information_schema.VIEWS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME IN ('ProjectView', 'ActionView', 'DocumentCountView')") == 3);
+                Assert.True(Count(model, "SELECT COUNT(*) FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE() AND ROUTINE_NAME IN ('GetProject', 'GetPermissions')") == 2);
+                Assert.ThrowsAny<Exception>(() => model.CreateDatabase());
+
+                // An empty schema holds no tables.
+                string empty = _db.DatabaseName + "_empty";
+                model.Database.ExecuteSqlCommand("CREATE DATABASE `" + empty + "`");
+                try
+                {
+                    using (var emptyModel = new GarraToPMModel(new DatabaseConfiguration(DatabaseFixture.Server + empty, DBMSType.MYSQL)))
+                        Assert.False(emptyModel.TableExists<Project>());
+                }
+                finally
+                {
+                    model.Database.ExecuteSqlCommand("DROP DATABASE `" + empty + "`");
+                }
+            }
+        }
+
+        [Fact]
+        public void D3_Initialize_DefaultsAreThere()
+        {
+            using (var model = new GarraToPMModel())
+            {
+                Assert.Contains(model.GetQueryable<Category>().ToList(), c => c.Name == "Recurring Project");
+                Assert.True(model.GetQueryable<ProjectStatus>().Count() >= 3);
+                var views = model.GetQueryable<View>().ToList();
+                Assert.Equal(7, views.Count(v => v.Type == (int)ViewTypes.ProjectList));
+                Assert.Equal(6, views.Count(v => v.Type == (int)ViewTypes.Dashboard));
+                Assert.Equal(16, model.GetQueryable<Report>().Count());
+                Assert.Equal(4, model.GetQueryable<EmailTemplate>().Count());
+                Assert.Contains(model.GetQueryable<Project>().ToList(), p => p.Name == "Exhibition");
+            }
+        }
+
+        [Fact]
+        public void D5_UnitOfWork_AddReadChangeDelete()
+        {
+            var project = new Project { Name = "D5 project" };
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(project);
+                model.SaveChanges();
+            }
+
+            using (var model = new GarraToPMModel())
+            {
+                var read = model.GetQueryable<Project>().Single(p => p.ProjectId == project.ProjectId);
+                Assert.Equal("D5 project", read.Name);
+                read.Name = "D5 project changed";
+                model.Add(read);
+                model.SaveChanges();
+            }
+
+            using (var model = new GarraToPMModel())
+            {
+                var read = model.GetQueryable<Project>().Single(p => p.ProjectId == project.ProjectId);
+                Assert.Equal("D5 project changed", read.Name);
+                model.Delete(read);
+                model.SaveChanges();
+            }
+
+            using (var model = new GarraToPMModel())
+                Assert.False(model.GetQueryable<Project>().Any(p => p.ProjectId == project.ProjectId));
+        }
+
+        [Fact]
+        public void D6_Cache_FillsAndReloads()
+        {
+            BusinessObjectCache.ReloadCache();
+            int before = BusinessObjectCache.ProjectCategories.Count;
+            Assert.True(before >= 3);
+
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(new Category { Name = "D6 category" });
+                model.SaveChanges();
+            }
+
+            Assert.Equal(before, BusinessObjectCache.ProjectCategories.Count);
+            BusinessObjectCache.ReloadCache();
+            Assert.Contains(BusinessObjectCache.ProjectCategories, c => c.Name == "D6 category");
+        }
+    }
+}
