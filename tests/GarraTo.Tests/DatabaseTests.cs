@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using PrineNex.Common.Data.SQL;
+using PrineNex.Common.Exceptions;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.Configuration;
@@ -67,7 +68,8 @@ namespace GarraTo.Tests
             Assert.True(GarraToPMModelConnection.IsConnected);
 
             var wrong = new DatabaseConfiguration(_db.ConnectionString.Replace("Password=garrato", "Password=wrong"), DBMSType.MYSQL);
-            Assert.ThrowsAny<Exception>(() => GarraToPMModelConnection.Connect(wrong, false));
+            // EF reports a database it can't log in to as missing.
+            Assert.Throws<DatabaseNotExistsException>(() => GarraToPMModelConnection.Connect(wrong, false));
             Assert.False(GarraToPMModelConnection.IsConnected);
         }
 
@@ -80,7 +82,7 @@ namespace GarraTo.Tests
                 Assert.True(Count(model, "SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE() AND TABLE_TYPE = 'BASE TABLE'") > 80);
                 Assert.True(Count(model, "SELECT COUNT(*) FROM information_schema.VIEWS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME IN ('ProjectView', 'ActionView', 'DocumentCountView')") == 3);
                 Assert.True(Count(model, "SELECT COUNT(*) FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE() AND ROUTINE_NAME IN ('GetProject', 'GetPermissions')") == 2);
-                Assert.ThrowsAny<Exception>(() => model.CreateDatabase());
+                Assert.Throws<InvalidOperationException>(() => model.CreateDatabase());
 
                 // An empty schema holds no tables.
                 string empty = _db.DatabaseName + "_empty";
