@@ -130,8 +130,6 @@ namespace Devart.Data.MySql.Entity
 			return property != null && property.StoreGeneratedPattern == StoreGeneratedPattern.Identity;
 		}
 
-		internal bool IsProcedureCall { get; private set; }
-
 		internal string GenerateFunction(DbFunctionCommandTree tree, out Type[] columnTypes)
 		{
 			var function = tree.EdmFunction;
@@ -146,9 +144,8 @@ namespace Devart.Data.MySql.Entity
 			MetadataProperty storeName;
 			if (function.MetadataProperties.TryGetValue("StoreFunctionNameAttribute", false, out storeName) && storeName.Value is string && !string.IsNullOrEmpty((string)storeName.Value))
 				name = (string)storeName.Value;
-			// Called as a stored procedure, not as CALL text: MySqlConnector takes OUT parameters only so.
-			IsProcedureCall = true;
-			return Quote(name);
+			IsStoredProcedure = true;
+			return name;
 		}
 	}
 }
