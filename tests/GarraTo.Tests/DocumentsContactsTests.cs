@@ -1,0 +1,265 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using PrineNex.Common.Data.BusinessObjects;
+using PrineNex.Common.Data.SQL;
+using PrineNex.GarraTo.Data.BusinessObjects;
+using PrineNex.Common;
+using PrineNex.Common.Utils;
+using PrineNex.Common.Windows.Outlook;
+using PrineNex.GarraTo.Data.BusinessObjects.Migration;
+using PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects;
+using PrineNex.GarraTo.Data.Configuration;
+using PrineNex.GarraTo.Data.Utils;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace GarraTo.Tests
+{
+    [Collection("Database")]
+    public class DocumentsContactsTests
+    {
+        readonly ITestOutputHelper output;
+        public DocumentsContactsTests(DatabaseFixture db, ITestOutputHelper output) { this.output = output; }
+
+        static Contact SignIn(GarraToPMModel model)
+        {
+            var contact = model.GetQueryable<Contact>().OrderBy(c => c.CreatedDate).First();
+            Contact.SetCurrentContact(contact);
+            // The desktop client is the host that keeps user defaults (the default group).
+            AppConfig.Application = AppKeys.GarraToClient;
+            var defaults = UserDefaultManager.Instance;
+            AppConfig.Application = AppKeys.GarraTo;
+            return contact;
+        }
+
+        static Project NewProject(GarraToPMModel model, string name)
+        {
+            var project = new Project();
+            project.Name = name;
+            model.Add(project);
+            model.SaveChanges();
+            return project;
+        }
+
+        static string TempDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "docs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void CheckListsAreCreatedEditedAndRoundTripThroughCsv()
+        {
+            var dir = TempDir();
+            Guid projectId, checkListId;
+            using (var model = new GarraToPMModel())
+            {
+                SignIn(model);
+                var project = NewProject(model, "Checklists");
+                projectId = project.ProjectId;
+                var checkList = project.CreateCheckList();
+                project.CheckLists.Add(checkList);
+                var notes = checkList.NewColumn();
+                notes.Name = "Notes";
+                notes.Type = DataTypes.String;
+                checkList.Columns.Add(notes);
+                Assert.Equal(3, checkList.Columns.Count);
+                int first = checkList.NewRow();
+                int second = checkList.NewRow();
+                int third = checkList.NewRow();
+                checkList.DataTable.Rows[0][checkList.Columns[1].CheckListColumnId.ToString()] = "Order parts";
+                checkList.DataTable.Rows[1][checkList.Columns[1].CheckListColumnId.ToString()] = "Build";
+                checkList.DataTable.Rows[1][notes.CheckListColumnId.ToString()] = "two \"days\"";
+                checkList.DeleteRow(checkList.DataTable.Rows[2]);
+                model.SaveChanges();
+                checkListId = checkList.CheckListId;
+            }
+
+            using (var model = new GarraToPMModel())
+            {
+                SignIn(model);
+                var project = model.GetQueryable<Project>().Single(p => p.ProjectId == projectId);
+                var checkList = project.CheckLists.Single();
+                Assert.Equal(2, checkList.DataTable.Rows.Count);
+                var csv = Path.Combine(dir, "list.csv");
+                new CheckListTemplate(checkList).SaveToCSV(csv);
+                output.WriteLine(File.ReadAllText(csv));
+                var loaded = new CheckListTemplate().LoadFromCSVAsync(csv).Result;
+                Assert.Equal(checkList.Columns.Select(c => c.Name), loaded.Columns.Select(c => c.Name));
+                Assert.Equal(2, loaded.DataTable.Rows.Count);
+
+                var template = new CheckListTemplate(checkList);
+                template.Save(Path.Combine(dir, "list.xml"), true);
+                var copy = new CheckListTemplate().LoadFromFile(Path.Combine(dir, "list.xml"));
+                Assert.Equal(2, copy.DataTable.Rows.Count);
+                var fromTemplate = template.LoadTemplate(project);
+                project.LockCheckLists();
+                model.SaveChanges();
+                Assert.Equal(2, project.CheckLists.Count);
+            }
+        }
+
+        [Fact]
+        public void TemplatesAndLayoutsRoundTripThroughFiles()
+        {
+            var dir = TempDir();
+            using (var model = new GarraToPMModel())
+            {
+                SignIn(model);
+                var project = NewProject(model, "Templates");
+                var first = project.CreateWorkPackage("Design");
+                project.WorkPackages.Add(first);
+                var second = project.CreateWorkPackage("Build");
+                project.WorkPackages.Add(second);
+                model.SaveChanges();
+
+                var path = Path.Combine(dir, "wp.xml");
+                new PlanningReservationTemplate().Save(project, path);
+                var target = NewProject(model, "Templates target");
+                var loaded = new PlanningReservationTemplate().LoadTemplate(target, path);
+                Assert.Equal(new[] { "Design", "Build" }, loaded.Select(w => w.Name));
+
+                var view = new View { Type = 3 };
+                view.UncompressedData = new byte[] { 1, 2, 3, 4 };
+                var viewFile = Path.Combine(dir, "view.bin");
+                view.SaveToFile(viewFile);
+                var view2 = new View();
+                view2.LoadFromFile(viewFile);
+                Assert.Equal(3, view2.Type);
+                Assert.Equal(new byte[] { 1, 2, 3, 4 }, view2.UncompressedData);
+            }
+        }
+
+        [Fact]
+        public void DocumentsGoIntoTheProjectFileStore()
+        {
+            var store = TempDir();
+            var source = TempDir();
+            File.WriteAllText(Path.Combine(source, "plan.txt"), "the plan");
+            File.WriteAllText(Path.Combine(source, "notes.txt"), "some notes");
+            using (var model = new GarraToPMModel())
+            {
+                var me = SignIn(model);
+                var project = NewProject(model, "Docs");
+                var options = project.DocumentOption;
+                options.SetFileServerIsEnabled(true);
+                options.SetFileServerPath(store);
+                options.SetFolderPathRule("<PROJECT_NAME>");
+                var created = project.CreateDefaultStore();
+                Assert.Equal(StoreCreateResults.Success, created.Result);
+                output.WriteLine(project.DocumentFolder);
+                Assert.True(Directory.Exists(project.DocumentFolder));
+                var root = project.DocumentFolders.Single(f => f.DocumentFolderType == DocumentFolderType.ProjectRootFolder);
+
+                var result = CopyToStoreResult.ERROR;
+                var plan = project.AddDocument(Path.Combine(source, "plan.txt"), DocumentFileOperation.FileToStore, "", "", Guid.Empty, root, ref result);
+                var notes = project.AddDocument(Path.Combine(source, "notes.txt"), DocumentFileOperation.FileToStore, "", "", Guid.Empty, root, ref result);
+                model.SaveChanges();
+                output.WriteLine(plan.FullName);
+                Assert.Equal("the plan", File.ReadAllText(plan.FullName));
+                Assert.Throws<Exception>(() => project.AddDocument(Path.Combine(source, "missing.txt"), DocumentFileOperation.FileToStore, "", "", Guid.Empty, root, ref result));
+            }
+        }
+
+        [Fact]
+        public void MindMapsPromoteNodesAndRoundTripThroughTemplates()
+        {
+            var dir = TempDir();
+            using (var model = new GarraToPMModel())
+            {
+                SignIn(model);
+                var project = NewProject(model, "Mind maps");
+                var map = new MindMap(project) { Name = "Ideas" };
+                project.MindMaps.Add(map);
+                var root = new MindMapNode(map) { Description = "Product" };
+                map.Nodes.Add(root);
+                var design = new MindMapNode(map) { Description = "Design", ParentNodeId = root.MindMapNodeId };
+                map.Nodes.Add(design);
+                var sketch = new MindMapNode(map) { Description = "Sketch", ParentNodeId = design.MindMapNodeId };
+                map.Nodes.Add(sketch);
+                var build = new MindMapNode(map) { Description = "Build", ParentNodeId = root.MindMapNodeId };
+                map.Nodes.Add(build);
+                var ghost = new MindMapNode(map) { Description = "Ghost" };
+                map.Nodes.Add(ghost);
+                model.SaveChanges();
+
+                map.RemoveGhostNodes();
+                Assert.Equal(new[] { "Product", "Design", "Sketch", "Build" }, map.Nodes.Select(n => n.Description));
+                map.PromoteMindMapNodes(MindMap.PromotionType.EndNodes, false);
+                Assert.Equal(new[] { "Sketch", "Build" }, project.WorkPackages.Select(w => w.Name).OrderByDescending(n => n));
+                map.SelectedNodes.Add(design);
+                map.DeleteSelectedNode();
+                model.SaveChanges();
+                Assert.Equal(new[] { "Product", "Build" }, map.Nodes.Select(n => n.Description));
+
+                var path = Path.Combine(dir, "map.xml");
+                new MindMapTemplate(map).Save(path);
+                var target = NewProject(model, "Mind maps target");
+                var copy = new MindMapTemplate().LoadTemplate(path, target);
+                model.SaveChanges();
+                Assert.Equal("Ideas", copy.Name);
+                Assert.Equal(new[] { "Product", "Build" }, copy.Nodes.Select(n => n.Description));
+                project.UpdateMindmaps();
+
+                var planning = new Planning();
+                planning.ConvertMindMapToPlanning(build, TimeSpan.FromHours(8));
+                Assert.Equal("Build", planning.Name);
+                Assert.Equal(build.MindMapNodeId, planning.MindMapNodeId);
+            }
+        }
+
+        [Fact]
+        public void ContactsAreCreatedMatchedGroupedAndMerged()
+        {
+            using (var model = new GarraToPMModel())
+            {
+                var me = SignIn(model);
+                var anna = Contact.NewDefault("anna@example.org", AddressBook.GLOBALADDRESSBOOKID);
+                var ben = Contact.NewDefault("ben@example.org", AddressBook.GLOBALADDRESSBOOKID);
+                model.Add(anna);
+                model.Add(ben);
+                var skill = new Skill { Name = "Welding" };
+                model.Add(skill);
+                model.SaveChanges();
+                anna.Skills.Add(skill);
+                model.SaveChanges();
+
+                var found = Contact.GetContactByOutlookContact(new OutlookContact { Type = "GARRATO", Sid = anna.Sid, Email = "anna@new.example.org" });
+                Assert.Equal(anna.ContactId, found.ContactId);
+                var outsider = Contact.GetContactByOutlookContact(new OutlookContact { Type = "SMTP", Address = "carl@example.org", Email = "carl@example.org" });
+                Assert.Equal("carl@example.org", outsider.Email);
+                Assert.Throws<ArgumentNullException>(() => Contact.GetContactByOutlookContact(null));
+
+                var books = AddressBook.GetMyAddressBooks();
+                output.WriteLine("books: " + string.Join(", ", books.Select(b => b.Name)));
+
+                var groups = model.GetQueryable<Group>().ToList();
+                output.WriteLine("groups: " + string.Join(", ", groups.Select(g => g.Name)));
+                Group.SetDefaultGroup(groups.Last().GroupId);
+                Assert.Equal(groups.Last().GroupId, Group.GetDefaultGroup().GroupId);
+
+                var parent = new Division { DisplayName = "Works" };
+                var child = new Division { DisplayName = "Assembly", ParentDivisionId = parent.DivisionId };
+                var other = new Division { DisplayName = "Sales" };
+                var all = new BusinessObjectList<Division> { parent, child, other };
+                Assert.Equal(new[] { "Assembly" }, parent.GetChildDivision(all).Select(d => d.DisplayName));
+
+                var duplicate = Contact.NewDefault("anna@example.org", AddressBook.GLOBALADDRESSBOOKID);
+                model.Add(duplicate);
+                var project = NewProject(model, "Owned by duplicate");
+                project.CreatedByContactId = duplicate.ContactId;
+                model.SaveChanges();
+                new ContactMigrator(model).Migrate(duplicate, anna);
+                model.SaveChanges();
+            }
+            using (var model = new GarraToPMModel())
+            {
+                Assert.Equal(1, model.GetQueryable<Contact>().Count(c => c.Email == "anna@example.org"));
+                Assert.Equal(1, model.GetQueryable<Project>().Count(p => p.Name == "Owned by duplicate" && p.CreatedByContactId != null));
+            }
+        }
+    }
+}
