@@ -232,6 +232,27 @@ namespace GarraTo.Tests
                 var outsider = Contact.GetContactByOutlookContact(new OutlookContact { Type = "SMTP", Address = "carl@example.org", Email = "carl@example.org" });
                 Assert.Equal("carl@example.org", outsider.Email);
                 Assert.Throws<ArgumentNullException>(() => Contact.GetContactByOutlookContact(null));
+                ben.UpdateContact(new OutlookContact { Address = "Main Street 1" });
+                Assert.Equal("ben@example.org", ben.Email);
+                Assert.Equal("Main Street 1", ben.Address);
+
+                var painting = new Skill { Name = "Painting" };
+                model.Add(painting);
+                anna.AssignSkillList(new BusinessObjectList<Skill> { painting });
+                Assert.Empty(anna.Skills);
+                var team = new Team { Name = "Night shift" };
+                model.Add(team);
+                team.Members.Add(anna);
+                team.Members.Add(ben);
+                model.SaveChanges();
+
+                var resolved = new System.Threading.ManualResetEventSlim();
+                string name = null;
+                var permission = new UserPermission { UserSid = ben.Sid };
+                permission.Resolved += (sender, n) => { name = n; resolved.Set(); };
+                permission.Resolve();
+                Assert.True(resolved.Wait(10000));
+                Assert.Equal("ben@example.org", name);
 
                 var books = AddressBook.GetMyAddressBooks();
                 output.WriteLine("books: " + string.Join(", ", books.Select(b => b.Name)));
@@ -257,8 +278,13 @@ namespace GarraTo.Tests
             }
             using (var model = new GarraToPMModel())
             {
-                Assert.Equal(1, model.GetQueryable<Contact>().Count(c => c.Email == "anna@example.org"));
-                Assert.Equal(1, model.GetQueryable<Project>().Count(p => p.Name == "Owned by duplicate" && p.CreatedByContactId != null));
+                var anna = model.GetQueryable<Contact>().Where(c => c.Email == "anna@new.example.org").ToList();
+                Assert.Single(anna);
+                Assert.Equal(0, model.GetQueryable<Contact>().Count(c => c.Email == "anna@example.org"));
+                Assert.Equal(anna[0].ContactId, model.GetQueryable<Project>().Single(p => p.Name == "Owned by duplicate").CreatedByContactId);
+                Assert.Equal(new[] { "Welding" }, anna[0].Skills.Select(s => s.Name));
+                var team = model.GetQueryable<Team>().Single(t => t.Name == "Night shift");
+                Assert.Equal(new[] { "anna@example.org", "ben@example.org" }, team.Members.Select(c => c.DisplayName));
             }
         }
     }
