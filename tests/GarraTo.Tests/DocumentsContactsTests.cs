@@ -11,6 +11,7 @@ using PrineNex.Common.Windows.Outlook;
 using PrineNex.GarraTo.Data.BusinessObjects.Migration;
 using PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects;
 using PrineNex.GarraTo.Data.Configuration;
+using PrineNex.GarraTo.Data.Reporting;
 using PrineNex.GarraTo.Data.Utils;
 using Xunit;
 using Xunit.Abstractions;
@@ -95,10 +96,21 @@ namespace GarraTo.Tests
                 template.Save(Path.Combine(dir, "list.xml"), true);
                 var copy = new CheckListTemplate().LoadFromFile(Path.Combine(dir, "list.xml"));
                 Assert.Equal(2, copy.DataTable.Rows.Count);
+                var rows = new BusinessObjectList<CheckListValue>(checkList.Values.Where(v => v.OrdinalPosition == checkList.Values.Min(m => m.OrdinalPosition)));
+                checkList.Paste(rows);
+                Assert.Equal(3, checkList.DataTable.Rows.Count);
+                checkList.Paste(new BusinessObjectList<CheckListValue>(rows.Take(1)));
+                Assert.Equal(3, checkList.DataTable.Rows.Count);
+                Assert.Null(new CheckListTemplate().LoadFromFile(Path.Combine(dir, "missing.xml")));
                 var fromTemplate = template.LoadTemplate(project);
                 project.LockCheckLists();
                 model.SaveChanges();
                 Assert.Equal(2, project.CheckLists.Count);
+            }
+            using (var model = new GarraToPMModel())
+            {
+                var lists = model.GetQueryable<CheckList>().Where(c => c.ProjectId == projectId).ToList();
+                Assert.Equal(new[] { 3, 2 }, lists.OrderBy(c => c.OrdinalPosition).Select(c => c.DataTable.Rows.Count));
             }
         }
 
@@ -130,6 +142,42 @@ namespace GarraTo.Tests
                 view2.LoadFromFile(viewFile);
                 Assert.Equal(3, view2.Type);
                 Assert.Equal(new byte[] { 1, 2, 3, 4 }, view2.UncompressedData);
+
+                var planning = project.AddPlanning("Phase 1", "", 0, new DateTime(2026, 3, 2), 480);
+                project.AddPlanning("Phase 2", "", 0, new DateTime(2026, 3, 3), 960);
+                model.SaveChanges();
+                var planningFile = Path.Combine(dir, "plan.xml");
+                new PlanningTemplate(project.Plannings).Save(planningFile, true);
+                var planningTemplate = new PlanningTemplate();
+                var plannings = planningTemplate.LoadTemplate(target, planningFile, false);
+                model.SaveChanges();
+                Assert.Equal(new[] { "Phase 1", "Phase 2" }, plannings.Select(p => p.Name));
+
+                var report = new Report();
+                report.UncompressedData = System.Text.Encoding.UTF8.GetBytes("<XtraReport/>");
+                report.SaveToFile(Path.Combine(dir, "r.repx"));
+                var report2 = new Report();
+                report2.LoadFromFile(Path.Combine(dir, "r.repx"));
+                Assert.Equal((int)ReportEngines.DevExpress, report2.ReportEngine);
+                report2.LoadFromFile(Path.Combine(dir, "missing.repx"));
+                Assert.Equal(0, report2.ReportEngine);
+
+                var mail = new EmailTemplate();
+                mail.UncompressedData = System.Text.Encoding.UTF8.GetBytes("Hello @Model.Name");
+                mail.SaveToFile(Path.Combine(dir, "mail.txt"));
+                var mail2 = new EmailTemplate();
+                mail2.LoadFromFile(Path.Combine(dir, "mail.txt"));
+                Assert.Equal("Hello @Model.Name", System.Text.Encoding.UTF8.GetString(mail2.UncompressedData));
+
+                var notification = model.GetQueryable<Notification>().First();
+                notification.SaveToFile(Path.Combine(dir, "n.bin"));
+                Assert.Equal(notification.UncompressedData, File.ReadAllBytes(Path.Combine(dir, "n.bin")));
+
+                File.WriteAllBytes(Path.Combine(dir, "wf.bin"), BinaryUtils.CompressArray(System.Text.Encoding.UTF8.GetBytes("<Activity/>")));
+                var activity = new WorkflowActivity();
+                activity.LoadFromFile(Path.Combine(dir, "wf.bin"));
+                Assert.Equal("<Activity/>", activity.WorkflowXaml);
+                Assert.Throws<FileNotFoundException>(() => activity.LoadFromFile(Path.Combine(dir, "missing.bin")));
             }
         }
 
@@ -140,6 +188,7 @@ namespace GarraTo.Tests
             var source = TempDir();
             File.WriteAllText(Path.Combine(source, "plan.txt"), "the plan");
             File.WriteAllText(Path.Combine(source, "notes.txt"), "some notes");
+            Guid otherId, firstId, workId;
             using (var model = new GarraToPMModel())
             {
                 var me = SignIn(model);
@@ -161,6 +210,44 @@ namespace GarraTo.Tests
                 output.WriteLine(plan.FullName);
                 Assert.Equal("the plan", File.ReadAllText(plan.FullName));
                 Assert.Throws<Exception>(() => project.AddDocument(Path.Combine(source, "missing.txt"), DocumentFileOperation.FileToStore, "", "", Guid.Empty, root, ref result));
+
+                // Settings are saved as a user saves them; the second project's store is created
+                // on demand by AssignProject.
+                options.AddToDataModel(model);
+                var work = project.CreateWorkPackage("Review");
+                project.WorkPackages.Add(work);
+                plan.AddBusinessObjectLink(work);
+                model.SaveChanges();
+
+                var other = NewProject(model, "Docs two");
+                Assert.Equal(FileOperationResult.Success, plan.AssignProject(other, "", FileOperationType.Copy, null));
+                Assert.Equal(FileOperationResult.Success, notes.AssignProject(other, "", FileOperationType.Move, null));
+                model.SaveChanges();
+                Assert.Equal(Path.Combine(store, "Docs two", "notes.txt"), notes.FullName);
+                Assert.False(File.Exists(Path.Combine(store, "Docs", "notes.txt")));
+                Assert.Equal("the plan", File.ReadAllText(Path.Combine(store, "Docs two", "plan.txt")));
+
+                plan.SetContent(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("new plan")));
+                Assert.True(plan.SaveAs(plan.FullName));
+                Assert.False(new Document(project).SaveAs(Path.Combine(source, "empty.txt")));
+
+                var folder = DocumentFolder.CreateProjectRootFolder(store, me, other.ProjectId);
+                Assert.Equal(DocumentFolderType.ProjectRootFolder, folder.DocumentFolderType);
+
+                other.PasteDocuments(new BusinessObjectList<Document> { notes }, items => { });
+                model.SaveChanges();
+                otherId = other.ProjectId;
+                firstId = project.ProjectId;
+                workId = work.PlanningReservationId;
+            }
+            using (var model = new GarraToPMModel())
+            {
+                // On MySQL a copy adds a new row and, like a move, gives the original to the
+                // target project as well: plan, its copy, notes and the pasted copy of notes.
+                Assert.Equal(new[] { "notes.txt", "notes.txt", "plan.txt", "plan.txt" },
+                    model.GetQueryable<Document>().Where(d => d.ProjectId == otherId).Select(d => d.FileName).OrderBy(n => n).ToArray());
+                Assert.False(model.GetQueryable<Document>().Any(d => d.ProjectId == firstId));
+                Assert.Equal(1, model.GetQueryable<DocumentObjectRelation>().Count(r => r.ObjectId == workId));
             }
         }
 

@@ -167,7 +167,9 @@ namespace PrineNex.Common.Data.BusinessObjects
         public virtual void SetParentBusinessObject(BusinessObject value)
         {
             _parent = value;
-            if (value != null && DataModel == null && value.DataModel != null)
+            // The own field, not the virtual DataModel: a subclass may override it with a member
+            // its constructor has not set yet when the base constructor sets the parent.
+            if (value != null && (_dataModel == null || _dataModel.Target == null) && value.DataModel != null)
                 SetDataModel(value.DataModel);
         }
 
