@@ -14,15 +14,15 @@ using PrineNex.GarraTo.Data.Configuration;
 using PrineNex.GarraTo.Data.Reporting;
 using PrineNex.GarraTo.Data.Utils;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace GarraTo.Tests
 {
     [Collection("Database")]
     public class DocumentsContactsTests
     {
-        readonly ITestOutputHelper output;
-        public DocumentsContactsTests(DatabaseFixture db, ITestOutputHelper output) { this.output = output; }
+        public DocumentsContactsTests(DatabaseFixture db)
+        {
+        }
 
         static Contact SignIn(GarraToPMModel model)
         {
@@ -87,8 +87,9 @@ namespace GarraTo.Tests
                 Assert.Equal(2, checkList.DataTable.Rows.Count);
                 var csv = Path.Combine(dir, "list.csv");
                 new CheckListTemplate(checkList).SaveToCSV(csv);
-                output.WriteLine(File.ReadAllText(csv));
+                Assert.Equal(new[] { "Done;Description;Notes", "False;Order parts;", "False;Build;two \"days\"" }, File.ReadAllLines(csv));
                 var loaded = new CheckListTemplate().LoadFromCSVAsync(csv).Result;
+                Assert.Contains(loaded.Values, v => v.StringValue == "two days");
                 Assert.Equal(checkList.Columns.Select(c => c.Name), loaded.Columns.Select(c => c.Name));
                 Assert.Equal(2, loaded.DataTable.Rows.Count);
 
@@ -199,15 +200,13 @@ namespace GarraTo.Tests
                 options.SetFolderPathRule("<PROJECT_NAME>");
                 var created = project.CreateDefaultStore();
                 Assert.Equal(StoreCreateResults.Success, created.Result);
-                output.WriteLine(project.DocumentFolder);
-                Assert.True(Directory.Exists(project.DocumentFolder));
+                Assert.True(Directory.Exists(Path.Combine(store, "Docs")));
                 var root = project.DocumentFolders.Single(f => f.DocumentFolderType == DocumentFolderType.ProjectRootFolder);
 
                 var result = CopyToStoreResult.ERROR;
                 var plan = project.AddDocument(Path.Combine(source, "plan.txt"), DocumentFileOperation.FileToStore, "", "", Guid.Empty, root, ref result);
                 var notes = project.AddDocument(Path.Combine(source, "notes.txt"), DocumentFileOperation.FileToStore, "", "", Guid.Empty, root, ref result);
                 model.SaveChanges();
-                output.WriteLine(plan.FullName);
                 Assert.Equal("the plan", File.ReadAllText(plan.FullName));
                 Assert.Throws<Exception>(() => project.AddDocument(Path.Combine(source, "missing.txt"), DocumentFileOperation.FileToStore, "", "", Guid.Empty, root, ref result));
 
@@ -255,6 +254,7 @@ namespace GarraTo.Tests
         public void MindMapsPromoteNodesAndRoundTripThroughTemplates()
         {
             var dir = TempDir();
+            Guid mapId;
             using (var model = new GarraToPMModel())
             {
                 SignIn(model);
@@ -295,6 +295,15 @@ namespace GarraTo.Tests
                 planning.ConvertMindMapToPlanning(build, TimeSpan.FromHours(8));
                 Assert.Equal("Build", planning.Name);
                 Assert.Equal(build.MindMapNodeId, planning.MindMapNodeId);
+                Assert.Throws<ArgumentNullException>(() => new MindMapTemplate((MindMap)null));
+                mapId = copy.MindMapId;
+            }
+            using (var model = new GarraToPMModel())
+            {
+                var nodes = model.GetQueryable<MindMapNode>().Where(n => n.MindMapId == mapId).ToList();
+                var product = nodes.Single(n => n.ParentNodeId == null);
+                Assert.Equal("Product", product.Description);
+                Assert.Equal(product.MindMapNodeId, nodes.Single(n => n.Description == "Build").ParentNodeId);
             }
         }
 
@@ -340,12 +349,19 @@ namespace GarraTo.Tests
                 permission.Resolve();
                 Assert.True(resolved.Wait(10000));
                 Assert.Equal("ben@example.org", name);
+                resolved.Reset();
+                var stranger = new UserPermission { UserSid = "S-1-5-21-1-2-3-1001" };
+                stranger.Resolved += (sender, n) => { name = n; resolved.Set(); };
+                stranger.Resolve();
+                // No directory server and no WMI here: the background look-up fails, is logged,
+                // and Resolved is not raised; the name stays that of an unknown editor.
+                Assert.False(resolved.Wait(3000));
+                Assert.Equal("Unknown", stranger.UserName);
 
                 var books = AddressBook.GetMyAddressBooks();
-                output.WriteLine("books: " + string.Join(", ", books.Select(b => b.Name)));
+                Assert.Equal(new[] { "GarraTo address list" }, books.Select(b => b.Name));
 
                 var groups = model.GetQueryable<Group>().ToList();
-                output.WriteLine("groups: " + string.Join(", ", groups.Select(g => g.Name)));
                 Group.SetDefaultGroup(groups.Last().GroupId);
                 Assert.Equal(groups.Last().GroupId, Group.GetDefaultGroup().GroupId);
 
