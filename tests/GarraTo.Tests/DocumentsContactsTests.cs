@@ -202,6 +202,12 @@ namespace GarraTo.Tests
                 Assert.Equal(StoreCreateResults.Success, created.Result);
                 Assert.True(Directory.Exists(Path.Combine(store, "Docs")));
                 var root = project.DocumentFolders.Single(f => f.DocumentFolderType == DocumentFolderType.ProjectRootFolder);
+                options.SetFolderPathRule("<COMPANY_NAME>");
+                Assert.Equal(StoreCreateResults.MissingFields, new Project { Name = "No client" }.CreateDefaultStore().Result);
+                options.SetFolderPathRule("<PROJECT_NAME>");
+                var loose = Document.FromFile(Path.Combine(source, "plan.txt"), project);
+                Assert.Equal("plan.txt", loose.FileName);
+                Assert.Equal(8, loose.FileSize);
 
                 var result = CopyToStoreResult.ERROR;
                 var plan = project.AddDocument(Path.Combine(source, "plan.txt"), DocumentFileOperation.FileToStore, "", "", Guid.Empty, root, ref result);
