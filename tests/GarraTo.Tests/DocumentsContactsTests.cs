@@ -1,22 +1,23 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.SQL;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.Common;
 using PrineNex.Common.Utils;
 using PrineNex.Common.Windows.Outlook;
 using PrineNex.GarraTo.Data.BusinessObjects.Migration;
 using PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects;
-using PrineNex.GarraTo.Data.Configuration;
 using PrineNex.GarraTo.Data.Reporting;
 using PrineNex.GarraTo.Data.Utils;
 using Xunit;
 
 namespace GarraTo.Tests
 {
+    /// <summary>
+    /// Documents in a project's file store, checklists and their CSV, mind maps, contacts and the
+    /// organisation, and templates saved to and loaded from files, on the shared database.
+    /// </summary>
     [Collection("Database")]
     public class DocumentsContactsTests
     {
@@ -55,7 +56,7 @@ namespace GarraTo.Tests
         public void CheckListsAreCreatedEditedAndRoundTripThroughCsv()
         {
             var dir = TempDir();
-            Guid projectId, checkListId;
+            Guid projectId;
             using (var model = new GarraToPMModel())
             {
                 SignIn(model);
@@ -76,7 +77,6 @@ namespace GarraTo.Tests
                 checkList.DataTable.Rows[1][notes.CheckListColumnId.ToString()] = "two \"days\"";
                 checkList.DeleteRow(checkList.DataTable.Rows[2]);
                 model.SaveChanges();
-                checkListId = checkList.CheckListId;
             }
 
             using (var model = new GarraToPMModel())
