@@ -95,5 +95,58 @@ namespace GarraTo.Tests
                 WorkflowHanlder.Register(null);
             }
         }
+
+        [Fact]
+        public void ChatAndNoteMessagesLandInTheStreamAndRecapLinks()
+        {
+            var sender = new Contact { Name = "Anna Sender", Sid = Guid.NewGuid().ToString() };
+            var receiver = new Contact { Name = "Ben Receiver", Sid = Guid.NewGuid().ToString() };
+            var project = new Project { Name = "Stream" };
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(sender);
+                model.Add(receiver);
+                model.Add(project);
+                model.SaveChanges();
+            }
+            var previous = Contact.CurrentContact;
+            Contact.SetCurrentContact(sender);
+            try
+            {
+                var chat = EventMessage.CreateChatMessages("Hello Ben", receiver.ContactId);
+                var note = EventMessage.CreateProjectNoteAddedMessages("Kick-off done", project.ProjectId, project.Name, receiver.ContactId);
+                using (var model = new GarraToPMModel())
+                {
+                    model.Add(chat[0]);
+                    model.Add(chat[1]);
+                    model.Add(note);
+                    model.SaveChanges();
+                }
+                using (var model = new GarraToPMModel())
+                {
+                    var unread = model.GetQueryable<EventMessage>().Where(m => m.OwnedByContactId == receiver.ContactId && m.ReadDateTime == null)
+                        .OrderBy(m => m.Message).ToList();
+                    Assert.Equal(new[] { "Hello Ben", "Kick-off done" }, unread.Select(m => m.Message).ToArray());
+                    Assert.All(unread, m => Assert.Equal(sender.ContactId, m.FromContactId));
+                    var own = model.GetQueryable<EventMessage>().Single(m => m.OwnedByContactId == sender.ContactId);
+                    Assert.NotNull(own.ReadDateTime);
+
+                    var noteRecap = new RecapEventMessage(unread[1], new EventMessageChangeItem[0], sender.Name, null, null, null, sender.ContactId, null);
+                    Assert.EndsWith("/#/" + project.ProjectId + "/management", noteRecap.ObjectLinkUrl);
+                    Assert.Equal("Kick-off done", noteRecap.EventMessage.Message);
+                    var chatRecap = new RecapEventMessage(unread[0], new EventMessageChangeItem[0], sender.Name, null, null, null, sender.ContactId, null);
+                    Assert.EndsWith("/#/workplace?cid=" + sender.ContactId, chatRecap.ObjectLinkUrl);
+                    Assert.Throws<ArgumentNullException>(() => new RecapEventMessage(unread[0], null, sender.Name, null, null, null, sender.ContactId, null));
+                }
+
+                var readState = ReadObject.GetReadState(new ProjectNote(project));
+                Assert.Equal(project.ProjectId, readState.ProjectId);
+                Assert.Equal(project.ProjectId, ReadObject.GetReadState(project).ObjectId);
+            }
+            finally
+            {
+                Contact.SetCurrentContact(previous);
+            }
+        }
     }
 }

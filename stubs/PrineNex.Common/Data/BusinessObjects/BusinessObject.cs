@@ -50,7 +50,11 @@ namespace PrineNex.Common.Data.BusinessObjects
             {
                 try
                 {
-                    field.SetValue(this, info.GetValue(FieldKey(field), field.FieldType));
+                    // enums travel as their number: a value without a named member (0 of an enum that starts at 1) stays readable
+                    if (field.FieldType.IsEnum)
+                        field.SetValue(this, Enum.ToObject(field.FieldType, info.GetValue(FieldKey(field), Enum.GetUnderlyingType(field.FieldType))));
+                    else
+                        field.SetValue(this, info.GetValue(FieldKey(field), field.FieldType));
                 }
                 catch (SerializationException)
                 {
@@ -63,7 +67,12 @@ namespace PrineNex.Common.Data.BusinessObjects
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             foreach (var field in GetSerializableFields(GetType()))
-                info.AddValue(FieldKey(field), field.GetValue(this), field.FieldType);
+            {
+                if (field.FieldType.IsEnum)
+                    info.AddValue(FieldKey(field), Convert.ChangeType(field.GetValue(this), Enum.GetUnderlyingType(field.FieldType)), Enum.GetUnderlyingType(field.FieldType));
+                else
+                    info.AddValue(FieldKey(field), field.GetValue(this), field.FieldType);
+            }
         }
 
         protected virtual void Init()
