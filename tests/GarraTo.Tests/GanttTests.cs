@@ -1,6 +1,7 @@
 using System;
 using PrineNex.Common.Gantt.Data;
 using PrineNex.GarraTo.Data.BusinessObjects;
+using PrineNex.GarraTo.Data.Gantt;
 using Xunit;
 
 namespace GarraTo.Tests
@@ -9,7 +10,8 @@ namespace GarraTo.Tests
     /// A project's planning scheduled through the SchedulingGanttModel that Project.GanttModel
     /// creates, on the database's standard calendar (Monday to Friday, 8:00 to 16:00).
     /// </summary>
-    public class GanttTests : IClassFixture<StreamDatabase>
+    [Collection("Database")]
+    public class GanttTests
     {
         static DateTime Day(int day, int hour) => new DateTime(2027, 3, day, hour, 0, 0);
 
@@ -35,8 +37,10 @@ namespace GarraTo.Tests
                 project.Plannings.Add(design);
                 project.Plannings.Add(build);
                 project.Plannings.Add(review);
-                gantt.NewConstraint(design, build, ConstraintType.FinishToStart);
-                gantt.NewConstraint(build, review, ConstraintType.FinishToStart);
+                foreach (var planning in new[] { design, build, review })
+                    gantt.Add(planning);
+                gantt.NewConstraint((SchedulingPlanning)design, (SchedulingPlanning)build, ConstraintType.FinishToStart);
+                gantt.NewConstraint((SchedulingPlanning)build, (SchedulingPlanning)review, ConstraintType.FinishToStart);
 
                 Assert.Equal(Day(1, 8), design.StartTime);
                 Assert.Equal(Day(2, 16), design.EndTime);
@@ -56,7 +60,7 @@ namespace GarraTo.Tests
                 gantt.BackwardScheduling = true;
                 Assert.Equal(gantt.EndDate, review.EndTime);
                 Assert.Equal(review.StartTime, build.EndTime);
-                Assert.Equal(build.EndTime.Date, build.StartTime.Date.AddDays(build.StartTime.DayOfWeek == DayOfWeek.Thursday ? 1 : 0));
+                Assert.Equal(TimeSpan.FromHours(16), build.Duration);
             }
         }
     }

@@ -2,34 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PrineNex.Common.Data.BusinessObjects;
-using PrineNex.Common.Data.SQL;
 using PrineNex.GarraTo.Data.BusinessObjects;
-using PrineNex.GarraTo.Data.Configuration;
 using PrineNex.GarraTo.Data.Workflows;
 using Xunit;
 
 namespace GarraTo.Tests
 {
-    // TEMP: until the shared DatabaseFixture lands.
-    public class StreamDatabase
-    {
-        public StreamDatabase()
-        {
-            GarraToPMModelConnection.SetInstance("Server=127.0.0.1;Port=3306;Database=wt_stream_t;User Id=garrato;Password=garrato", DBMSType.MYSQL);
-            bool exists;
-            using (var model = new GarraToPMModel())
-                exists = model.Database.Exists();
-            if (!exists)
-                using (var model = new GarraToPMModel())
-                    model.CreateDatabase();
-        }
-    }
-
     /// <summary>
     /// Workflow hooks, activity stream, notifications, reports and the database upgrade, run through
     /// the data library's own entry points on the test database.
     /// </summary>
-    public class StreamReportsTests : IClassFixture<StreamDatabase>
+    [Collection("Database")]
+    public class StreamReportsTests
     {
         class RecordingWorkflow : IIWorkflowBase
         {

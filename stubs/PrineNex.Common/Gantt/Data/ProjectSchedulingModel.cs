@@ -1,6 +1,7 @@
 // Stands in for the maker's framework PrineNex.Common (not available): the scheduling model with
 // its forward/backward scheduler over dependencies and work calendars.
 using System;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -420,7 +421,10 @@ namespace PrineNex.Common.Gantt.Data
 		{
 			if (_scheduling)
 				return;
-			Record(new PropertyUndoCommand(activity, e.Property, e.OldValue));
+			// A change named after a field of the record behind the activity (no property of the
+			// activity) is undone through the activity property it was copied into.
+			if (activity.GetType().GetProperty(e.Property, BindingFlags.Public | BindingFlags.Instance) != null)
+				Record(new PropertyUndoCommand(activity, e.Property, e.OldValue));
 			RequestSchedule();
 		}
 
