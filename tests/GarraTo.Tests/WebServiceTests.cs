@@ -14,7 +14,10 @@ namespace GarraTo.Tests
 {
     /// <summary>
     /// 001's web clients against the web-service stand-in (stubs/WebServices) on a free port.
+    /// A found account's database configuration sets the application's database type, so these
+    /// tests run in the database collection and set the type back.
     /// </summary>
+    [Collection("Database")]
     public class WebServiceTests : IDisposable
     {
         readonly string _dir = Path.Combine(Path.GetTempPath(), "ws-" + Guid.NewGuid().ToString("N"));
@@ -71,6 +74,7 @@ namespace GarraTo.Tests
             var client = new AccountServiceClient(_connectionString);
 
             var account = client.FindAccount("anna", "secret");
+            PrineNex.Common.AppConfig.SetDbType(PrineNex.Common.Data.SQL.DatabaseProviderNames.GetProviderName(PrineNex.Common.Data.SQL.DBMSType.MYSQL));
             Assert.NotNull(account);
             Assert.NotNull(account.DatabaseConfiguration);
             Assert.Null(client.FindAccount("anna", "wrong"));
