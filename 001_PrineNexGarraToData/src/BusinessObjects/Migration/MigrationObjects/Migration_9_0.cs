@@ -185,7 +185,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects
                     {
                         // columns lists the columns that really exist in the database table, and
                         // it is used to filter the model columns below.
-                        var columns = columnsInDatabase.FirstOrDefault(t => t.Key == columnTableName).Value;
+                        var columns = columnsInDatabase[columnTableName];
 
                         //--> primaryKey with name and all date/time members of meta data table
 
@@ -523,7 +523,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects
                 var tableName = kvp.Key;
                 var descriptionColumnName = kvp.Value;
 
-                if (this.DataModel.DataConfiguration.DbType == DbType.PostgreSQL)
+                if (this.DataModel.DataConfiguration.DbType == DbType.PostgreSQL || this.DataModel.DataConfiguration.DbType == DbType.MySQL)
                 {
                     descriptionTableName = descriptionTableName.ToLower();
                     tableName = tableName.ToLower();
@@ -1008,7 +1008,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects
             var groupTable = "$Group$";
 
             // Postgre compatible query for 'CostPerHour' and 'SecondaryCostPerHour' setup
-            if (this.DataModel.DataConfiguration.DbType == DbType.PostgreSQL || this.DataModel.DataConfiguration.DbType == DbType.Oracle)
+            if (this.DataModel.DataConfiguration.DbType == DbType.PostgreSQL || this.DataModel.DataConfiguration.DbType == DbType.MySQL || this.DataModel.DataConfiguration.DbType == DbType.Oracle)
             {
                 if (this.DataModel.DataConfiguration.DbType == DbType.PostgreSQL)
                 {
@@ -1038,7 +1038,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects
             this.DataOperations.Add(operation);
 
             // Postgre compatible query for 'IsCustomCostPerHour = 1' setup
-            if (this.DataModel.DataConfiguration.DbType == DbType.PostgreSQL)
+            if (this.DataModel.DataConfiguration.DbType == DbType.PostgreSQL || this.DataModel.DataConfiguration.DbType == DbType.MySQL)
             {
                 // add to lower to rule table names
                 planningReservationTable = planningReservationTable.ToLower();
