@@ -67,33 +67,80 @@ namespace GarraTo.Tests
             return Count(connection, "SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @p0 AND COLUMN_NAME = @p1", table, column);
         }
 
+        private static object Scalar(MySqlConnection connection, string sql, params object[] values)
+        {
+            using (var command = new MySqlCommand(sql, connection))
+            {
+                for (int i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                return command.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
+        /// Creates and initialises a database of its own through the library, then turns it into an
+        /// 8.3 one with plain SQL: old version, no document folders, the 9.0 columns missing and
+        /// the old description columns there.
+        /// </summary>
+        private static DatabaseConfiguration Create83Database(string name)
+        {
+            var config = new DatabaseConfiguration(DatabaseFixture.Server + name, DBMSType.MYSQL);
+            GarraToPMModelConnection.SetInstance(config.ConnectionString, DBMSType.MYSQL);
+            using (var model = new GarraToPMModel())
+                model.CreateDatabase();
+            using (var model = new GarraToPMModel())
+                model.InitializeDatabase(English);
+
+            using (var connection = Open(config))
+            {
+                SetVersion(connection, 8, 3);
+                Sql(connection, "DROP TABLE `documentfolder`");
+                Sql(connection, "ALTER TABLE `document` DROP COLUMN `IsFileLink`, DROP COLUMN `FileName`");
+                Sql(connection, "ALTER TABLE `planningreservation` DROP COLUMN `IsCustomCostPerHour`");
+                foreach (var column in OldDescriptionColumns)
+                    Sql(connection, "ALTER TABLE `" + column[0] + "` ADD COLUMN `" + column[1] + "` LONGTEXT NULL, ADD COLUMN `" + column[1] + "RTF` LONGTEXT NULL");
+            }
+            return config;
+        }
+
+        private static MySqlConnection Open(DatabaseConfiguration config)
+        {
+            var connection = new MySqlConnection(config.ConnectionString);
+            connection.Open();
+            return connection;
+        }
+
+        private void Drop()
+        {
+            using (var model = new GarraToPMModel())
+                model.Database.Delete();
+            GarraToPMModelConnection.SetInstance(_db.ConnectionString, DBMSType.MYSQL);
+            BusinessObjectCache.ReloadCache();
+        }
+
+        private static GarraToPMModelMigrator Migrator(DatabaseConfiguration config)
+        {
+            return new GarraToPMModelMigrator(config, new GarraToPMModelMigrationConfiguration(), TimeZoneInfo.Utc, English, new string[0]);
+        }
+
         [Fact]
         public void D4_Migrator_UpgradesAn8xDatabaseToLatest()
         {
-            string name = "garrato_migrate_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var config = new DatabaseConfiguration(DatabaseFixture.Server + name, DBMSType.MYSQL);
-            GarraToPMModelConnection.SetInstance(config.ConnectionString, DBMSType.MYSQL);
+            var config = Create83Database("garrato_migrate_" + Guid.NewGuid().ToString("N").Substring(0, 8));
             try
             {
-                using (var model = new GarraToPMModel())
-                    model.CreateDatabase();
-                using (var model = new GarraToPMModel())
-                    model.InitializeDatabase(English);
-
-                using (var connection = new MySqlConnection(config.ConnectionString))
+                string documentId = Guid.NewGuid().ToString();
+                using (var connection = Open(config))
                 {
-                    connection.Open();
-                    // An 8.3 database: old version, no document folders, the 9.0 columns missing
-                    // and the old description columns still there.
-                    SetVersion(connection, 8, 3);
-                    Sql(connection, "DROP TABLE `documentfolder`");
-                    Sql(connection, "ALTER TABLE `document` DROP COLUMN `IsFileLink`, DROP COLUMN `FileName`");
-                    Sql(connection, "ALTER TABLE `planningreservation` DROP COLUMN `IsCustomCostPerHour`");
-                    foreach (var column in OldDescriptionColumns)
-                        Sql(connection, "ALTER TABLE `" + column[0] + "` ADD COLUMN `" + column[1] + "` LONGTEXT NULL, ADD COLUMN `" + column[1] + "RTF` LONGTEXT NULL");
+                    // An 8.3 project document below the project's document root, with an old note.
+                    string projectId = Scalar(connection, "SELECT `ProjectId` FROM `project` WHERE `Name` = @p0", "Exhibition").ToString();
+                    Sql(connection, "UPDATE `project` SET `DocumentFolder` = @p0 WHERE `ProjectId` = @p1", "/docs/exhibition", projectId);
+                    Sql(connection, "INSERT INTO `document` (`DocumentId`, `ProjectId`, `FileType`, `Path`, `Note`, `IsInternetLink`, `CreatedByContactId`, `CreatedDate`, `ChangedByContactId`, `ChangedDate`, `DocumentFolderId`) VALUES (@p0, @p1, @p2, @p3, @p4, 0, @p5, @p6, @p5, @p6, @p5)",
+                        documentId, projectId, "pdf", "/docs/exhibition/plans/hall.pdf", "Stand plan", Guid.Empty.ToString(), new DateTime(2015, 3, 1, 12, 0, 0));
+                    Sql(connection, "UPDATE `contact` SET `Notes` = @p0", "Key account");
                 }
 
-                var migrator = new GarraToPMModelMigrator(config, new GarraToPMModelMigrationConfiguration(), TimeZoneInfo.Utc, English, new string[0]);
+                var migrator = Migrator(config);
                 Assert.Equal(new Version(8, 3), migrator.GetLatestDatabaseVersion());
                 Assert.Equal(new[] { "Migration_9_0" }, migrator.GetPendingMigrationsToLatest().Select(m => m.GetType().Name));
 
@@ -101,21 +148,24 @@ namespace GarraTo.Tests
 
                 Assert.Equal(new Version(9, 0), migrator.GetLatestDatabaseVersion());
                 Assert.Empty(migrator.GetPendingMigrationsToLatest());
-                using (var connection = new MySqlConnection(config.ConnectionString))
+                using (var connection = Open(config))
                 {
-                    connection.Open();
                     Assert.Equal(1, ColumnCount(connection, "document", "IsFileLink"));
                     Assert.Equal(1, ColumnCount(connection, "planningreservation", "IsCustomCostPerHour"));
-                    Assert.Equal(1, ColumnCount(connection, "documentfolder", "FolderPath"));
                     Assert.Equal(0, ColumnCount(connection, "action", "Description"));
+                    Assert.Equal(0, ColumnCount(connection, "document", "NoteRTF"));
+                    // The document now sits in folder "plans" below the project's root folder,
+                    // and its note and the contact's notes moved to Description.
+                    Assert.Equal("hall.pdf", Scalar(connection, "SELECT `FileName` FROM `document` WHERE `DocumentId` = @p0", documentId));
+                    Assert.Equal("plans", Scalar(connection, "SELECT f.`FolderName` FROM `document` d JOIN `documentfolder` f ON f.`DocumentFolderId` = d.`DocumentFolderId` WHERE d.`DocumentId` = @p0", documentId));
+                    Assert.Equal("/docs/exhibition", Scalar(connection, "SELECT r.`FolderPath` FROM `document` d JOIN `documentfolder` f ON f.`DocumentFolderId` = d.`DocumentFolderId` JOIN `documentfolder` r ON r.`DocumentFolderId` = f.`ParentDocumentFolderId` WHERE d.`DocumentId` = @p0", documentId));
+                    Assert.Equal("Stand plan", Scalar(connection, "SELECT t.`Text` FROM `document` d JOIN `description` t ON t.`DescriptionId` = d.`DescriptionId` WHERE d.`DocumentId` = @p0", documentId));
+                    Assert.Equal("Key account", Scalar(connection, "SELECT t.`Text` FROM `contact` c JOIN `description` t ON t.`DescriptionId` = c.`DescriptionId` LIMIT 1"));
                 }
             }
             finally
             {
-                using (var model = new GarraToPMModel())
-                    model.Database.Delete();
-                GarraToPMModelConnection.SetInstance(_db.ConnectionString, DBMSType.MYSQL);
-                BusinessObjectCache.ReloadCache();
+                Drop();
             }
         }
     }

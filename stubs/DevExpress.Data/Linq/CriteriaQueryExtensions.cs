@@ -38,7 +38,8 @@ namespace DevExpress.Data.Linq.Helpers
         /// <summary>
         /// Selects the given criteria (usually OperandProperty columns) of every element; each row
         /// comes back as an object array in the order of the columns. The projection runs in the
-        /// query provider, so only these columns are read from a database.
+        /// query provider, so only these columns are read from a database. The rows are read at
+        /// once, so callers may enumerate them again or query while going through them.
         /// </summary>
         public static IEnumerable<object[]> DoSelectSeveral(this IQueryable queryable, CriteriaToExpressionConverter converter, params CriteriaOperator[] columns)
         {
@@ -57,7 +58,7 @@ namespace DevExpress.Data.Linq.Helpers
             var select = Expression.Call(typeof(Queryable), "Select", new[] { queryable.ElementType, row.Type },
                 queryable.Expression, Expression.Quote(Expression.Lambda(row, parameter)));
             var projected = queryable.Provider.CreateQuery(select);
-            return ReadRows(projected, columns.Length);
+            return ReadRows(projected, columns.Length).ToList();
         }
 
         private static IEnumerable<object[]> ReadRows(IQueryable projected, int count)
