@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 using System.Globalization;
 using System.Linq;
 using MySqlConnector;
@@ -36,24 +37,19 @@ namespace GarraTo.Tests
             _db = db;
         }
 
-        private static void Sql(MySqlConnection connection, string sql, params object[] values)
+        private static object Scalar(MySqlConnection connection, string sql, params object[] values)
         {
             using (var command = new MySqlCommand(sql, connection))
             {
                 for (int i = 0; i < values.Length; i++)
                     command.Parameters.AddWithValue("@p" + i, values[i]);
-                command.ExecuteNonQuery();
+                return command.ExecuteScalar();
             }
         }
 
-        private static long Count(MySqlConnection connection, string sql, params object[] values)
+        private static void Sql(MySqlConnection connection, string sql, params object[] values)
         {
-            using (var command = new MySqlCommand(sql, connection))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    command.Parameters.AddWithValue("@p" + i, values[i]);
-                return Convert.ToInt64(command.ExecuteScalar());
-            }
+            Scalar(connection, sql, values);
         }
 
         private static void SetVersion(MySqlConnection connection, int major, int minor)
@@ -64,17 +60,7 @@ namespace GarraTo.Tests
 
         private static long ColumnCount(MySqlConnection connection, string table, string column)
         {
-            return Count(connection, "SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @p0 AND COLUMN_NAME = @p1", table, column);
-        }
-
-        private static object Scalar(MySqlConnection connection, string sql, params object[] values)
-        {
-            using (var command = new MySqlCommand(sql, connection))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    command.Parameters.AddWithValue("@p" + i, values[i]);
-                return command.ExecuteScalar();
-            }
+            return Convert.ToInt64(Scalar(connection, "SELECT COUNT(*) FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @p0 AND COLUMN_NAME = @p1", table, column));
         }
 
         /// <summary>
@@ -162,6 +148,44 @@ namespace GarraTo.Tests
                     Assert.Equal("Stand plan", Scalar(connection, "SELECT t.`Text` FROM `document` d JOIN `description` t ON t.`DescriptionId` = d.`DescriptionId` WHERE d.`DocumentId` = @p0", documentId));
                     Assert.Equal("Key account", Scalar(connection, "SELECT t.`Text` FROM `contact` c JOIN `description` t ON t.`DescriptionId` = c.`DescriptionId` LIMIT 1"));
                 }
+            }
+            finally
+            {
+                Drop();
+            }
+        }
+
+        [Fact]
+        public void D4_Migrator_RefusesVersionsItCannotUpgrade()
+        {
+            var config = Create83Database("garrato_migrate_" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            try
+            {
+                var migrator = Migrator(config);
+                using (var connection = Open(config))
+                {
+                    // Below 8.0 the upgrade refuses to start, and nothing is changed.
+                    SetVersion(connection, 7, 9);
+                    Assert.StartsWith("Major db version", Assert.Throws<Exception>(() => migrator.GetPendingMigrationsToLatest()).Message);
+                    Assert.Throws<Exception>(() => migrator.UpdateToLatest());
+                    Assert.Equal(new Version(7, 9), migrator.GetLatestDatabaseVersion());
+                    Assert.Equal(0, ColumnCount(connection, "document", "IsFileLink"));
+
+                    // A database newer than the code has nothing pending.
+                    SetVersion(connection, 10, 0);
+                    Assert.Empty(migrator.GetPendingMigrationsToLatest());
+
+                    // Without the minor version row the version is unknown.
+                    string other = Guid.NewGuid().ToString();
+                    Sql(connection, "UPDATE `configuration` SET `ConfigurationId` = @p0 WHERE `ConfigurationId` = @p1", other, "6136713a-f7d7-4fd6-90ba-179e2d0ebab3");
+                    Assert.Null(migrator.GetLatestDatabaseVersion());
+                    Assert.StartsWith("Setup can't read", Assert.Throws<Exception>(() => migrator.GetPendingMigrationsToLatest()).Message);
+                }
+
+                // The backup is SQL Server's: MariaDB refuses its BACKUP statement, and the
+                // personal edition's upgrade can't read a MariaDB connection string.
+                Assert.ThrowsAny<DbException>(() => GarraToPMModelMigrator.MakeBackup(System.IO.Path.GetTempPath(), "garrato", config));
+                Assert.Throws<ArgumentException>(() => migrator.UpdatePersonalEdition());
             }
             finally
             {
