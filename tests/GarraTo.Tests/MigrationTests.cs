@@ -96,10 +96,11 @@ namespace GarraTo.Tests
             return connection;
         }
 
-        private void Drop()
+        // Dropped with plain SQL: EF's Delete skips a database that lacks a table of the model.
+        private void Drop(DatabaseConfiguration config)
         {
-            using (var model = new GarraToPMModel())
-                model.Database.Delete();
+            using (var connection = Open(config))
+                Sql(connection, "DROP DATABASE `" + connection.Database + "`");
             GarraToPMModelConnection.SetInstance(_db.ConnectionString, DBMSType.MYSQL);
             BusinessObjectCache.ReloadCache();
         }
@@ -151,7 +152,7 @@ namespace GarraTo.Tests
             }
             finally
             {
-                Drop();
+                Drop(config);
             }
         }
 
@@ -189,7 +190,7 @@ namespace GarraTo.Tests
             }
             finally
             {
-                Drop();
+                Drop(config);
             }
         }
     }
