@@ -500,7 +500,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     {
                         lock (DataModel)
                         {
-                            workPackages = new BusinessObjectList<PlanningReservation>(
+                            _workPackages = workPackages = new BusinessObjectList<PlanningReservation>(
                                 DataModel.GetQueryable<PlanningReservation>().Where(workPackage => workPackage.ProjectId == ProjectId), this);
                         }
                         Validate(workPackages);
