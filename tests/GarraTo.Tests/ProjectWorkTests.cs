@@ -65,6 +65,24 @@ namespace GarraTo.Tests
             loaded.SaveChanges();
             Assert.Equal("first\r\nsecond", Project.GetLoader().LoadSingle(alpha.ProjectId).Note);
 
+            var noted = Project.GetLoader().LoadSingle(alpha.ProjectId);
+            noted.NoteRelations.Remove(noted.NoteRelations.Single());
+            Assert.Equal(ProjectClusterOperationResults.Success, noted.DeleteCluster());
+            noted.SaveChanges();
+            Assert.Null(Project.GetLoader().LoadSingle(alpha.ProjectId).Note);
+            Assert.Null(Project.GetLoader().LoadSingle(beta.ProjectId).Cluster);
+
+            var mine = Project.GetLoader().LoadSingle(beta.ProjectId);
+            mine.StoreInitializedValues();
+            Assert.Empty(mine.GetConflicts());
+            var theirs = Project.GetLoader().LoadSingle(beta.ProjectId);
+            theirs.Name = "Beta 2";
+            theirs.SaveChanges();
+            mine.Name = "Beta 3";
+            var conflict = mine.GetConflicts().Single();
+            Assert.Equal(new object[] { "Beta 2", "Beta 3" }, new[] { conflict.OldValue, conflict.NewValue });
+            Assert.Empty(new Project { Name = "New" }.GetConflicts());
+
             var gone = Project.GetLoader().LoadSingle(copy.ProjectId);
             gone.Delete();
             gone.SaveChanges();
