@@ -117,8 +117,10 @@ namespace GarraTo.Tests
         public void BudgetPositionsTotalAndTurnIntoPresetsAndInvoices()
         {
             var project = Project.GetLoader().LoadSingle(NewProject("Budget"));
-            var budget = project.CreateBudget(BudgetTypes.PlannedExpense, BudgetState.GetLoader().LoadAll().First());
+            var budget = project.CreateBudget(BudgetTypes.PlannedExpense, BudgetState.GetDefaultBudgetState());
             project.Budgets.Add(budget);
+            var hidden = project.CreateBudget(BudgetTypes.PlannedExpense, BudgetState.GetLoader().LoadAll().First(s => s.IsHidden));
+            project.Budgets.Add(hidden);
             budget.BeginCalculate();
             var group = Group.GetDefaultGroup();
             var paint = BudgetPosition.NewDefault(Contact.CurrentContact.ContactId, group, budget);
@@ -130,8 +132,26 @@ namespace GarraTo.Tests
             nails.PricePerUnit = 15;
             budget.Positions.Add(nails);
             budget.EndCalculate();
+            var ignored = BudgetPosition.NewDefault(Contact.CurrentContact.ContactId, group, hidden);
+            ignored.Quantity = 1;
+            ignored.PricePerUnit = 500;
+            hidden.Positions.Add(ignored);
+            Action done = project.CreateAction(), open = project.CreateAction();
+            project.Actions.Add(done);
+            project.Actions.Add(open);
+            done.IsBilled = true;
+            project.UpdatePositionBilledStatus();
+            Assert.False(project.AllPositionsBilled);
+            open.IsBilled = true;
+            project.UpdatePositionBilledStatus();
             Assert.Equal(new[] { 1, 2 }, new[] { paint.OrdinalPosition, nails.OrdinalPosition });
             project.SaveChanges();
+
+            var reloaded = Project.GetLoader().LoadSingle(project.ProjectId);
+            Assert.Equal(100, reloaded.PlannedCostsOther);
+            Assert.True(reloaded.AllPositionsBilled);
+            Assert.Equal(100, new OverviewPosition(reloaded, group).PlannedCostsOther);
+            Assert.Throws<ArgumentNullException>(() => new OverviewPosition(reloaded, null));
 
             var stored = Budget.GetLoader().LoadSingle(budget.BudgetId);
             Assert.Equal(100, stored.Amount);
