@@ -166,22 +166,56 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void PlanningsAndWorkPackagesAreCreated()
+        public void PlanningsWorkPackagesAndSnapshotsAreScheduledAndReadBack()
         {
-            var project = Project.GetLoader().LoadSingle(NewProject("Planning"));
-            project.Plannings.Add(project.CreatePlanning(false, "Design"));
+            Guid id = NewProject("Planning");
+            var project = Project.GetLoader().LoadSingle(id);
+            var design = project.CreatePlanning(false, "Design");
+            project.Plannings.Add(design);
             var milestone = project.CreatePlanning(true, null);
             project.Plannings.Add(milestone);
             Assert.True(milestone.IsMilestone);
-            Assert.Equal(2, project.AddPlannings(new[] { "Build", "\tWalls" }, null).Count);
+            var added = project.AddPlannings(new[] { "Build", "\tWalls" }, null);
             Assert.Equal(4, project.Plannings.Count);
 
             var package = project.CreateWorkPackage("Paint");
-            project.WorkPackages.Add(package);
+            design.WorkPackages.Add(package);
+            package.CalculateDuration(new DateTime(2026, 3, 2, 8, 0, 0), new DateTime(2026, 3, 3, 17, 0, 0));
+            Assert.Equal(TimeSpan.FromHours(16), package.Duration);
+            package.CalculateStart(new DateTime(2026, 3, 3, 8, 0, 0));
+            package.CalculateEnd(new DateTime(2026, 3, 5, 17, 0, 0));
+            Assert.Equal(TimeSpan.FromHours(24), package.Duration);
+            var backwards = project.CreateWorkPackage("Backwards");
+            design.WorkPackages.Add(backwards);
+            backwards.CalculateDuration(new DateTime(2026, 3, 5, 8, 0, 0), new DateTime(2026, 3, 2, 8, 0, 0));
+            Assert.Equal(TimeSpan.Zero, backwards.Duration);
             package.SetState(true);
             Assert.Same(project.WorkPackageStatuses.Last(), package.Status);
-            package.SetState(false);
-            Assert.Same(project.WorkPackageStatuses.First(), package.Status);
+            design.Progress = 50;
+            project.Plannings[added.Last()].Progress = 100;
+            project.ComputeProgress();
+            project.SaveChanges();
+
+            var loaded = Project.GetLoader().LoadSingle(id);
+            Assert.Equal(50, loaded.ComputedProgress); // Design 50, Build 0, Walls 100, each one working day
+            var stored = loaded.WorkPackages.Single(w => w.Name == "Paint");
+            Assert.Equal(new DateTime?[] { new DateTime(2026, 3, 3, 8, 0, 0), new DateTime(2026, 3, 5, 17, 0, 0) }, new[] { stored.StartDateTime, stored.EndDateTime });
+            Assert.True(stored.IsDone);
+            stored.SetState(false);
+            Assert.Same(loaded.WorkPackageStatuses.First(), stored.Status);
+
+            var snapshot = loaded.CreateSnapshot("Baseline");
+            Assert.Equal(4, snapshot.Plannings.Count);
+            loaded.SaveChanges();
+            var changed = Project.GetLoader().LoadSingle(id);
+            changed.Plannings.Single(p => p.Name == "Design").Name = "Draft";
+            changed.SaveChanges();
+            var restoring = Project.GetLoader().LoadSingle(id);
+            restoring.RestoreSnapshot(snapshot.PlanningSnapshotId);
+            restoring.SaveChanges();
+            restoring.UpdatePlannings();
+            Assert.Contains("Design", Project.GetLoader().LoadSingle(id).Plannings.Select(p => p.Name));
+            Assert.Single(Project.GetLoader().LoadSingle(id).PlanningSnapshots);
         }
     }
 }
