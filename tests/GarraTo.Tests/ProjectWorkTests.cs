@@ -65,6 +65,24 @@ namespace GarraTo.Tests
             loaded.SaveChanges();
             Assert.Equal("first\r\nsecond", Project.GetLoader().LoadSingle(alpha.ProjectId).Note);
 
+            var noted = Project.GetLoader().LoadSingle(alpha.ProjectId);
+            noted.NoteRelations.Remove(noted.NoteRelations.Single());
+            Assert.Equal(ProjectClusterOperationResults.Success, noted.DeleteCluster());
+            noted.SaveChanges();
+            Assert.Null(Project.GetLoader().LoadSingle(alpha.ProjectId).Note);
+            Assert.Null(Project.GetLoader().LoadSingle(beta.ProjectId).Cluster);
+
+            var mine = Project.GetLoader().LoadSingle(beta.ProjectId);
+            mine.StoreInitializedValues();
+            Assert.Empty(mine.GetConflicts());
+            var theirs = Project.GetLoader().LoadSingle(beta.ProjectId);
+            theirs.Name = "Beta 2";
+            theirs.SaveChanges();
+            mine.Name = "Beta 3";
+            var conflict = mine.GetConflicts().Single();
+            Assert.Equal(new object[] { "Beta 2", "Beta 3" }, new[] { conflict.OldValue, conflict.NewValue });
+            Assert.Empty(new Project { Name = "New" }.GetConflicts());
+
             var gone = Project.GetLoader().LoadSingle(copy.ProjectId);
             gone.Delete();
             gone.SaveChanges();
@@ -99,8 +117,10 @@ namespace GarraTo.Tests
         public void BudgetPositionsTotalAndTurnIntoPresetsAndInvoices()
         {
             var project = Project.GetLoader().LoadSingle(NewProject("Budget"));
-            var budget = project.CreateBudget(BudgetTypes.PlannedExpense, BudgetState.GetLoader().LoadAll().First());
+            var budget = project.CreateBudget(BudgetTypes.PlannedExpense, BudgetState.GetDefaultBudgetState());
             project.Budgets.Add(budget);
+            var hidden = project.CreateBudget(BudgetTypes.PlannedExpense, BudgetState.GetLoader().LoadAll().First(s => s.IsHidden));
+            project.Budgets.Add(hidden);
             budget.BeginCalculate();
             var group = Group.GetDefaultGroup();
             var paint = BudgetPosition.NewDefault(Contact.CurrentContact.ContactId, group, budget);
@@ -112,8 +132,26 @@ namespace GarraTo.Tests
             nails.PricePerUnit = 15;
             budget.Positions.Add(nails);
             budget.EndCalculate();
+            var ignored = BudgetPosition.NewDefault(Contact.CurrentContact.ContactId, group, hidden);
+            ignored.Quantity = 1;
+            ignored.PricePerUnit = 500;
+            hidden.Positions.Add(ignored);
+            Action done = project.CreateAction(), open = project.CreateAction();
+            project.Actions.Add(done);
+            project.Actions.Add(open);
+            done.IsBilled = true;
+            project.UpdatePositionBilledStatus();
+            Assert.False(project.AllPositionsBilled);
+            open.IsBilled = true;
+            project.UpdatePositionBilledStatus();
             Assert.Equal(new[] { 1, 2 }, new[] { paint.OrdinalPosition, nails.OrdinalPosition });
             project.SaveChanges();
+
+            var reloaded = Project.GetLoader().LoadSingle(project.ProjectId);
+            Assert.Equal(100, reloaded.PlannedCostsOther);
+            Assert.True(reloaded.AllPositionsBilled);
+            Assert.Equal(100, new OverviewPosition(reloaded, group).PlannedCostsOther);
+            Assert.Throws<ArgumentNullException>(() => new OverviewPosition(reloaded, null));
 
             var stored = Budget.GetLoader().LoadSingle(budget.BudgetId);
             Assert.Equal(100, stored.Amount);
@@ -128,22 +166,56 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void PlanningsAndWorkPackagesAreCreated()
+        public void PlanningsWorkPackagesAndSnapshotsAreScheduledAndReadBack()
         {
-            var project = Project.GetLoader().LoadSingle(NewProject("Planning"));
-            project.Plannings.Add(project.CreatePlanning(false, "Design"));
+            Guid id = NewProject("Planning");
+            var project = Project.GetLoader().LoadSingle(id);
+            var design = project.CreatePlanning(false, "Design");
+            project.Plannings.Add(design);
             var milestone = project.CreatePlanning(true, null);
             project.Plannings.Add(milestone);
             Assert.True(milestone.IsMilestone);
-            Assert.Equal(2, project.AddPlannings(new[] { "Build", "\tWalls" }, null).Count);
+            var added = project.AddPlannings(new[] { "Build", "\tWalls" }, null);
             Assert.Equal(4, project.Plannings.Count);
 
             var package = project.CreateWorkPackage("Paint");
-            project.WorkPackages.Add(package);
+            design.WorkPackages.Add(package);
+            package.CalculateDuration(new DateTime(2026, 3, 2, 8, 0, 0), new DateTime(2026, 3, 3, 17, 0, 0));
+            Assert.Equal(TimeSpan.FromHours(16), package.Duration);
+            package.CalculateStart(new DateTime(2026, 3, 3, 8, 0, 0));
+            package.CalculateEnd(new DateTime(2026, 3, 5, 17, 0, 0));
+            Assert.Equal(TimeSpan.FromHours(24), package.Duration);
+            var backwards = project.CreateWorkPackage("Backwards");
+            design.WorkPackages.Add(backwards);
+            backwards.CalculateDuration(new DateTime(2026, 3, 5, 8, 0, 0), new DateTime(2026, 3, 2, 8, 0, 0));
+            Assert.Equal(TimeSpan.Zero, backwards.Duration);
             package.SetState(true);
             Assert.Same(project.WorkPackageStatuses.Last(), package.Status);
-            package.SetState(false);
-            Assert.Same(project.WorkPackageStatuses.First(), package.Status);
+            design.Progress = 50;
+            project.Plannings[added.Last()].Progress = 100;
+            project.ComputeProgress();
+            project.SaveChanges();
+
+            var loaded = Project.GetLoader().LoadSingle(id);
+            Assert.Equal(50, loaded.ComputedProgress); // Design 50, Build 0, Walls 100, each one working day
+            var stored = loaded.WorkPackages.Single(w => w.Name == "Paint");
+            Assert.Equal(new DateTime?[] { new DateTime(2026, 3, 3, 8, 0, 0), new DateTime(2026, 3, 5, 17, 0, 0) }, new[] { stored.StartDateTime, stored.EndDateTime });
+            Assert.True(stored.IsDone);
+            stored.SetState(false);
+            Assert.Same(loaded.WorkPackageStatuses.First(), stored.Status);
+
+            var snapshot = loaded.CreateSnapshot("Baseline");
+            Assert.Equal(4, snapshot.Plannings.Count);
+            loaded.SaveChanges();
+            var changed = Project.GetLoader().LoadSingle(id);
+            changed.Plannings.Single(p => p.Name == "Design").Name = "Draft";
+            changed.SaveChanges();
+            var restoring = Project.GetLoader().LoadSingle(id);
+            restoring.RestoreSnapshot(snapshot.PlanningSnapshotId);
+            restoring.SaveChanges();
+            restoring.UpdatePlannings();
+            Assert.Contains("Design", Project.GetLoader().LoadSingle(id).Plannings.Select(p => p.Name));
+            Assert.Single(Project.GetLoader().LoadSingle(id).PlanningSnapshots);
         }
     }
 }
