@@ -101,6 +101,8 @@ namespace GarraTo.Tests
         {
             using (var connection = Open(config))
                 Sql(connection, "DROP DATABASE `" + connection.Database + "`");
+            // The migrator leaves setup mode on for the setup program that runs it; the setup ends here.
+            PrineNex.Common.Data.BusinessObjects.BusinessObject.IsSetupMode = false;
             GarraToPMModelConnection.SetInstance(_db.ConnectionString, DBMSType.MYSQL);
             BusinessObjectCache.ReloadCache();
         }
