@@ -3,6 +3,7 @@ using System.Linq;
 using PrineNex.Common;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.BusinessObjects;
+using PrineNex.GarraTo.Data.BusinessObjects.Collections;
 using PrineNex.GarraTo.Data.Configuration;
 using Xunit;
 using Action = PrineNex.GarraTo.Data.BusinessObjects.Action;
@@ -216,6 +217,42 @@ namespace GarraTo.Tests
             restoring.UpdatePlannings();
             Assert.Contains("Design", Project.GetLoader().LoadSingle(id).Plannings.Select(p => p.Name));
             Assert.Single(Project.GetLoader().LoadSingle(id).PlanningSnapshots);
+        }
+
+        [Fact]
+        public void PlanningListsAreNumberedCopiedMovedAndPublished()
+        {
+            Guid id = NewProject("Tree");
+            var project = Project.GetLoader().LoadSingle(id);
+            var added = project.AddPlannings(new[] { "A", "A1", "A2", "B" }, null);
+            var plannings = project.Plannings;
+            foreach (var child in added.Skip(1).Take(2))
+                plannings[child].ParentPlanningId = added[0];
+            plannings.SortByAbsolutePosition();
+            Assert.Equal(new[] { "A", "A1", "A2", "B" }, plannings.Select(p => p.Name));
+            plannings.SortByRelativePosition();
+            project.SaveChanges();
+            var positions = Planning.GetLoader().Where(p => p.ProjectId == id).ToDictionary(p => p.Name, p => p.PositionNumber);
+            Assert.Equal(new[] { 1, 1, 2, 2 }, new[] { "A", "A1", "A2", "B" }.Select(n => positions[n]));
+
+            var target = Project.GetLoader().LoadSingle(NewProject("Copy"));
+            var copies = Project.GetLoader().LoadSingle(id).Plannings.CopyPlannings(target, false);
+            Assert.DoesNotContain(copies, c => c.OriginalPlanningId != null);
+            foreach (var copy in copies)
+                target.Plannings.Add(copy);
+            target.SaveChanges();
+            var copied = Planning.GetLoader().Where(p => p.ProjectId == target.ProjectId).ToList();
+            Assert.Equal(copied.Single(p => p.Name == "A").PlanningId, copied.Single(p => p.Name == "A2").ParentPlanningId);
+
+            var source = Project.GetLoader().LoadSingle(id);
+            Assert.Equal(ProjectClusterOperationResults.Success, source.CreateCluster("Order"));
+            Assert.Equal(ProjectClusterOperationResults.Success, source.Cluster.AddProject(target.ProjectId));
+            var first = source.Cluster.Relations[0];
+            Assert.False(source.Cluster.MoveRelationUp(first));
+            Assert.True(source.Cluster.MoveRelationDown(first));
+            Assert.Equal(id, source.Cluster.Relations[1].ProjectId);
+            source.SaveChanges();
+            Assert.Equal(1, ProjectClusterRelation.GetLoader().Where(r => r.ProjectId == id).Single().OrdinalPosition);
         }
     }
 }

@@ -133,10 +133,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Collections
             // order.
             currentRoots.Sort(new IQLinqComparer<Planning>(p => p.AbsolutePosition));
 
-            CalculateRelativePosition(currentRoots, ref positionRunner);
+            CalculateRelativePosition(currentRoots, plannings, ref positionRunner);
         }
 
-        private static void CalculateRelativePosition(BusinessObjectList<Planning> plannings, ref int positionRunner)
+        private static void CalculateRelativePosition(BusinessObjectList<Planning> plannings, BusinessObjectList<Planning> allPlannings, ref int positionRunner)
         {
             // The counter is reset at each call, so every sibling set is numbered from 1 and not
             // carried on across levels.
@@ -148,11 +148,12 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Collections
                 current.PositionNumber = positionRunner;
                 positionRunner += 1;
 
-                var childList = GetPlanningsByParentPlanningId(plannings, current.PlanningId);
+                var childList = GetPlanningsByParentPlanningId(allPlannings, current.PlanningId);
                 if (childList.Count > 0)
                 {
                     childList.Sort(new IQLinqComparer<Planning>(p => p.AbsolutePosition));
-                    CalculateRelativePosition(childList);
+                    var childRunner = 1;
+                    CalculateRelativePosition(childList, allPlannings, ref childRunner);
                 }
             }
         }
