@@ -244,6 +244,13 @@ namespace GarraTo.Tests
             var copied = Planning.GetLoader().Where(p => p.ProjectId == target.ProjectId).ToList();
             Assert.Equal(copied.Single(p => p.Name == "A").PlanningId, copied.Single(p => p.Name == "A2").ParentPlanningId);
 
+            var publisher = Project.GetLoader().LoadSingle(id);
+            var b = publisher.Plannings.Single(p => p.Name == "B");
+            b.Publications.Add(new PlanningPublication(b, publisher, publisher.DataModel.GetLoader<Project>().LoadSingle(target.ProjectId)));
+            publisher.SaveChanges();
+            var shown = Project.GetLoader().LoadSingle(target.ProjectId).Plannings.Single(p => p.IsPublication);
+            Assert.Equal(new object[] { "B", b.PlanningId }, new object[] { shown.Name, shown.Publication.SourcePlanningId });
+
             var source = Project.GetLoader().LoadSingle(id);
             Assert.Equal(ProjectClusterOperationResults.Success, source.CreateCluster("Order"));
             Assert.Equal(ProjectClusterOperationResults.Success, source.Cluster.AddProject(target.ProjectId));
