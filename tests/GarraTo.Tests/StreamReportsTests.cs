@@ -132,5 +132,56 @@ namespace GarraTo.Tests
                 Contact.SetCurrentContact(previous);
             }
         }
+
+        [Fact]
+        public void WorkPackageNotesAndDelegationsReachTheReceiver()
+        {
+            var sender = new Contact { Name = "Carl Sender", Sid = Guid.NewGuid().ToString() };
+            var receiver = new Contact { Name = "Dora Receiver", Sid = Guid.NewGuid().ToString() };
+            var project = new Project { Name = "Tasks stream" };
+            PlanningReservation work;
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(sender);
+                model.Add(receiver);
+                model.Add(project);
+                work = project.CreateWorkPackage("Review");
+                model.Add(work);
+                model.SaveChanges();
+            }
+            var previous = Contact.CurrentContact;
+            Contact.SetCurrentContact(sender);
+            try
+            {
+                var view = WorkPackageView.GetLoader().LoadSingle(work.PlanningReservationId);
+                var note = EventMessage.CreateWorkPackageNoteAddedMessage("Draft is ready", receiver.ContactId, view);
+                var delegated = EventMessage.CreateWorkPackageDelegatedMessage(work, receiver.ContactId, project.Name, MessageEventType.WorkPackageDelegated);
+                // delegating to oneself leaves nothing unread
+                var own = EventMessage.CreateWorkPackageDelegatedMessage(work, sender.ContactId, project.Name, MessageEventType.WorkPackageDelegated);
+                using (var model = new GarraToPMModel())
+                {
+                    model.Add(new object[] { note, delegated, own });
+                    model.SaveChanges();
+                }
+                using (var model = new GarraToPMModel())
+                {
+                    var received = model.GetQueryable<EventMessage>().Where(m => m.OwnedByContactId == receiver.ContactId && m.ReadDateTime == null)
+                        .OrderBy(m => m.MessageEventType).ToList();
+                    Assert.Equal(new[] { MessageEventType.WorkPackageDelegated, MessageEventType.WorkPackageNoteAdded }, received.Select(m => m.MessageEventType).ToArray());
+                    Assert.All(received, m => Assert.Equal(work.PlanningReservationId, m.ObjectId));
+                    Assert.All(received, m => Assert.Equal("Review", m.ObjectName));
+                    Assert.All(received, m => Assert.Equal("Tasks stream", m.ProjectName));
+                    Assert.Equal("Draft is ready", received[1].Message);
+                    Assert.NotNull(model.GetQueryable<EventMessage>().Single(m => m.OwnedByContactId == sender.ContactId).ReadDateTime);
+
+                    var recap = new RecapEventMessage(received[1], new EventMessageChangeItem[0], sender.Name, null, null, null, sender.ContactId, null);
+                    Assert.EndsWith("/#/" + project.ProjectId + "/tasks", recap.ObjectLinkUrl);
+                }
+            }
+            finally
+            {
+                Contact.SetCurrentContact(previous);
+            }
+        }
     }
 }

@@ -241,5 +241,58 @@ namespace GarraTo.Tests
                 Contact.SetCurrentContact(before);
             }
         }
+
+        [Fact]
+        public void DocumentMailAndClientNumberSettingsAreStoredAndReadBack()
+        {
+            var documents = new DocumentConfiguration();
+            Assert.True(documents.GetFileServerIsEnabled());
+            documents.SetSharePointIsEnabled(true);
+            documents.SetSharePointPath("http://intranet/docs");
+            Save(documents);
+            documents.ForceReload();
+            Assert.True(documents.GetSharePointIsEnabled());
+            Assert.Equal("http://intranet/docs", documents.GetSharePointPath());
+
+            var mail = new SmtpClientConfiguration();
+            Assert.Equal(25, mail.GetPortNumer());
+            mail.SetHostName("mail.example.org");
+            mail.SetPortNumber(587);
+            mail.SetSslEnabled(true);
+            mail.SetUserName("robot");
+            mail.SetPassword("Mail8");
+            Save(mail);
+            mail.ForceReload();
+            var client = mail.GetSmtpClient();
+            Assert.Equal("mail.example.org", client.Host);
+            Assert.Equal(587, client.Port);
+            Assert.True(client.EnableSsl);
+            Assert.Equal("Mail8", mail.GetPassword());
+            var stored = Configuration.GetLoader().LoadSingle(new Guid("2ec04dcb-e8d7-4963-9d31-d5c2c91ed8ee")).Value;
+            Assert.NotEqual("Mail8", stored);
+
+            var numbers = new ClientNumberConfiguration();
+            numbers.SetPrefixIsEnabled(true);
+            numbers.SetPrefixType(NumberPrefixType.FixText);
+            numbers.SetPrefixFixText(" K- ");
+            Assert.Throws<ArgumentOutOfRangeException>(() => numbers.SetPrefixType((NumberPrefixType)99));
+            Save(numbers);
+            numbers.ForceReload();
+            Assert.True(ClientNumberConfiguration.IsPrefixValid(numbers, "K-"));
+            Assert.False(ClientNumberConfiguration.IsPrefixValid(numbers, "X-"));
+            int counter = 0;
+            Assert.Equal("K-0002", numbers.BuildClientNumber("K-", "", ref counter));
+            Assert.Equal("K-0003", numbers.BuildClientNumber("K-", "", ref counter));
+            Assert.Equal(3, counter);
+        }
+
+        static void Save(ConfigurationBase configuration)
+        {
+            using (var model = new GarraToPMModel())
+            {
+                configuration.AddToDataModel(model);
+                model.SaveChanges();
+            }
+        }
     }
 }
