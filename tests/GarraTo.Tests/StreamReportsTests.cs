@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PrineNex.Common;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.BusinessObjects;
+using PrineNex.GarraTo.Data.Utils;
 using PrineNex.GarraTo.Data.Workflows;
 using Xunit;
 
@@ -136,23 +138,23 @@ namespace GarraTo.Tests
         [Fact]
         public void WorkPackageNotesAndDelegationsReachTheReceiver()
         {
-            var sender = new Contact { Name = "Carl Sender", Sid = Guid.NewGuid().ToString() };
-            var receiver = new Contact { Name = "Dora Receiver", Sid = Guid.NewGuid().ToString() };
+            var sender = Contact.CreateUser("carl@example.org", "Pw8");
+            var receiver = Contact.CreateUser("dora@example.org", "Pw9");
             var project = new Project { Name = "Tasks stream" };
-            PlanningReservation work;
-            using (var model = new GarraToPMModel())
-            {
-                model.Add(sender);
-                model.Add(receiver);
-                model.Add(project);
-                work = project.CreateWorkPackage("Review");
-                model.Add(work);
-                model.SaveChanges();
-            }
             var previous = Contact.CurrentContact;
             Contact.SetCurrentContact(sender);
+            // the desktop client is the host that keeps user defaults (the default group)
+            AppConfig.Application = AppKeys.GarraToClient;
+            Assert.NotNull(UserDefaultManager.Instance);
+            AppConfig.Application = AppKeys.GarraTo;
             try
             {
+                var work = project.CreateWorkPackage("Review");
+                using (var model = new GarraToPMModel())
+                {
+                    model.Add(new object[] { project, work });
+                    model.SaveChanges();
+                }
                 var view = WorkPackageView.GetLoader().LoadSingle(work.PlanningReservationId);
                 var note = EventMessage.CreateWorkPackageNoteAddedMessage("Draft is ready", receiver.ContactId, view);
                 var delegated = EventMessage.CreateWorkPackageDelegatedMessage(work, receiver.ContactId, project.Name, MessageEventType.WorkPackageDelegated);
@@ -166,7 +168,7 @@ namespace GarraTo.Tests
                 using (var model = new GarraToPMModel())
                 {
                     var received = model.GetQueryable<EventMessage>().Where(m => m.OwnedByContactId == receiver.ContactId && m.ReadDateTime == null)
-                        .OrderBy(m => m.MessageEventType).ToList();
+                        .ToList().OrderBy(m => m.MessageEventType).ToList();
                     Assert.Equal(new[] { MessageEventType.WorkPackageDelegated, MessageEventType.WorkPackageNoteAdded }, received.Select(m => m.MessageEventType).ToArray());
                     Assert.All(received, m => Assert.Equal(work.PlanningReservationId, m.ObjectId));
                     Assert.All(received, m => Assert.Equal("Review", m.ObjectName));
