@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PrineNex.Common;
 using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.BusinessObjects;
+using PrineNex.GarraTo.Data.Utils;
 using PrineNex.GarraTo.Data.Workflows;
 using Xunit;
 
@@ -126,6 +128,57 @@ namespace GarraTo.Tests
                 var readState = ReadObject.GetReadState(new ProjectNote(project));
                 Assert.Equal(project.ProjectId, readState.ProjectId);
                 Assert.Equal(project.ProjectId, ReadObject.GetReadState(project).ObjectId);
+            }
+            finally
+            {
+                Contact.SetCurrentContact(previous);
+            }
+        }
+
+        [Fact]
+        public void WorkPackageNotesAndDelegationsReachTheReceiver()
+        {
+            var sender = Contact.CreateUser("carl@example.org", "Pw8");
+            var receiver = Contact.CreateUser("dora@example.org", "Pw9");
+            var project = new Project { Name = "Tasks stream" };
+            var previous = Contact.CurrentContact;
+            Contact.SetCurrentContact(sender);
+            // the desktop client is the host that keeps user defaults (the default group)
+            AppConfig.Application = AppKeys.GarraToClient;
+            Assert.NotNull(UserDefaultManager.Instance);
+            AppConfig.Application = AppKeys.GarraTo;
+            try
+            {
+                var work = project.CreateWorkPackage("Review");
+                using (var model = new GarraToPMModel())
+                {
+                    model.Add(new object[] { project, work });
+                    model.SaveChanges();
+                }
+                var view = WorkPackageView.GetLoader().LoadSingle(work.PlanningReservationId);
+                var note = EventMessage.CreateWorkPackageNoteAddedMessage("Draft is ready", receiver.ContactId, view);
+                var delegated = EventMessage.CreateWorkPackageDelegatedMessage(work, receiver.ContactId, project.Name, MessageEventType.WorkPackageDelegated);
+                // delegating to oneself leaves nothing unread
+                var own = EventMessage.CreateWorkPackageDelegatedMessage(work, sender.ContactId, project.Name, MessageEventType.WorkPackageDelegated);
+                using (var model = new GarraToPMModel())
+                {
+                    model.Add(new object[] { note, delegated, own });
+                    model.SaveChanges();
+                }
+                using (var model = new GarraToPMModel())
+                {
+                    var received = model.GetQueryable<EventMessage>().Where(m => m.OwnedByContactId == receiver.ContactId && m.ReadDateTime == null)
+                        .ToList().OrderBy(m => m.MessageEventType).ToList();
+                    Assert.Equal(new[] { MessageEventType.WorkPackageDelegated, MessageEventType.WorkPackageNoteAdded }, received.Select(m => m.MessageEventType).ToArray());
+                    Assert.All(received, m => Assert.Equal(work.PlanningReservationId, m.ObjectId));
+                    Assert.All(received, m => Assert.Equal("Review", m.ObjectName));
+                    Assert.All(received, m => Assert.Equal("Tasks stream", m.ProjectName));
+                    Assert.Equal("Draft is ready", received[1].Message);
+                    Assert.NotNull(model.GetQueryable<EventMessage>().Single(m => m.OwnedByContactId == sender.ContactId).ReadDateTime);
+
+                    var recap = new RecapEventMessage(received[1], new EventMessageChangeItem[0], sender.Name, null, null, null, sender.ContactId, null);
+                    Assert.EndsWith("/#/" + project.ProjectId + "/tasks", recap.ObjectLinkUrl);
+                }
             }
             finally
             {
