@@ -1326,7 +1326,7 @@ namespace PrineNex.GarraTo.Data.Utils.Converter {
 
 					var relation = new PlanningConstraintRelation(currentProject.GanttModel, predPlanning, succPlanning, type, link.LinkLag, 0);
 
-					currentProject.GanttModel.Constraints.Add(relation);
+					currentProject.GanttModel.Constraints.Add((SchedulingPlanningDependency)relation);
 				}
 			}
 			return true;
