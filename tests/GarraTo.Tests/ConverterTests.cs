@@ -2,26 +2,91 @@ using System;
 using System.IO;
 using System.Linq;
 using ICSharpCode.SharpZipLib.Zip;
-using PrineNex.Common.Data.SQL;
+using PrineNex.Common;
+using PrineNex.Common.Gantt.Data;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.Configuration;
+using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.GarraTo.Data.Utils.Converter;
 using Xunit;
 
 namespace GarraTo.Tests
 {
     /// <summary>
-    /// PlanningConverter: MindManager maps and MS Project XML files into mind map nodes. Node
-    /// descriptions are registered with the data model, so a connection is configured; none of
-    /// these paths opens it.
+    /// PlanningConverter: MindManager maps and MS Project XML files into mind map nodes, and the
+    /// plannings of a project on the database to and from MS Project XML, run as the client
+    /// application does with its first contact signed in.
     /// </summary>
+    [Collection("Database")]
     public class ConverterTests
     {
         static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
 
         public ConverterTests()
         {
-            GarraToPMModelConnection.SetInstance("Server=127.0.0.1;Port=3306;Database=garrato_converter_tests;User Id=garrato;Password=garrato", DBMSType.MYSQL);
+            AppConfig.Application = AppKeys.GarraToClient;
+            using (var model = new GarraToPMModel())
+                Contact.SetCurrentContact(model.GetQueryable<Contact>().OrderBy(c => c.CreatedDate).First());
+        }
+
+        static Project NewProject(string name)
+        {
+            var project = new Project { Name = name, StartDate = new DateTime(2027, 3, 1) };
+            project.SaveChanges();
+            return Project.GetLoader().LoadSingle(project.ProjectId);
+        }
+
+        [Fact]
+        public void PlanningsRoundTripThroughMsProjectXmlAndAHandWrittenFileLoads()
+        {
+            var project = NewProject("Export");
+            var gantt = project.GanttModel;
+            var design = project.CreatePlanning(false, "Design");
+            design.Duration = TimeSpan.FromHours(16);
+            var build = project.CreatePlanning(false, "Build");
+            build.Duration = TimeSpan.FromHours(8);
+            foreach (var planning in new[] { design, build })
+            {
+                project.Plannings.Add(planning);
+                gantt.Add(planning);
+            }
+            gantt.NewConstraint((SchedulingPlanning)design, (SchedulingPlanning)build, ConstraintType.FinishToStart);
+            var package = project.CreateWorkPackage("Draw");
+            package.ContactId = Contact.CurrentContact.ContactId;
+            design.WorkPackages.Add(package);
+            project.SaveChanges();
+
+            var file = Path.Combine(Path.GetTempPath(), "conv-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                Assert.True(new PlanningConverter().SaveMSProjectFile(project, project.Plannings, file, ConverterFileFormat.XML));
+                Assert.Contains("<Name>" + Contact.CurrentContact.DisplayName + "</Name>", File.ReadAllText(file));
+                var target = NewProject("Import");
+                new PlanningConverter().LoadMSProjectFile<Planning>(file, ConverterFileFormat.XML, target);
+                target.SaveChanges();
+                var read = Project.GetLoader().LoadSingle(target.ProjectId).Plannings;
+                foreach (var planning in new[] { design, build })
+                {
+                    var copy = read.Single(p => p.Name == planning.Name);
+                    Assert.Equal(new[] { planning.StartDateTime, planning.EndDateTime }, new[] { copy.StartDateTime, copy.EndDateTime });
+                }
+                var link = read.Single(p => p.Name == "Build").FromConstraints.Cast<PlanningConstraintRelation>().Single();
+                Assert.Equal(read.Single(p => p.Name == "Design").PlanningId, link.FromPlanningId);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            var small = NewProject("Small");
+            new PlanningConverter().LoadMSProjectFile<Planning>(Path.Combine(Data, "SmallProject.xml"), ConverterFileFormat.XML, small);
+            small.SaveChanges();
+            var loaded = Project.GetLoader().LoadSingle(small.ProjectId).Plannings.Where(p => !p.IsProjectGrouping).ToDictionary(p => p.Name);
+            Assert.Equal(new[] { "Build", "Design", "Done", "Phase 1" }, loaded.Keys.OrderBy(n => n));
+            Assert.Equal(loaded["Phase 1"].PlanningId, loaded["Build"].ParentPlanningId);
+            Assert.Equal(loaded["Design"].PlanningId, loaded["Build"].FromConstraints.Cast<PlanningConstraintRelation>().Single().FromPlanningId);
+            Assert.Equal(new DateTime(2024, 3, 4, 8, 0, 0), loaded["Design"].StartDateTime);
+            Assert.True(loaded["Done"].IsMilestone);
         }
 
         [Fact]
