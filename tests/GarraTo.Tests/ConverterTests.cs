@@ -146,7 +146,8 @@ namespace GarraTo.Tests
             Assert.Throws<NotSupportedException>(() => converter.LoadMSProjectFile<MindMapNode>(Path.Combine(Data, "MindManagerSample.xml"), ConverterFileFormat.XML));
 
             var mpp = Path.Combine(Path.GetTempPath(), "conv-" + Guid.NewGuid().ToString("N"));
-            Assert.False(converter.SaveMSProjectFile(new Project(), new MindMap(), mpp, ConverterFileFormat.MPP));
+            var project = NewProject("Mpp");
+            Assert.False(converter.SaveMSProjectFile(project, new MindMap(project), mpp, ConverterFileFormat.MPP));
             Assert.False(File.Exists(mpp + ".mpp"));
         }
     }
