@@ -503,6 +503,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                             workPackages = new BusinessObjectList<PlanningReservation>(
                                 DataModel.GetQueryable<PlanningReservation>().Where(workPackage => workPackage.ProjectId == ProjectId), this);
                         }
+                        // Set before Validate: the statuses read their cards back through this property.
+                        _workPackages = workPackages;
                         Validate(workPackages);
                     }
                     _workPackages = workPackages;
