@@ -138,6 +138,10 @@ namespace PrineNex.Common.Data.BusinessObjects
             var all = own.Concat(byName).ToList();
             if (all.Count == 0)
                 return Visiblity.Both;
+            // The fields a notification or report template may name are the members marked for
+            // notifications or report fields: they count as shown like an unmarked member.
+            if (section == Section.ReportFields && all.Any(a => a.VisibilitySection == Section.Notification || a.VisibilitySection == Section.ReportFields))
+                return Visiblity.Both;
             if (all.Any(a => a.Covers(section)))
                 return Visiblity.Visible;
             if (all.Any(a => a.VisibilitySection == Section.Hidden || a.VisibilitySection == Section.NeverSerialize))
