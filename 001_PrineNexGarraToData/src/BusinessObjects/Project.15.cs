@@ -500,7 +500,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     {
                         lock (DataModel)
                         {
-                            _workPackages = workPackages = new BusinessObjectList<PlanningReservation>(
+                            workPackages = new BusinessObjectList<PlanningReservation>(
                                 DataModel.GetQueryable<PlanningReservation>().Where(workPackage => workPackage.ProjectId == ProjectId), this);
                         }
                         // Set before Validate: the statuses read their cards back through this property.
