@@ -56,5 +56,41 @@ namespace GarraTo.Tests
             Assert.Contains("Notify fair", text.Item2);
             Assert.Contains("Nora Notified", text.Item1);
         }
+
+        [Fact]
+        public void EmailTemplateFillsProjectDataAndWorkPackageReadsItsOutlookElement()
+        {
+            var manager = NewContact("Mara Manager", "mara@example.com");
+            var mailless = NewContact("Nils Nomail", null);
+            var project = new Project { Name = "Mail fair" };
+            project.SaveChanges();
+            project = Project.GetLoader().LoadSingle(project.ProjectId);
+            project.ManagerContacts.Add(mailless);
+            project.ManagerContacts.Add(manager);
+            var package = project.CreateWorkPackage("Book the hall");
+            package.ContactId = manager.ContactId;
+            project.WorkPackages.Add(package);
+            project.SaveChanges();
+            project = Project.GetLoader().LoadSingle(project.ProjectId);
+
+            var template = new EmailTemplate(project) { RecipientRule = "<PROJECT_MANAGER_ALL><PROJECT_MANAGER_5>", SubjectRule = "<PROJECT_NAME> <PROJECT_NUMBER>" };
+            template.AssignData();
+            // the contact without an e-mail is skipped; an unfilled numbered tag is cleared
+            Assert.Equal("mara@example.com; ", template.GetRecipients());
+            Assert.Equal("Mail fair " + project.Number, template.GetSubject());
+            Assert.Equal("Mail fair", template.ProjectName);
+
+            var element = new OutlookElement { ContactId = Contact.CurrentContact.ContactId, PlanningReservationId = package.PlanningReservationId, NotificationType = (int)OutlookNotificationTypes.TaskRequest, IsLinked = true };
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(element);
+                model.SaveChanges();
+            }
+            BusinessObjectCache.ReloadCache();
+            var view = WorkPackageView.GetLoader().LoadSingle(package.PlanningReservationId);
+            Assert.Equal(element.ElementId, view.GetOutlookElement(OutlookNotificationTypes.TaskRequest).ElementId);
+            Assert.Null(view.GetOutlookElement(OutlookNotificationTypes.Modified));
+            Assert.Equal((int)OutlookNotificationTypes.TaskRequest, view.OutlookSync);
+        }
     }
 }
