@@ -284,7 +284,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 && c.StartDateTime < end && c.EndDateTime > start);
 
             if (!ReferenceEquals(criteriaOperator, null))
-                items = items.AppendWhere(new CriteriaToExpressionConverter(), criteriaOperator);
+                items = (IQueryable<CalendarView>)((IQueryable)items).AppendWhere(new CriteriaToExpressionConverter(), criteriaOperator);
 
             if (IsSecurityEnabled)
             {

@@ -30,11 +30,6 @@ namespace DevExpress.Data.Linq.Helpers
             return queryable.Provider.CreateQuery(where);
         }
 
-        public static IQueryable<T> AppendWhere<T>(this IQueryable<T> queryable, CriteriaToExpressionConverter converter, CriteriaOperator filterCriteria)
-        {
-            return (IQueryable<T>)AppendWhere((IQueryable)queryable, converter, filterCriteria);
-        }
-
         /// <summary>
         /// Selects the given criteria (usually OperandProperty columns) of every element; each row
         /// comes back as an object array in the order of the columns. The projection runs in the
