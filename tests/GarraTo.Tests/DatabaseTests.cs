@@ -8,6 +8,10 @@ using PrineNex.GarraTo.Data.BusinessObjects.Caching;
 using PrineNex.GarraTo.Data.Configuration;
 using Xunit;
 
+// The library keeps process-wide state (AppConfig, the current contact, the Razor engine), so the
+// test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GarraTo.Tests
 {
     /// <summary>

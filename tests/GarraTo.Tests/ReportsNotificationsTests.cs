@@ -1,3 +1,4 @@
+using DevExpress.Data.Filtering;
 using System;
 using System.IO;
 using System.Linq;
@@ -6,6 +7,7 @@ using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Windows.Outlook;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
+using PrineNex.GarraTo.Data.Reporting;
 using Xunit;
 
 namespace GarraTo.Tests
@@ -91,6 +93,78 @@ namespace GarraTo.Tests
             Assert.Equal(element.ElementId, view.GetOutlookElement(OutlookNotificationTypes.TaskRequest).ElementId);
             Assert.Null(view.GetOutlookElement(OutlookNotificationTypes.Modified));
             Assert.Equal((int)OutlookNotificationTypes.TaskRequest, view.OutlookSync);
+        }
+
+        // A program's silent export goes through ReportingBase.ExportProjectsSilent.
+        private class SilentExport : ReportingBase
+        {
+            public SilentExport(ReportEngines engine) : base(engine, true) { }
+
+            public string Export(BusinessObjectList<Project> projects, Report report, string targetFile)
+            {
+                return ExportProjectsSilent(projects, report, ReportType.HTML, targetFile);
+            }
+        }
+
+        // A report file as the program imports it (Report.LoadFromFile tells the engine from its
+        // text), naming the project's work packages.
+        [Theory]
+        [InlineData(ReportEngines.ListAndLabel, "Project.Name Project_ReportWorkPackages.Name")]
+        [InlineData(ReportEngines.DevExpress, "<XtraReport Text=\"[Project.Name]\" DataMember=\"Project_ReportWorkPackages\" />")]
+        public void SilentReportExportWritesTheProjectsAndTheirWorkPackages(ReportEngines engine, string layout)
+        {
+            var project = new Project { Name = "Report fair " + engine };
+            project.SaveChanges();
+            project = Project.GetLoader().LoadSingle(project.ProjectId);
+            project.WorkPackages.Add(project.CreateWorkPackage("Hang the banner"));
+            project.SaveChanges();
+
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, layout);
+            var report = new Report { Name = "Fair report" };
+            report.LoadFromFile(file);
+            Assert.Equal(engine, report.Engine);
+            var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
+            var projects = new BusinessObjectList<Project> { Project.GetLoader().LoadSingle(project.ProjectId) };
+            new SilentExport(engine).Export(projects, report, target);
+
+            var html = File.ReadAllText(target);
+            Assert.Contains("Report fair " + engine, html);
+            Assert.Contains("Hang the banner", html);
+        }
+
+        [Fact]
+        public void SilentExportRefusesAnUnknownEngine()
+        {
+            var report = new Report { Name = "Odd report", ReportEngine = 7 };
+            var error = Assert.Throws<Exception>(() => new SilentExport(ReportEngines.ListAndLabel).Export(new BusinessObjectList<Project>(), report, "odd.html"));
+            Assert.Contains("7", error.Message);
+        }
+
+        [Fact]
+        public void CalendarQueryWithAViewFilterReturnsJustTheSelectedActivities()
+        {
+            var project = new Project { Name = "Calendar fair" };
+            project.SaveChanges();
+            project = Project.GetLoader().LoadSingle(project.ProjectId);
+            foreach (var name in new[] { "Build the stand", "Staff the stand" })
+            {
+                var planning = project.CreatePlanning(false, name);
+                planning.StartDateTime = new DateTime(2030, 5, 6, 8, 0, 0);
+                planning.EndDateTime = new DateTime(2030, 5, 6, 16, 0, 0);
+                project.Plannings.Add(planning);
+            }
+            project.SaveChanges();
+
+            using (var model = new GarraToPMModel())
+            {
+                var start = new DateTime(2030, 5, 1);
+                var end = new DateTime(2030, 6, 1);
+                Assert.Equal(2, model.Query.List.GetCalendarItems(start, end, null).Count(c => c.ProjectId == project.ProjectId));
+                var filter = CriteriaOperator.Parse("ProjectName = ? And PlanningName Like 'Build%'", "Calendar fair");
+                var item = model.Query.List.GetCalendarItems(start, end, filter).Single();
+                Assert.Equal("Build the stand", item.PlanningName);
+            }
         }
     }
 }

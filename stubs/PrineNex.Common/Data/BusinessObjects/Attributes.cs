@@ -116,13 +116,13 @@ namespace PrineNex.Common.Data.BusinessObjects
             if (VisibilitySection == Section.All)
                 return section != Section.Hidden;
 
-            const long combinable = (long)Section.Member | (long)Section.Gantt | (long)Section.Web;
+            const long combinable = ~((1L << 40) - 1);
             return ((long)VisibilitySection & (long)section & combinable) != 0;
         }
 
         /// <summary>
         /// Visible: marked for the section (on the member or by name on its class); Hidden: marked
-        /// hidden; Explicitly: marked for other sections only; Both: not marked at all.
+        /// hidden; Explicitly: marked for other sections only, or not marked in a report; Both: not marked at all.
         /// </summary>
         public static Visiblity IsVisibleMember(MemberInfo member, Section section)
         {
@@ -136,11 +136,13 @@ namespace PrineNex.Common.Data.BusinessObjects
                     .Where(a => a.PromptNames.Contains(member.Name)).ToArray();
 
             var all = own.Concat(byName).ToList();
+            // Reports name their members: an unmarked member shows there only as a table column
+            // (Project.ReportBudgets and the like are marked for them).
             if (all.Count == 0)
-                return Visiblity.Both;
+                return section == Section.Report ? Visiblity.Explicitly : Visiblity.Both;
             // The fields a notification or report template may name are the members marked for
             // notifications or report fields: they count as shown like an unmarked member.
-            if (section == Section.ReportFields && all.Any(a => a.VisibilitySection == Section.Notification || a.VisibilitySection == Section.ReportFields))
+            if (section == Section.ReportFields && all.Any(a => a.Covers(Section.Notification) || a.VisibilitySection == Section.ReportFields))
                 return Visiblity.Both;
             if (all.Any(a => a.Covers(section)))
                 return Visiblity.Visible;

@@ -14,6 +14,9 @@ namespace PrineNex.Common.Data.BusinessObjects
     {
         [NonSerialized]
         protected WeakReference _dataModel;
+        // The model that tracks this object's changes stays alive as long as the object does.
+        [NonSerialized]
+        private IDataModel _trackingModel;
         [NonSerialized]
         protected BusinessObject _parent;
         [NonSerialized]
@@ -137,6 +140,7 @@ namespace PrineNex.Common.Data.BusinessObjects
         public virtual void SetDataModel(IDataModel dataModel)
         {
             _dataModel = dataModel == null ? null : new WeakReference(dataModel);
+            _trackingModel = dataModel;
         }
 
         /// <summary>Takes the object into a model with the given state (no StateChanged is raised).</summary>
