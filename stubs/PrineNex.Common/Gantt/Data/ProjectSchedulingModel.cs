@@ -150,11 +150,6 @@ namespace PrineNex.Common.Gantt.Data
 				Schedule();
 		}
 
-		public void BeginUpdate()
-		{
-			BeginScheduleSession();
-		}
-
 		public virtual void EndUpdate()
 		{
 			EndScheduleSession();

@@ -24,7 +24,6 @@ namespace PrineNex.Common
         private static string _webServiceUrl;
         private static AzureTargetEnvironments? _azureTargetEnvironment;
         private static DBMSType _dbType = DBMSType.MSSQL;
-        private static string _dbProviderName;
 
         public static AppKeys Application
         {
@@ -112,11 +111,6 @@ namespace PrineNex.Common
             set { _dbType = value; }
         }
 
-        public static string DbProviderName
-        {
-            get { return _dbProviderName; }
-        }
-
         /// <summary>
         /// Sets the application-wide database type from an ADO.NET provider invariant name.
         /// </summary>
@@ -126,7 +120,6 @@ namespace PrineNex.Common
                 throw new ArgumentNullException("providerName");
 
             _dbType = DatabaseProviderNames.GetDbType(providerName);
-            _dbProviderName = providerName;
         }
     }
 }

@@ -26,11 +26,6 @@ namespace PrineNex.Common.Windows.Controls.Gantt
 			get { return _formatColumns; }
 		}
 
-		public IDictionary<string, StringAlignment> AlignmentColumns
-		{
-			get { return _alignmentColumns; }
-		}
-
 		public void AddEditableColumn(string propertyName)
 		{
 			_editableColumns.Add(propertyName);

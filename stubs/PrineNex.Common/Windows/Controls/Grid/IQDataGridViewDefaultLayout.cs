@@ -18,23 +18,6 @@ namespace PrineNex.Common.Windows.Controls.Grid
 		/// <summary>Width of a default column whose width the grid chooses itself.</summary>
 		public const int AutoWidth = 0;
 
-		/// <summary>Columns shown by default, with their width (AutoWidth: the grid's choice).</summary>
-		public IDictionary<string, int> DefaultColumns
-		{
-			get { return _defaultColumns; }
-		}
-
-		public IDictionary<string, DirectionTypes> DefaultDirections
-		{
-			get { return _defaultDirections; }
-		}
-
-		/// <summary>Columns never offered in the grid.</summary>
-		public ICollection<string> IgnoreColumns
-		{
-			get { return _ignoreColumns; }
-		}
-
 		public void AddDefaultColumn(string propertyName)
 		{
 			AddDefaultColumn(propertyName, AutoWidth);
@@ -79,31 +62,9 @@ namespace PrineNex.Common.Windows.Controls.Grid
 			get { return _columnFormats; }
 		}
 
-		public IDictionary<string, EditorTypes> EditorColumns
-		{
-			get { return _editorColumns; }
-		}
-
 		public ICollection<string> EditableColumns
 		{
 			get { return _editableColumns; }
-		}
-
-		public IList<FormatCondition> FormatConditions
-		{
-			get { return _formatConditions; }
-		}
-
-		/// <summary>Text columns with the column holding their image and its side.</summary>
-		public IDictionary<string, KeyValuePair<string, ImageAlignment>> TextImageColumns
-		{
-			get { return _textImageColumns; }
-		}
-
-		/// <summary>Columns holding categories, with the separator between them.</summary>
-		public IDictionary<string, string> CategoryColumns
-		{
-			get { return _categoryColumns; }
 		}
 
 		public void AddColumnFormat(string propertyName, ColumnFormats format)
