@@ -11,12 +11,6 @@ namespace Aspose.Tasks {
 	public class ProjectReader {
 		private static readonly XNamespace Ns = Mspdi.Namespace;
 
-		public Project Read(string fileName) {
-			using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read)) {
-				return Read(stream);
-			}
-		}
-
 		public Project Read(Stream stream) {
 			if (stream == null) throw new ArgumentNullException("stream");
 

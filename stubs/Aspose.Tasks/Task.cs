@@ -16,10 +16,6 @@ namespace Aspose.Tasks {
 			DurationFormat = TimeUnitType.Day;
 		}
 
-		public Task(string name) : this() {
-			Name = name;
-		}
-
 		internal Task(Project project) : this() {
 			_project = project;
 		}

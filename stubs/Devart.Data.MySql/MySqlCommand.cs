@@ -16,12 +16,6 @@ namespace Devart.Data.MySql
 		{
 		}
 
-		public MySqlCommand(string commandText, MySqlConnection connection)
-		{
-			CommandText = commandText;
-			Connection = connection;
-		}
-
 		/// <summary>
 		/// CLR types the first result set's columns must have (set by the EF provider from the query's
 		/// result type); values the server returns in a wider or other type are converted.

@@ -8,9 +8,5 @@ namespace Devart.Data.Oracle
 	[Serializable]
 	public class OracleException : DbException
 	{
-		public OracleException(string message, Exception innerException)
-			: base(message, innerException)
-		{
-		}
 	}
 }

@@ -55,11 +55,6 @@ namespace WebServices
             _users = users.ToList();
         }
 
-        public IList<KnownUser> Users
-        {
-            get { lock (_lock) return _users.ToList(); }
-        }
-
         public Answer Token(IDictionary<string, string> form)
         {
             string grantType, userName, password, account;

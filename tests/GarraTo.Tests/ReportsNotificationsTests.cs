@@ -161,7 +161,9 @@ namespace GarraTo.Tests
                 var start = new DateTime(2030, 5, 1);
                 var end = new DateTime(2030, 6, 1);
                 Assert.Equal(2, model.Query.List.GetCalendarItems(start, end, null).Count(c => c.ProjectId == project.ProjectId));
-                var filter = CriteriaOperator.Parse("ProjectName = ? And PlanningName Like 'Build%'", "Calendar fair");
+                var filter = new GroupOperator(GroupOperatorType.And,
+                    new BinaryOperator(new OperandProperty("ProjectName"), new ConstantValue("Calendar fair"), BinaryOperatorType.Equal),
+                    new FunctionOperator(FunctionOperatorType.StartsWith, new OperandProperty("PlanningName"), new ConstantValue("Build")));
                 var item = model.Query.List.GetCalendarItems(start, end, filter).Single();
                 Assert.Equal("Build the stand", item.PlanningName);
             }

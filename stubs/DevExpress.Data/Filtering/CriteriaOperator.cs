@@ -1,5 +1,5 @@
 // Stands in for DevExpress.Data (not available): the criteria operator tree of
-// DevExpress.Data.Filtering, its text form (ToString) and the entry point of the parser.
+// DevExpress.Data.Filtering and its text form (ToString).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,52 +9,17 @@ using System.Text;
 namespace DevExpress.Data.Filtering
 {
     /// <summary>
-    /// Base of every node of a filter criteria tree. The text form written by ToString is read back
-    /// by Parse.
+    /// Base of every node of a filter criteria tree; ToString writes it in the criteria language.
     /// </summary>
     [Serializable]
     public abstract class CriteriaOperator
     {
-        /// <summary>
-        /// Parses a criteria string such as "[Name] = 'A' And [Start] &gt;= #2024-01-31#"; each "?"
-        /// takes the next of the given parameters. An empty or blank string gives null.
-        /// </summary>
-        public static CriteriaOperator Parse(string criteria, params object[] parameters)
-        {
-            if (string.IsNullOrWhiteSpace(criteria))
-            {
-                return null;
-            }
-            return new CriteriaParser(criteria, parameters).ParseAll();
-        }
-
-        /// <summary>
-        /// Returns the text form of a criteria, or an empty string for null.
-        /// </summary>
-        public static string ToString(CriteriaOperator criteria)
-        {
-            return ReferenceEquals(criteria, null) ? string.Empty : criteria.ToString();
-        }
-
-        /// <summary>
-        /// Joins two criteria with And; a null side is left out.
-        /// </summary>
-        public static CriteriaOperator operator &(CriteriaOperator left, CriteriaOperator right)
-        {
-            return GroupOperator.Combine(GroupOperatorType.And, left, right);
-        }
-
         /// <summary>
         /// Joins two criteria with Or; a null side is left out.
         /// </summary>
         public static CriteriaOperator operator |(CriteriaOperator left, CriteriaOperator right)
         {
             return GroupOperator.Combine(GroupOperatorType.Or, left, right);
-        }
-
-        public static CriteriaOperator operator !(CriteriaOperator operand)
-        {
-            return ReferenceEquals(operand, null) ? null : new UnaryOperator(UnaryOperatorType.Not, operand);
         }
 
         /// <summary>
@@ -79,10 +44,6 @@ namespace DevExpress.Data.Filtering
     [Serializable]
     public class OperandProperty : CriteriaOperator
     {
-        public OperandProperty()
-        {
-        }
-
         public OperandProperty(string propertyName)
         {
             PropertyName = propertyName;
@@ -97,15 +58,11 @@ namespace DevExpress.Data.Filtering
     }
 
     /// <summary>
-    /// A value; given to Parse as "?" parameters.
+    /// A value.
     /// </summary>
     [Serializable]
     public class OperandValue : CriteriaOperator
     {
-        public OperandValue()
-        {
-        }
-
         public OperandValue(object value)
         {
             Value = value;
@@ -114,7 +71,7 @@ namespace DevExpress.Data.Filtering
         public object Value { get; set; }
 
         /// <summary>
-        /// Writes the value as a literal that Parse reads back with the same type.
+        /// Writes the value as a literal of the criteria language.
         /// </summary>
         public override string ToString()
         {
@@ -179,10 +136,6 @@ namespace DevExpress.Data.Filtering
     [Serializable]
     public class ConstantValue : OperandValue
     {
-        public ConstantValue()
-        {
-        }
-
         public ConstantValue(object value) : base(value)
         {
         }
@@ -213,10 +166,6 @@ namespace DevExpress.Data.Filtering
     [Serializable]
     public class BinaryOperator : CriteriaOperator
     {
-        public BinaryOperator()
-        {
-        }
-
         public BinaryOperator(CriteriaOperator leftOperand, CriteriaOperator rightOperand, BinaryOperatorType type)
         {
             LeftOperand = leftOperand;
@@ -271,10 +220,6 @@ namespace DevExpress.Data.Filtering
     [Serializable]
     public class UnaryOperator : CriteriaOperator
     {
-        public UnaryOperator()
-        {
-        }
-
         public UnaryOperator(UnaryOperatorType operatorType, CriteriaOperator operand)
         {
             OperatorType = operatorType;
@@ -310,14 +255,6 @@ namespace DevExpress.Data.Filtering
     [Serializable]
     public class GroupOperator : CriteriaOperator
     {
-        public GroupOperator() : this(GroupOperatorType.And)
-        {
-        }
-
-        public GroupOperator(params CriteriaOperator[] operands) : this(GroupOperatorType.And, operands)
-        {
-        }
-
         public GroupOperator(GroupOperatorType type, params CriteriaOperator[] operands)
         {
             OperatorType = type;
@@ -376,20 +313,10 @@ namespace DevExpress.Data.Filtering
     [Serializable]
     public class InOperator : CriteriaOperator
     {
-        public InOperator()
-        {
-            Operands = new List<CriteriaOperator>();
-        }
-
         public InOperator(CriteriaOperator leftOperand, params CriteriaOperator[] operands)
         {
             LeftOperand = leftOperand;
             Operands = new List<CriteriaOperator>(operands ?? new CriteriaOperator[0]);
-        }
-
-        public InOperator(string propertyName, System.Collections.IEnumerable values)
-            : this(new OperandProperty(propertyName), values.Cast<object>().Select(v => (CriteriaOperator)new OperandValue(v)).ToArray())
-        {
         }
 
         public CriteriaOperator LeftOperand { get; set; }
@@ -408,10 +335,6 @@ namespace DevExpress.Data.Filtering
     [Serializable]
     public class BetweenOperator : CriteriaOperator
     {
-        public BetweenOperator()
-        {
-        }
-
         public BetweenOperator(CriteriaOperator testExpression, CriteriaOperator beginExpression, CriteriaOperator endExpression)
         {
             TestExpression = testExpression;
@@ -449,11 +372,6 @@ namespace DevExpress.Data.Filtering
     [Serializable]
     public class FunctionOperator : CriteriaOperator
     {
-        public FunctionOperator()
-        {
-            Operands = new List<CriteriaOperator>();
-        }
-
         public FunctionOperator(FunctionOperatorType type, params CriteriaOperator[] operands)
         {
             OperatorType = type;

@@ -13,19 +13,6 @@ namespace PrineNex.Common.Gantt
 		[field: NonSerialized]
 		public event EventHandler Changed;
 
-		public WorkCalendar this[string name]
-		{
-			get
-			{
-				foreach (WorkCalendar calendar in this)
-				{
-					if (calendar.CalendarName == name)
-						return calendar;
-				}
-				return null;
-			}
-		}
-
 		protected override void InsertItem(int index, WorkCalendar item)
 		{
 			if (item == null)

@@ -16,10 +16,6 @@ namespace RazorEngine.Templating {
 			_service = service;
 		}
 
-		public static IRazorEngineService Create() {
-			return Create(null, null);
-		}
-
 		public static IRazorEngineService Create(IConfigCreator configCreator, IAppDomainFactory appDomainFactory) {
 			TemplateServiceConfiguration config = configCreator != null ? configCreator.CreateConfiguration() : null;
 

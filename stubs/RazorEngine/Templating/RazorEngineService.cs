@@ -13,14 +13,6 @@ namespace RazorEngine.Templating {
 			_config = config ?? new TemplateServiceConfiguration();
 		}
 
-		public static IRazorEngineService Create() {
-			return new RazorEngineService(null);
-		}
-
-		public static IRazorEngineService Create(TemplateServiceConfiguration config) {
-			return new RazorEngineService(config);
-		}
-
 		public string RunCompile(string templateSource, string key, Type modelType, object model) {
 			if (templateSource == null) throw new ArgumentNullException("templateSource");
 

@@ -44,10 +44,6 @@ namespace RazorEngine.Templating {
 			if (literal != null) writer.Write(literal);
 		}
 
-		public RawString Raw(object value) {
-			return new RawString(value == null ? null : value.ToString());
-		}
-
 		public void WriteAttribute(string name, Tuple<string, int> prefix, Tuple<string, int> suffix, params AttributeValue[] values) {
 			WriteAttributeTo(_writer, name, prefix, suffix, values);
 		}
@@ -108,23 +104,6 @@ namespace RazorEngine.Templating {
 
 		public static implicit operator AttributeValue(Tuple<Tuple<string, int>, Tuple<string, int>, bool> value) {
 			return new AttributeValue(value.Item1.Item1, value.Item2.Item1, value.Item3);
-		}
-	}
-
-	/// <summary>Text written without HTML encoding.</summary>
-	public class RawString : IHtmlString {
-		private readonly string _value;
-
-		public RawString(string value) {
-			_value = value;
-		}
-
-		public string ToHtmlString() {
-			return _value;
-		}
-
-		public override string ToString() {
-			return _value;
 		}
 	}
 

@@ -51,10 +51,6 @@ namespace PrineNex.Common.Data.BusinessObjects
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class PropertyNameAttribute : Attribute
     {
-        public PropertyNameAttribute()
-        {
-        }
-
         public PropertyNameAttribute(string name)
         {
             Name = name;

@@ -389,13 +389,6 @@ namespace PrineNex.Common.Data.BusinessObjects
 
         #region Copy
 
-        /// <summary>A copy into a new object of the same type, with a new primary key.</summary>
-        public BusinessObject Clone()
-        {
-            var copy = (BusinessObject)Activator.CreateInstance(GetType(), true);
-            return Copy(copy, true);
-        }
-
         /// <summary>
         /// Copies this object's column values into newBo (keeping newBo's own key when newPrimaryKey
         /// is set), leaves the lock owner out, then lets newBo copy what else it needs in CopyHook.

@@ -19,11 +19,6 @@ namespace PrineNex.Common.Data.Extensions
             return list;
         }
 
-        public static BusinessObjectList<T> ToBusinessObjectList<T>(this IEnumerable<T> source) where T : BusinessObject
-        {
-            return new BusinessObjectList<T>(source ?? Enumerable.Empty<T>());
-        }
-
         /// <summary>The first item of each key, in the order of the source.</summary>
         public static IEnumerable<T> Distinct<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
         {

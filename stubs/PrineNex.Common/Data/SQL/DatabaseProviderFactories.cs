@@ -58,11 +58,6 @@ namespace PrineNex.Common.Data.SQL
             }
         }
 
-        public static DbProviderFactory GetFactory(DBMSType dbType)
-        {
-            return GetFactory(DatabaseProviderNames.GetProviderName(dbType));
-        }
-
         private static DataTable GetFactoryTable()
         {
             var section = ConfigurationManager.GetSection("system.data") as DataSet;

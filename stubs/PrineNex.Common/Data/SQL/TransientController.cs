@@ -34,14 +34,6 @@ namespace PrineNex.Common.Data.SQL.SQLTransientFaultHandling
             }
         }
 
-        public static void ExecuteAction(Action action)
-        {
-            if (action == null)
-                throw new ArgumentNullException("action");
-
-            ExecuteAction(() => { action(); return true; });
-        }
-
         public static bool IsTransient(Exception exception)
         {
             for (var ex = exception; ex != null; ex = ex.InnerException)

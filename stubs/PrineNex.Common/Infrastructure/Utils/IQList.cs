@@ -7,13 +7,6 @@ namespace PrineNex.Common.Utils
     [Serializable]
     public class IQList
     {
-        private readonly List<string> _items = new List<string>();
-
-        public List<string> Items
-        {
-            get { return _items; }
-        }
-
         public string SelectedItem { get; set; }
 
         public override string ToString()

@@ -15,17 +15,6 @@ namespace PrineNex.Common.Windows.Controls.Gantt
 		private readonly Dictionary<string, string> _formatColumns = new Dictionary<string, string>();
 		private readonly Dictionary<string, StringAlignment> _alignmentColumns = new Dictionary<string, StringAlignment>();
 
-		public ICollection<string> EditableColumns
-		{
-			get { return _editableColumns; }
-		}
-
-		/// <summary>Columns with their display format string, e.g. 0 "%".</summary>
-		public IDictionary<string, string> FormatColumns
-		{
-			get { return _formatColumns; }
-		}
-
 		public void AddEditableColumn(string propertyName)
 		{
 			_editableColumns.Add(propertyName);

@@ -57,16 +57,6 @@ namespace PrineNex.Common.Windows.Controls.Grid
 		private readonly Dictionary<string, KeyValuePair<string, ImageAlignment>> _textImageColumns = new Dictionary<string, KeyValuePair<string, ImageAlignment>>();
 		private readonly Dictionary<string, string> _categoryColumns = new Dictionary<string, string>();
 
-		public IDictionary<string, ColumnFormats> ColumnFormats
-		{
-			get { return _columnFormats; }
-		}
-
-		public ICollection<string> EditableColumns
-		{
-			get { return _editableColumns; }
-		}
-
 		public void AddColumnFormat(string propertyName, ColumnFormats format)
 		{
 			_columnFormats[propertyName] = format;
@@ -138,11 +128,6 @@ namespace PrineNex.Common.Windows.Controls.Grid
 	public class IQCardGridViewFormat
 	{
 		private readonly Dictionary<string, ColumnFormats> _columnFormats = new Dictionary<string, ColumnFormats>();
-
-		public IDictionary<string, ColumnFormats> ColumnFormats
-		{
-			get { return _columnFormats; }
-		}
 
 		public void AddColumnFormat(string propertyName, ColumnFormats format)
 		{
