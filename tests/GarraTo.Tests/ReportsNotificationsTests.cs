@@ -111,12 +111,15 @@ namespace GarraTo.Tests
         [Theory]
         [InlineData(ReportEngines.ListAndLabel, "Project.Name Project_ReportWorkPackages.Name")]
         [InlineData(ReportEngines.DevExpress, "<XtraReport Text=\"[Project.Name]\" DataMember=\"Project_ReportWorkPackages\" />")]
-        public void SilentReportExportWritesTheProjectsAndTheirWorkPackages(ReportEngines engine, string layout)
+        public void SilentReportExportWritesTheProjectsAndTheirFilteredWorkPackages(ReportEngines engine, string layout)
         {
             var project = new Project { Name = "Report fair " + engine };
             project.SaveChanges();
             project = Project.GetLoader().LoadSingle(project.ProjectId);
             project.WorkPackages.Add(project.CreateWorkPackage("Hang the banner"));
+            var sweep = project.CreateWorkPackage("Sweep the floor");
+            sweep.IsBillable = false;
+            project.WorkPackages.Add(sweep);
             project.SaveChanges();
 
             var file = Path.GetTempFileName();
@@ -125,12 +128,15 @@ namespace GarraTo.Tests
             report.LoadFromFile(file);
             Assert.Equal(engine, report.Engine);
             var target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
-            var projects = new BusinessObjectList<Project> { Project.GetLoader().LoadSingle(project.ProjectId) };
+            // the report filter keeps the billable work packages only
+            var filter = new ReportFilter { WorkPackageBillable = true };
+            var projects = filter.Apply(new BusinessObjectList<Project> { Project.GetLoader().LoadSingle(project.ProjectId) });
             new SilentExport(engine).Export(projects, report, target);
 
             var html = File.ReadAllText(target);
             Assert.Contains("Report fair " + engine, html);
             Assert.Contains("Hang the banner", html);
+            Assert.DoesNotContain("Sweep the floor", html);
         }
 
         [Fact]
