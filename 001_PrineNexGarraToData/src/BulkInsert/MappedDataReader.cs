@@ -63,7 +63,7 @@ namespace PrineNex.GarraTo.Data.BulkInsert
             var fragment = typeMapping.Fragments.First();
             var table = fragment.StoreEntitySet;
             SchemaName = table.Schema;
-            TableName = (string)table.MetadataProperties["Table"].Value ?? table.Name;
+            TableName = table.Table ?? table.Name;
 
             int ordinal = 0;
             foreach (var mapping in fragment.PropertyMappings.OfType<ScalarPropertyMapping>())

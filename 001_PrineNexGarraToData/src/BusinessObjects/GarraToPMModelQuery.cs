@@ -81,7 +81,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
         public IQueryable<ProjectView> GetProjects(ProjectFilter filter)
         {
-            var projects = _model.GetQueryable<ProjectView>().AsQueryable();
+            var projects = _model.GetQueryable<ProjectView>();
             switch (filter)
             {
                 case ProjectFilter.Archive:
@@ -258,7 +258,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         }
 
         /// <summary>
-        /// The contact's work packages that overlap the period, the done ones only when asked.
+        /// The contact's work packages that overlap the period and meet the criteria, the done ones
+        /// only when asked.
         /// </summary>
         public IQueryable<WorkPackageView> GetWorkpackagesForGlobalCalendar(DateTime start, DateTime end, CriteriaOperator criteriaOperator, bool includeDone)
         {
@@ -268,6 +269,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 && w.StartDateTime < end && w.EndDateTime > start);
             if (!includeDone)
                 workPackages = workPackages.Where(w => w.IsDone != true);
+            if (!ReferenceEquals(criteriaOperator, null))
+                workPackages = (IQueryable<WorkPackageView>)((IQueryable)workPackages).AppendWhere(new CriteriaToExpressionConverter(), criteriaOperator);
             return workPackages;
         }
 
@@ -321,7 +324,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         public IQueryable<DocumentView> GetAccessibleDocumentsFromView()
         {
             Guid contactId = _contactId;
-            var documents = _model.GetQueryable<DocumentView>().AsQueryable();
+            var documents = _model.GetQueryable<DocumentView>();
             if (IsSecurityEnabled)
             {
                 var allowed = Permissions.Where(p => p.DocumentAccess > 0).Select(p => p.ProjectId);
@@ -407,11 +410,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                                                                           Guid? businessObjectId, DateTime? maxTraceDate)
         {
             var traces = GetProjectTraces(starttime, traceFilter, selectedContacts, selectedProjects, businessObjectId, maxTraceDate).ToList();
-            var page = traces.OrderByDescending(t => t.ChangedDateTime)
-                .Skip(Math.Max(currentPage, 0) * Math.Max(maxRowCount, 0));
-            if (maxRowCount > 0)
-                page = page.Take(maxRowCount);
-            return new BusinessObjectList<ProjectTraceView>(page);
+            return new BusinessObjectList<ProjectTraceView>(Page(traces.AsQueryable(), currentPage, maxRowCount));
         }
 
         private IQueryable<ProjectTraceView> GetProjectTraces(DateTime? starttime, ProjectTraceFilter traceFilter, List<Guid> selectedContacts,

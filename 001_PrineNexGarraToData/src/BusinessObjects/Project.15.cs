@@ -451,9 +451,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         }
 
         /// <summary>
-        /// Ids of the project's note links that the current contact has no read marker for.
+        /// The project's note links that the current contact has no read marker for.
         /// </summary>
-        internal HashSet<Guid> UnreadWorkPackageNotes
+        internal BusinessObjectList<PlanningReservationNoteRel> UnreadWorkPackageNotes
         {
             get
             {
@@ -461,16 +461,17 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 {
                     var noteIds = WorkPackageNotes.Select(relation => relation.PlanningReservationNoteRelId).ToList();
                     var contactId = Contact.CurrentContact.ContactId;
-                    _unreadWorkPackageNotes = new HashSet<Guid>(noteIds);
+                    var readIds = new List<Guid>();
                     if (noteIds.Count > 0)
                     {
                         lock (DataModel)
                         {
-                            _unreadWorkPackageNotes.ExceptWith(DataModel.GetQueryable<ReadObject>()
+                            readIds = DataModel.GetQueryable<ReadObject>()
                                 .Where(readObject => readObject.CreatedByContactId == contactId && noteIds.Contains(readObject.ObjectId))
-                                .Select(readObject => readObject.ObjectId).ToList());
+                                .Select(readObject => readObject.ObjectId).ToList();
                         }
                     }
+                    _unreadWorkPackageNotes = WorkPackageNotes.FindAll(relation => !readIds.Contains(relation.PlanningReservationNoteRelId));
                 }
                 return _unreadWorkPackageNotes;
             }

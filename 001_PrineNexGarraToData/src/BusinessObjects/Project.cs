@@ -482,7 +482,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         private BusinessObjectList<PlanningReservation> _workPackages;
         private List<PlanningReservation> _reportWorkPackages;
         private bool _isWorkPackageUpdating;
-        private HashSet<Guid> _unreadWorkPackageNotes;
+        private BusinessObjectList<PlanningReservationNoteRel> _unreadWorkPackageNotes;
 
         public const string WORKPACKAGES_PROPERTYNAME = "WorkPackages";
 

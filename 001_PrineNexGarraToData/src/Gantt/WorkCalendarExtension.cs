@@ -1,7 +1,5 @@
 using PrineNex.Common.Gantt;
 using System;
-using PrineNex.GarraTo.Data.BusinessObjects;
-using WorkingTime = PrineNex.Common.Gantt.WorkingTime;
 
 namespace PrineNex.GarraTo.Data.Gantt
 {
