@@ -17,7 +17,6 @@ namespace BurnHost
 		/// stays on the command line for the application. This host's own settings:
 		/// -burnhost.installed[=Id,Id] (packages detected present; all without ids),
 		/// -burnhost.applyfailure=HRESULT (the first package applied fails with it),
-		/// -burnhost.data=file (BootstrapperApplicationData.xml, default beside the exe),
 		/// -burnhost.delay=ms (pause per progress step, default 100).
 		/// Returns the exit code the application passed to Engine.Quit.
 		/// </summary>
@@ -136,9 +135,6 @@ namespace BurnHost
 					ApplyFailure = value.StartsWith("0x", StringComparison.OrdinalIgnoreCase)
 						? unchecked((int)uint.Parse(value.Substring(2), NumberStyles.HexNumber))
 						: int.Parse(value);
-					break;
-				case "data":
-					DataFile = Path.GetFullPath(value);
 					break;
 				case "delay":
 					Delay = int.Parse(value);

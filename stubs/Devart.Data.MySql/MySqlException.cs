@@ -15,7 +15,6 @@ namespace Devart.Data.MySql
 			if (inner != null)
 			{
 				Code = inner.Number;
-				SqlState = inner.SqlState;
 				HResult = inner.Number;
 			}
 		}
@@ -27,8 +26,6 @@ namespace Devart.Data.MySql
 
 		/// <summary>The server's error number (e.g. 1146 for an unknown table).</summary>
 		public int Code { get; private set; }
-
-		public string SqlState { get; private set; }
 
 		public override int ErrorCode
 		{

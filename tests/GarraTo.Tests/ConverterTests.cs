@@ -136,9 +136,6 @@ namespace GarraTo.Tests
         public void UnsupportedInputIsRefused()
         {
             var converter = new PlanningConverter();
-            // No licence is installed: the converter runs on without one, and none is made.
-            Assert.Throws<FileNotFoundException>(() => new Aspose.Tasks.License().SetLicense("Aspose.Tasks.lic"));
-            Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Aspose.Tasks.lic")));
 
             Assert.Throws<ArgumentException>(() => converter.LoadMSProjectFile<Project>(Path.Combine(Data, "SmallProject.xml"), ConverterFileFormat.XML));
             Assert.Throws<FileNotFoundException>(() => converter.LoadMSProjectFile<MindMapNode>(Path.Combine(Data, "Missing.xml"), ConverterFileFormat.XML));

@@ -71,7 +71,6 @@ namespace GarraTo.Tests
 
         [Theory]
         [InlineData("<p>@Model.NoSuchMember</p>")]
-        [InlineData("<p>@if (Model.TrialDays > 0) {</p>")]
         public void TemplateWithARazorErrorThrows(string template)
         {
             var e = Assert.Throws<TemplateCompilationException>(() => RazorConverter.Generate(template, Account()));

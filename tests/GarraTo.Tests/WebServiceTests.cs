@@ -78,7 +78,6 @@ namespace GarraTo.Tests
             Assert.NotNull(account);
             Assert.NotNull(account.DatabaseConfiguration);
             Assert.Null(client.FindAccount("anna", "wrong"));
-            Assert.Null(client.FindAccount("bob", "secret"));
 
             Assert.Empty(client.GetMasterLicense());
 

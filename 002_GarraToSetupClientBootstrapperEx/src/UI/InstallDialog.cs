@@ -76,11 +76,6 @@ namespace GarraTo.Setup.Client.BootstrapperExtension.UI
 		public ActionResult Result { get; private set; }
 
 		/// <summary>
-		/// The page shown now.
-		/// </summary>
-		public WizardPage CurrentPage { get; private set; }
-
-		/// <summary>
 		/// The action the user chose or the command line gave.
 		/// </summary>
 		public InstallerModes Mode { get; private set; }
@@ -235,7 +230,6 @@ namespace GarraTo.Setup.Client.BootstrapperExtension.UI
 
 		private void ShowPage(WizardPage page)
 		{
-			CurrentPage = page;
 			_application.Engine.Log(LogLevel.Verbose, "InstallDialog: page " + page);
 
 			_licensePanel.Visible = page == WizardPage.InstallLicense;
@@ -557,11 +551,7 @@ namespace GarraTo.Setup.Client.BootstrapperExtension.UI
 			if (_display == Display.Full)
 				OnUI(() => ShowPage(page));
 			else
-				OnUI(() =>
-				{
-					CurrentPage = page;
-					Close();
-				});
+				OnUI(() => Close());
 		}
 
 		#endregion

@@ -1,7 +1,7 @@
 /* Stands in for the Windows DLLs shell32, kernel32 and advapi32 (not available under Mono): the few
  * calls BootstrapperCore (Command.GetCommandLineArgs) and OutlookInfo make. The registry calls read
- * Mono's own registry: $MONO_REGISTRY_PATH/LocalMachine (default /etc/mono/registry) and
- * ~/.mono/registry/CurrentUser, one folder per key, values in values.xml. Mapped by the dllmap in
+ * Mono's own registry: $MONO_REGISTRY_PATH/LocalMachine (default /etc/mono/registry), one
+ * folder per key, values in values.xml. Mapped by the dllmap in
  * BootstrapperCore.dll.config and GarraTo.Setup.Client.BootstrapperExtension.dll.config. */
 #include <dirent.h>
 #include <stdint.h>
@@ -102,10 +102,6 @@ static const char *root_folder(uintptr_t hkey, char *buf, size_t size)
 	case 0x80000002: /* HKEY_LOCAL_MACHINE */
 		env = getenv("MONO_REGISTRY_PATH");
 		snprintf(buf, size, "%s/LocalMachine", env ? env : "/etc/mono/registry");
-		return buf;
-	case 0x80000001: /* HKEY_CURRENT_USER */
-		env = getenv("HOME");
-		snprintf(buf, size, "%s/.mono/registry/CurrentUser", env ? env : "");
 		return buf;
 	default:
 		if (hkey < 0x80000000u || hkey > 0x8000000fu) {
@@ -244,12 +240,6 @@ int RegEnumKeyExW(uintptr_t hkey, uint32_t index, wchar16 *name, int *length, vo
 	return rc;
 }
 
-int RegEnumKeyEx(uintptr_t hkey, uint32_t index, wchar16 *name, int *length, void *reserved,
-	void *cls, void *classLength, void *lastWriteTime)
-{
-	return RegEnumKeyExW(hkey, index, name, length, reserved, cls, classLength, lastWriteTime);
-}
-
 /* Decodes the XML entities Mono writes (&amp; &lt; &gt; &quot; &apos;) in place. */
 static void xml_decode(char *s)
 {
@@ -359,10 +349,4 @@ int RegEnumValueW(uintptr_t hkey, uint32_t index, wchar16 *valueName, int *nameL
 	}
 	free(xml);
 	return rc;
-}
-
-int RegEnumValue(uintptr_t hkey, uint32_t index, wchar16 *valueName, int *nameLength, void *reserved,
-	int *type, wchar16 *data, int *dataLength)
-{
-	return RegEnumValueW(hkey, index, valueName, nameLength, reserved, type, data, dataLength);
 }

@@ -40,7 +40,7 @@ namespace Devart.Data.MySql.Entity
 			return sb.ToString();
 		}
 
-		private static bool IsIntegerStoreType(TypeUsage type)
+		internal static bool IsIntegerStoreType(TypeUsage type)
 		{
 			switch (type.EdmType.Name.ToLowerInvariant())
 			{

@@ -409,14 +409,14 @@ namespace Devart.Data.MySql.Entity
 				var columns = names.Select(n => "NULL AS " + Quote(n));
 				return new SqlSelect { SetOperation = "SELECT " + string.Join(", ", columns) + " FROM DUAL WHERE 1 = 0", ElementType = elementType };
 			}
+			if (e.Arguments.Count == 1)
+				return new SqlSelect { Columns = Structural(e.Arguments[0]).ToList(), ElementType = elementType };
 			var rows = new List<string>();
 			foreach (var argument in e.Arguments)
 			{
 				var values = Structural(argument).ToList();
 				rows.Add("SELECT " + string.Join(", ", values.Select((v, i) => v.Sql + " AS " + Quote(names[i]))));
 			}
-			if (rows.Count == 1)
-				return new SqlSelect { Columns = Structural(e.Arguments[0]).ToList(), ElementType = elementType };
 			return new SqlSelect { SetOperation = string.Join(" UNION ALL ", rows), ElementType = elementType };
 		}
 

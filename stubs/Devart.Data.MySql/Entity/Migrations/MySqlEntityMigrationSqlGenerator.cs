@@ -3,7 +3,6 @@
 // transactions, so each statement is final once executed.
 using System;
 using System.Collections.Generic;
-using System.Data.Entity.Core.Metadata.Edm;
 using System.Data.Entity.Migrations.Model;
 using System.Data.Entity.Migrations.Sql;
 using System.Globalization;
@@ -63,18 +62,6 @@ namespace Devart.Data.MySql.Entity.Migrations
 				yield return "ALTER TABLE " + Table(dropColumn.Table) + " DROP COLUMN " + SqlGenerator.Quote(dropColumn.Name);
 				yield break;
 			}
-			var renameColumn = operation as RenameColumnOperation;
-			if (renameColumn != null)
-			{
-				yield return "ALTER TABLE " + Table(renameColumn.Table) + " RENAME COLUMN " + SqlGenerator.Quote(renameColumn.Name) + " TO " + SqlGenerator.Quote(renameColumn.NewName);
-				yield break;
-			}
-			var renameTable = operation as RenameTableOperation;
-			if (renameTable != null)
-			{
-				yield return "RENAME TABLE " + Table(renameTable.Name) + " TO " + Table(renameTable.NewName);
-				yield break;
-			}
 			var createIndex = operation as CreateIndexOperation;
 			if (createIndex != null)
 			{
@@ -94,26 +81,6 @@ namespace Devart.Data.MySql.Entity.Migrations
 				yield return "ALTER TABLE " + Table(addPrimaryKey.Table) + " ADD PRIMARY KEY (" + Columns(addPrimaryKey.Columns) + ")";
 				yield break;
 			}
-			var dropPrimaryKey = operation as DropPrimaryKeyOperation;
-			if (dropPrimaryKey != null)
-			{
-				yield return "ALTER TABLE " + Table(dropPrimaryKey.Table) + " DROP PRIMARY KEY";
-				yield break;
-			}
-			var addForeignKey = operation as AddForeignKeyOperation;
-			if (addForeignKey != null)
-			{
-				yield return "ALTER TABLE " + Table(addForeignKey.DependentTable) + " ADD CONSTRAINT " + SqlGenerator.Quote(DdlBuilder.Name(addForeignKey.Name))
-					+ " FOREIGN KEY (" + Columns(addForeignKey.DependentColumns) + ") REFERENCES " + Table(addForeignKey.PrincipalTable)
-					+ " (" + Columns(addForeignKey.PrincipalColumns) + ")" + (addForeignKey.CascadeDelete ? " ON DELETE CASCADE" : "");
-				yield break;
-			}
-			var dropForeignKey = operation as DropForeignKeyOperation;
-			if (dropForeignKey != null)
-			{
-				yield return "ALTER TABLE " + Table(dropForeignKey.DependentTable) + " DROP FOREIGN KEY " + SqlGenerator.Quote(DdlBuilder.Name(dropForeignKey.Name));
-				yield break;
-			}
 			throw new NotSupportedException("The MariaDB migration SQL generator does not support " + operation.GetType().Name + ".");
 		}
 
@@ -131,60 +98,14 @@ namespace Devart.Data.MySql.Entity.Migrations
 
 		private static string ColumnDefinition(ColumnModel column)
 		{
-			var sb = new StringBuilder(SqlGenerator.Quote(column.Name)).Append(' ').Append(ColumnType(column));
+			var storeType = MySqlProviderManifest.Instance.GetStoreType(column.TypeUsage);
+			var sb = new StringBuilder(SqlGenerator.Quote(column.Name)).Append(' ').Append(MySqlProviderManifest.GetDdlType(storeType));
 			sb.Append(column.IsNullable == false || column.IsIdentity ? " NOT NULL" : " NULL");
-			if (column.IsIdentity && IsInteger(column.Type))
+			if (column.IsIdentity && DdlBuilder.IsIntegerStoreType(storeType))
 				sb.Append(" AUTO_INCREMENT");
 			if (column.DefaultValue != null)
 				sb.Append(" DEFAULT ").Append(Literal(column.DefaultValue));
-			else if (!string.IsNullOrWhiteSpace(column.DefaultValueSql))
-				sb.Append(" DEFAULT (").Append(column.DefaultValueSql).Append(')');
 			return sb.ToString();
-		}
-
-		private static bool IsInteger(PrimitiveTypeKind kind)
-		{
-			return kind == PrimitiveTypeKind.Byte || kind == PrimitiveTypeKind.Int16 || kind == PrimitiveTypeKind.Int32 || kind == PrimitiveTypeKind.Int64;
-		}
-
-		private static string ColumnType(ColumnModel column)
-		{
-			switch ((column.StoreType ?? string.Empty).ToLowerInvariant())
-			{
-				case "": break;
-				case "guid": return "CHAR(36)";
-				case "bool": return "TINYINT(1)";
-				case "longtext": return "LONGTEXT";
-				case "longblob": return "LONGBLOB";
-				case "varchar": return "VARCHAR(" + (column.MaxLength ?? 255) + ")";
-				case "datetime": return "DATETIME(6)";
-				case "time": return "TIME(6)";
-				case "tinyint": return "TINYINT UNSIGNED";
-				default:
-					if (column.StoreType.IndexOf('(') >= 0 || (column.Type != PrimitiveTypeKind.String && column.Type != PrimitiveTypeKind.Decimal && column.Type != PrimitiveTypeKind.Binary))
-						return column.StoreType;
-					break;
-			}
-			switch (column.Type)
-			{
-				case PrimitiveTypeKind.Guid: return "CHAR(36)";
-				case PrimitiveTypeKind.Boolean: return "TINYINT(1)";
-				case PrimitiveTypeKind.Byte: return "TINYINT UNSIGNED";
-				case PrimitiveTypeKind.Int16: return "SMALLINT";
-				case PrimitiveTypeKind.Int32: return "INT";
-				case PrimitiveTypeKind.Int64: return "BIGINT";
-				case PrimitiveTypeKind.Single: return "FLOAT";
-				case PrimitiveTypeKind.Double: return "DOUBLE";
-				case PrimitiveTypeKind.Decimal: return "DECIMAL(" + (column.Precision ?? 18) + "," + (column.Scale ?? 4) + ")";
-				case PrimitiveTypeKind.DateTime: return "DATETIME(" + Math.Min((int)(column.Precision ?? 6), 6) + ")";
-				case PrimitiveTypeKind.Time: return "TIME(" + Math.Min((int)(column.Precision ?? 6), 6) + ")";
-				case PrimitiveTypeKind.String:
-					if (column.MaxLength.HasValue && column.MaxLength.Value <= MySqlProviderManifest.MaxVarcharLength)
-						return (column.IsFixedLength == true ? "CHAR(" : "VARCHAR(") + column.MaxLength.Value + ")";
-					return "LONGTEXT";
-				case PrimitiveTypeKind.Binary: return "LONGBLOB";
-				default: throw new NotSupportedException("The MariaDB migration SQL generator has no column type for " + column.Type + ".");
-			}
 		}
 
 		private static string Literal(object value)
