@@ -169,7 +169,7 @@ namespace GarraTo.Tests
                 Assert.Equal(2, model.Query.List.GetCalendarItems(start, end, null).Count(c => c.ProjectId == project.ProjectId));
                 var filter = new GroupOperator(GroupOperatorType.And,
                     new BinaryOperator(new OperandProperty("ProjectName"), new ConstantValue("Calendar fair"), BinaryOperatorType.Equal),
-                    new FunctionOperator(FunctionOperatorType.StartsWith, new OperandProperty("PlanningName"), new ConstantValue("Build")));
+                    new BinaryOperator(new OperandProperty("PlanningName"), new ConstantValue("Build the stand"), BinaryOperatorType.Equal));
                 var item = model.Query.List.GetCalendarItems(start, end, filter).Single();
                 Assert.Equal("Build the stand", item.PlanningName);
             }

@@ -32,7 +32,7 @@ namespace DevExpress.Data.Filtering
                 return "null";
             }
             var text = operand.ToString();
-            return operand is OperandProperty || operand is OperandValue || operand is FunctionOperator || operand is GroupOperator
+            return operand is OperandProperty || operand is OperandValue || operand is GroupOperator
                 ? text
                 : "(" + text + ")";
         }
@@ -208,41 +208,6 @@ namespace DevExpress.Data.Filtering
         }
     }
 
-    public enum UnaryOperatorType
-    {
-        BitwiseNot,
-        Plus,
-        Minus,
-        Not,
-        IsNull
-    }
-
-    [Serializable]
-    public class UnaryOperator : CriteriaOperator
-    {
-        public UnaryOperator(UnaryOperatorType operatorType, CriteriaOperator operand)
-        {
-            OperatorType = operatorType;
-            Operand = operand;
-        }
-
-        public UnaryOperatorType OperatorType { get; set; }
-
-        public CriteriaOperator Operand { get; set; }
-
-        public override string ToString()
-        {
-            switch (OperatorType)
-            {
-                case UnaryOperatorType.Not: return "Not " + ToOperandString(Operand);
-                case UnaryOperatorType.IsNull: return ToOperandString(Operand) + " Is Null";
-                case UnaryOperatorType.Minus: return "-" + ToOperandString(Operand);
-                case UnaryOperatorType.Plus: return "+" + ToOperandString(Operand);
-                default: return "~" + ToOperandString(Operand);
-            }
-        }
-    }
-
     public enum GroupOperatorType
     {
         And,
@@ -304,87 +269,6 @@ namespace DevExpress.Data.Filtering
         {
             var separator = OperatorType == GroupOperatorType.And ? " And " : " Or ";
             return "(" + string.Join(separator, Operands.Select(ToOperandString)) + ")";
-        }
-    }
-
-    /// <summary>
-    /// True when the left operand equals one of the listed operands.
-    /// </summary>
-    [Serializable]
-    public class InOperator : CriteriaOperator
-    {
-        public InOperator(CriteriaOperator leftOperand, params CriteriaOperator[] operands)
-        {
-            LeftOperand = leftOperand;
-            Operands = new List<CriteriaOperator>(operands ?? new CriteriaOperator[0]);
-        }
-
-        public CriteriaOperator LeftOperand { get; set; }
-
-        public List<CriteriaOperator> Operands { get; private set; }
-
-        public override string ToString()
-        {
-            return ToOperandString(LeftOperand) + " In (" + string.Join(", ", Operands.Select(ToOperandString)) + ")";
-        }
-    }
-
-    /// <summary>
-    /// True when the tested operand lies between both bounds, the bounds included.
-    /// </summary>
-    [Serializable]
-    public class BetweenOperator : CriteriaOperator
-    {
-        public BetweenOperator(CriteriaOperator testExpression, CriteriaOperator beginExpression, CriteriaOperator endExpression)
-        {
-            TestExpression = testExpression;
-            BeginExpression = beginExpression;
-            EndExpression = endExpression;
-        }
-
-        public CriteriaOperator TestExpression { get; set; }
-
-        public CriteriaOperator BeginExpression { get; set; }
-
-        public CriteriaOperator EndExpression { get; set; }
-
-        public override string ToString()
-        {
-            return ToOperandString(TestExpression) + " Between (" + ToOperandString(BeginExpression) + ", " + ToOperandString(EndExpression) + ")";
-        }
-    }
-
-    public enum FunctionOperatorType
-    {
-        Contains,
-        StartsWith,
-        EndsWith,
-        IsNullOrEmpty,
-        Upper,
-        Lower,
-        Trim,
-        Len
-    }
-
-    /// <summary>
-    /// A function call such as Contains([Name], 'x').
-    /// </summary>
-    [Serializable]
-    public class FunctionOperator : CriteriaOperator
-    {
-        public FunctionOperator(FunctionOperatorType type, params CriteriaOperator[] operands)
-        {
-            OperatorType = type;
-            Operands = new List<CriteriaOperator>(operands ?? new CriteriaOperator[0]);
-        }
-
-        public FunctionOperatorType OperatorType { get; set; }
-
-        public List<CriteriaOperator> Operands { get; private set; }
-
-        public override string ToString()
-        {
-            return OperatorType + "(" + string.Join(", ", Operands.Select(o => ReferenceEquals(o, null) ? "null" : o.ToString())) + ")";
         }
     }
 }

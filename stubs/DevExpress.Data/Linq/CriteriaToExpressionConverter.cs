@@ -68,21 +68,6 @@ namespace DevExpress.Data.Linq
                     return VisitGroup(parameter, group);
                 case BinaryOperator binary:
                     return VisitBinary(parameter, binary);
-                case UnaryOperator unary:
-                    return VisitUnary(parameter, unary);
-                case InOperator inOperator:
-                    return VisitIn(parameter, inOperator);
-                case BetweenOperator between:
-                    {
-                        var test = Visit(parameter, between.TestExpression, null);
-                        var begin = Visit(parameter, between.BeginExpression, test.Type);
-                        var end = Visit(parameter, between.EndExpression, test.Type);
-                        return Expression.AndAlso(
-                            Compare(test, begin, BinaryOperatorType.GreaterOrEqual),
-                            Compare(test, end, BinaryOperatorType.LessOrEqual));
-                    }
-                case FunctionOperator function:
-                    return VisitFunction(parameter, function);
                 default:
                     throw new NotSupportedException("The criteria kind " + criteria.GetType().Name + " can't be converted.");
             }
@@ -330,101 +315,6 @@ namespace DevExpress.Data.Linq
             }
             var method = starts && ends ? "Contains" : starts ? "EndsWith" : "StartsWith";
             return StringTest(left, method, GetValue(core, typeof(string)));
-        }
-
-        private Expression VisitUnary(ParameterExpression parameter, UnaryOperator unary)
-        {
-            var operand = Visit(parameter, unary.Operand, unary.OperatorType == UnaryOperatorType.Not ? typeof(bool) : null);
-            switch (unary.OperatorType)
-            {
-                case UnaryOperatorType.Not:
-                    return Expression.Not(AsCondition(operand));
-                case UnaryOperatorType.IsNull:
-                    return IsNull(operand);
-                case UnaryOperatorType.Minus:
-                    return Expression.Negate(operand);
-                case UnaryOperatorType.Plus:
-                    return operand;
-                default:
-                    return Expression.Not(operand);
-            }
-        }
-
-        private static Expression IsNull(Expression operand)
-        {
-            if (operand.Type.IsValueType && Nullable.GetUnderlyingType(operand.Type) == null)
-            {
-                return Expression.Constant(false);
-            }
-            return Expression.Equal(operand, Expression.Constant(null, operand.Type));
-        }
-
-        private Expression VisitIn(ParameterExpression parameter, InOperator inOperator)
-        {
-            var left = Visit(parameter, inOperator.LeftOperand, null);
-            Expression result = null;
-            foreach (var operand in inOperator.Operands)
-            {
-                var test = Compare(left, Visit(parameter, operand, left.Type), BinaryOperatorType.Equal);
-                result = result == null ? test : Expression.OrElse(result, test);
-            }
-            return result ?? Expression.Constant(false);
-        }
-
-        private Expression VisitFunction(ParameterExpression parameter, FunctionOperator function)
-        {
-            var operands = function.Operands;
-            switch (function.OperatorType)
-            {
-                case FunctionOperatorType.Contains:
-                case FunctionOperatorType.StartsWith:
-                case FunctionOperatorType.EndsWith:
-                    {
-                        CheckCount(function, 2);
-                        var text = ToStringType(Visit(parameter, operands[0], typeof(string)));
-                        var part = ToStringType(Visit(parameter, operands[1], typeof(string)));
-                        return StringTest(text, function.OperatorType.ToString(), part);
-                    }
-                case FunctionOperatorType.IsNullOrEmpty:
-                    {
-                        CheckCount(function, 1);
-                        var text = ToStringType(Visit(parameter, operands[0], typeof(string)));
-                        return Expression.OrElse(
-                            Expression.Equal(text, Expression.Constant(null, typeof(string))),
-                            Expression.Equal(text, Expression.Constant(string.Empty)));
-                    }
-                case FunctionOperatorType.Upper:
-                case FunctionOperatorType.Lower:
-                case FunctionOperatorType.Trim:
-                    {
-                        CheckCount(function, 1);
-                        var text = ToStringType(Visit(parameter, operands[0], typeof(string)));
-                        var name = function.OperatorType == FunctionOperatorType.Upper ? "ToUpper"
-                            : function.OperatorType == FunctionOperatorType.Lower ? "ToLower" : "Trim";
-                        var call = Expression.Call(text, typeof(string).GetMethod(name, Type.EmptyTypes));
-                        return Expression.Condition(
-                            Expression.Equal(text, Expression.Constant(null, typeof(string))),
-                            Expression.Constant(null, typeof(string)),
-                            call);
-                    }
-                default:
-                    {
-                        CheckCount(function, 1);
-                        var text = ToStringType(Visit(parameter, operands[0], typeof(string)));
-                        return Expression.Condition(
-                            Expression.Equal(text, Expression.Constant(null, typeof(string))),
-                            Expression.Constant(null, typeof(int?)),
-                            Expression.Convert(Expression.Property(text, "Length"), typeof(int?)));
-                    }
-            }
-        }
-
-        private static void CheckCount(FunctionOperator function, int count)
-        {
-            if (function.Operands.Count != count)
-            {
-                throw new ArgumentException(function.OperatorType + " takes " + count + " operand(s): " + function);
-            }
         }
 
         /// <summary>
