@@ -1,7 +1,7 @@
 // Stands in for DevExpress.XtraRichEdit (not available): RichEditDocumentServer, a document held
 // without a window. The stand-in keeps the document as paragraphs of plain text (cells separated by
-// tabs) and converts between plain text, HTML, RTF and Word OpenXml (.docx) through that form;
-// formatting and images are not kept.
+// tabs): it loads HTML and saves Word OpenXml (.docx) through that form; formatting and images are
+// not kept.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,49 +30,20 @@ namespace DevExpress.XtraRichEdit
 
         public void LoadDocument(string fileName, DocumentFormat format)
         {
-            switch (format)
+            if (format != DocumentFormat.Html)
             {
-                case DocumentFormat.PlainText:
-                    _paragraphs = SplitLines(File.ReadAllText(fileName));
-                    break;
-                case DocumentFormat.Html:
-                    _paragraphs = HtmlText.ToParagraphs(File.ReadAllText(fileName));
-                    break;
-                case DocumentFormat.Rtf:
-                    _paragraphs = RtfText.ToParagraphs(File.ReadAllText(fileName, Encoding.GetEncoding("iso-8859-1")));
-                    break;
-                case DocumentFormat.OpenXml:
-                    _paragraphs = WordText.Read(fileName);
-                    break;
-                default:
-                    throw new ArgumentException("The document format " + format + " can't be loaded.", nameof(format));
+                throw new NotSupportedException("The document format " + format + " can't be loaded.");
             }
+            _paragraphs = HtmlText.ToParagraphs(File.ReadAllText(fileName));
         }
 
         public void SaveDocument(string fileName, DocumentFormat format)
         {
-            switch (format)
+            if (format != DocumentFormat.OpenXml)
             {
-                case DocumentFormat.PlainText:
-                    File.WriteAllText(fileName, string.Join(Environment.NewLine, _paragraphs), Encoding.UTF8);
-                    break;
-                case DocumentFormat.Html:
-                    File.WriteAllText(fileName, HtmlText.FromParagraphs(_paragraphs), Encoding.UTF8);
-                    break;
-                case DocumentFormat.Rtf:
-                    File.WriteAllText(fileName, RtfText.FromParagraphs(_paragraphs), Encoding.ASCII);
-                    break;
-                case DocumentFormat.OpenXml:
-                    WordText.Write(fileName, _paragraphs);
-                    break;
-                default:
-                    throw new ArgumentException("The document format " + format + " can't be saved.", nameof(format));
+                throw new NotSupportedException("The document format " + format + " can't be saved.");
             }
-        }
-
-        internal static List<string> SplitLines(string text)
-        {
-            return (text ?? string.Empty).Replace("\r\n", "\n").Replace('\r', '\n').Split('\n').ToList();
+            WordText.Write(fileName, _paragraphs);
         }
 
         public void Dispose()
@@ -101,16 +72,6 @@ namespace DevExpress.XtraRichEdit
                 .Where(line => line.Length > 0)
                 .ToList();
         }
-
-        public static string FromParagraphs(IEnumerable<string> paragraphs)
-        {
-            var html = new StringBuilder("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"></head><body>\n");
-            foreach (var paragraph in paragraphs)
-            {
-                html.Append("<p>").Append(WebUtility.HtmlEncode(paragraph).Replace("\t", "&emsp;")).Append("</p>\n");
-            }
-            return html.Append("</body></html>\n").ToString();
-        }
     }
 
     internal static class RtfText
@@ -134,107 +95,6 @@ namespace DevExpress.XtraRichEdit
                 rtf.Append(@"\par ");
             }
             return rtf.Append('}').ToString();
-        }
-
-        /// <summary>
-        /// Reads the text of an RTF document: \par and \line end a paragraph, \tab is a tab, \'hh
-        /// and \uN are characters; destination groups (font and colour tables, pictures, \*
-        /// groups) are skipped.
-        /// </summary>
-        public static List<string> ToParagraphs(string rtf)
-        {
-            var paragraphs = new List<string>();
-            var current = new StringBuilder();
-            var skipDepth = new Stack<bool>();
-            var skipping = false;
-            var skipNext = 0;
-            for (var i = 0; i < rtf.Length; i++)
-            {
-                var c = rtf[i];
-                if (c == '{')
-                {
-                    skipDepth.Push(skipping);
-                    continue;
-                }
-                if (c == '}')
-                {
-                    skipping = skipDepth.Count > 0 && skipDepth.Pop();
-                    continue;
-                }
-                if (c == '\\' && i + 1 < rtf.Length)
-                {
-                    var next = rtf[i + 1];
-                    if (next == '\\' || next == '{' || next == '}')
-                    {
-                        if (!skipping) current.Append(next);
-                        i++;
-                        continue;
-                    }
-                    if (next == '\'' && i + 3 < rtf.Length)
-                    {
-                        if (!skipping && skipNext == 0)
-                            current.Append(Encoding.GetEncoding("iso-8859-1").GetString(new[] { Convert.ToByte(rtf.Substring(i + 2, 2), 16) }));
-                        else if (skipNext > 0)
-                            skipNext--;
-                        i += 3;
-                        continue;
-                    }
-                    if (next == '*')
-                    {
-                        skipping = true;
-                        i++;
-                        continue;
-                    }
-                    var match = Regex.Match(rtf.Substring(i + 1), @"^([a-zA-Z]+)(-?\d+)? ?");
-                    if (!match.Success)
-                    {
-                        i++;
-                        continue;
-                    }
-                    var word = match.Groups[1].Value;
-                    i += match.Length;
-                    if (skipping)
-                        continue;
-                    switch (word)
-                    {
-                        case "par":
-                        case "line":
-                            paragraphs.Add(current.ToString());
-                            current.Clear();
-                            break;
-                        case "tab":
-                            current.Append('\t');
-                            break;
-                        case "u":
-                            current.Append((char)(short)int.Parse(match.Groups[2].Value));
-                            skipNext = 1;
-                            break;
-                        case "fonttbl":
-                        case "colortbl":
-                        case "stylesheet":
-                        case "info":
-                        case "pict":
-                            skipping = true;
-                            break;
-                    }
-                    continue;
-                }
-                if (skipping || c == '\r' || c == '\n')
-                {
-                    continue;
-                }
-                if (skipNext > 0)
-                {
-                    skipNext--;
-                    continue;
-                }
-                current.Append(c);
-            }
-            if (current.Length > 0)
-            {
-                paragraphs.Add(current.ToString());
-            }
-            return paragraphs;
         }
     }
 
@@ -284,27 +144,6 @@ namespace DevExpress.XtraRichEdit
                     "<Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"word/document.xml\"/>" +
                     "</Relationships>");
                 WriteEntry(archive, "word/document.xml", "<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + document.ToString(SaveOptions.DisableFormatting));
-            }
-        }
-
-        public static List<string> Read(string fileName)
-        {
-            using (var archive = ZipFile.OpenRead(fileName))
-            {
-                var entry = archive.GetEntry("word/document.xml");
-                if (entry == null)
-                {
-                    throw new InvalidDataException("'" + fileName + "' holds no word/document.xml.");
-                }
-                XDocument document;
-                using (var stream = entry.Open())
-                {
-                    document = XDocument.Load(stream);
-                }
-                return document.Descendants(W + "p")
-                    .Select(p => string.Concat(p.Descendants().Select(e =>
-                        e.Name == W + "t" ? e.Value : e.Name == W + "tab" ? "\t" : e.Name == W + "br" ? "\n" : string.Empty)))
-                    .ToList();
             }
         }
 
