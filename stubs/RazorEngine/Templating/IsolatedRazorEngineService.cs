@@ -21,9 +21,7 @@ namespace RazorEngine.Templating {
 
 			AppDomain domain;
 			try {
-				domain = appDomainFactory != null
-					? appDomainFactory.CreateAppDomain()
-					: AppDomain.CreateDomain("RazorHost_" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+				domain = appDomainFactory.CreateAppDomain();
 			}
 			catch (PlatformNotSupportedException) {
 				domain = null;

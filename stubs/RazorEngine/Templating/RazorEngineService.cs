@@ -26,7 +26,6 @@ namespace RazorEngine.Templating {
 			}
 
 			var template = (TemplateBase)Activator.CreateInstance(templateType);
-			template.Encoding = _config.EncodedStringFactory;
 			template.Model = model;
 			return template.Run();
 		}

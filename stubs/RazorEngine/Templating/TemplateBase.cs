@@ -13,8 +13,6 @@ namespace RazorEngine.Templating {
 		/// <summary>The model; templates compiled without a model type see it as dynamic.</summary>
 		public dynamic Model { get; set; }
 
-		internal Encoding Encoding { get; set; }
-
 		public abstract void Execute();
 
 		internal string Run() {
@@ -26,8 +24,7 @@ namespace RazorEngine.Templating {
 		}
 
 		public virtual void Write(object value) {
-			if (Encoding == Encoding.Raw) WriteLiteralTo(_writer, value == null ? null : value.ToString());
-			else WriteTo(_writer, value);
+			WriteTo(_writer, value);
 		}
 
 		public virtual void WriteLiteral(string literal) {
