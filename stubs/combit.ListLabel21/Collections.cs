@@ -161,11 +161,8 @@ namespace combit.ListLabel21
     /// </summary>
     public class ProjectParameterCollection
     {
-        private readonly Dictionary<string, string> _parameters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-
         public void NewParameter(string name, string value)
         {
-            _parameters[name] = value;
         }
     }
 

@@ -17,7 +17,6 @@ namespace combit.ListLabel21
     {
         public ListLabel(LlLanguage language)
         {
-            Language = language;
             Core = new LlCore();
             Variables = new VariableCollection();
             Dictionary = new ListLabelDictionary();
@@ -31,8 +30,6 @@ namespace combit.ListLabel21
         /// field is left out of the output.
         /// </summary>
         public event EventHandler<AutoDefineElementEventArgs> AutoDefineField;
-
-        public LlLanguage Language { get; private set; }
 
         /// <summary>
         /// The licensing text the application gives; the stand-in unlocks nothing with it.
@@ -267,21 +264,16 @@ namespace combit.ListLabel21
     {
         private static readonly Regex IdentifierPattern = new Regex(@"(?<![\w.@])[A-Za-z_][A-Za-z0-9_]*(?:[.:][A-Za-z_][A-Za-z0-9_]*)+", RegexOptions.Compiled);
 
-        private readonly Dictionary<LlOption, int> _options = new Dictionary<LlOption, int>();
-        private readonly Dictionary<LlProject, string> _fileExtensions = new Dictionary<LlProject, string>();
-
         public void LlSetOption(LlOption option, int value)
         {
-            _options[option] = value;
         }
 
         /// <summary>
         /// Sets the extension of project files of a kind (without dot); the print and sketch
-        /// extensions may be empty.
+        /// extensions may be empty. The stand-in opens no file dialog, so it keeps none of them.
         /// </summary>
         public void LlSetFileExtensions(LlProject projectType, string projectExtension, string printerConfigExtension, string sketchExtension)
         {
-            _fileExtensions[projectType & ~LlProject.DisableUserProject] = projectExtension;
         }
 
         /// <summary>
@@ -300,8 +292,6 @@ namespace combit.ListLabel21
 
         public void Dispose()
         {
-            _options.Clear();
-            _fileExtensions.Clear();
         }
     }
 }
