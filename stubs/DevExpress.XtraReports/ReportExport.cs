@@ -11,6 +11,7 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using DevExpress.XtraRichEdit;
+using StandIns.Shared;
 
 namespace DevExpress.XtraReports.UI
 {
@@ -37,7 +38,7 @@ namespace DevExpress.XtraReports.UI
                 lines.Add(string.Empty);
                 lines.Add(section.Heading);
                 lines.Add(string.Join("\t", section.Columns));
-                lines.AddRange(section.Rows.Select(r => string.Join("\t", r.Select(ReportExport.Format))));
+                lines.AddRange(section.Rows.Select(r => string.Join("\t", r.Select(PlainExport.Format))));
             }
             return lines;
         }
@@ -59,11 +60,6 @@ namespace DevExpress.XtraReports.UI
 
     internal static class ReportExport
     {
-        public static bool IsPrintable(Type type)
-        {
-            return type != typeof(byte[]) && !typeof(Image).IsAssignableFrom(type);
-        }
-
         public static bool IsSimple(Type type)
         {
             var baseType = Nullable.GetUnderlyingType(type) ?? type;
@@ -72,47 +68,16 @@ namespace DevExpress.XtraReports.UI
                    || baseType == typeof(Guid);
         }
 
-        public static string Format(object value)
-        {
-            if (value == null)
-            {
-                return string.Empty;
-            }
-            if (value is DateTime)
-            {
-                var date = (DateTime)value;
-                return date.TimeOfDay == TimeSpan.Zero ? date.ToString("d", CultureInfo.CurrentCulture) : date.ToString("g", CultureInfo.CurrentCulture);
-            }
-            return Convert.ToString(value, CultureInfo.CurrentCulture);
-        }
-
         public static string ToHtml(ReportDocument document)
         {
-            var html = new StringBuilder();
-            html.AppendLine("<!DOCTYPE html>");
-            html.AppendLine("<html><head><meta charset=\"utf-8\"><title>" + Encode(document.Title) + "</title></head><body>");
-            html.AppendLine("<h1>" + Encode(document.Title) + "</h1>");
+            var html = PlainExport.StartHtml(document.Title);
+            html.AppendLine("<h1>" + PlainExport.HtmlEncode(document.Title) + "</h1>");
             foreach (var section in document.Sections)
             {
-                html.AppendLine("<h2>" + Encode(section.Heading) + "</h2>");
-                html.AppendLine("<table>");
-                html.AppendLine("<tr>" + string.Concat(section.Columns.Select(c => "<th>" + Encode(c) + "</th>")) + "</tr>");
-                foreach (var row in section.Rows)
-                {
-                    html.AppendLine("<tr>" + string.Concat(row.Select(v => "<td>" + Encode(Format(v)) + "</td>")) + "</tr>");
-                }
-                html.AppendLine("</table>");
+                PlainExport.AppendHtmlTable(html, section.Heading, null, section.Columns, section.Rows.Select(r => r.Select(PlainExport.Format)));
             }
             html.AppendLine("</body></html>");
             return html.ToString();
-        }
-
-        /// <summary>
-        /// Escapes the HTML special characters only; other text stays as it is in the UTF-8 file.
-        /// </summary>
-        private static string Encode(string text)
-        {
-            return (text ?? string.Empty).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         public static string ToRtf(ReportDocument document)
@@ -243,7 +208,7 @@ namespace DevExpress.XtraReports.UI
                 writer.WriteStartElement("Data", ss);
                 var number = value is byte || value is short || value is int || value is long || value is float || value is double || value is decimal;
                 writer.WriteAttributeString("Type", ss, number ? "Number" : "String");
-                writer.WriteString(number ? Convert.ToString(value, CultureInfo.InvariantCulture) : Format(value));
+                writer.WriteString(number ? Convert.ToString(value, CultureInfo.InvariantCulture) : PlainExport.Format(value));
                 writer.WriteEndElement();
                 writer.WriteEndElement();
             }

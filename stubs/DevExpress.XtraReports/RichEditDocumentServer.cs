@@ -12,6 +12,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Linq;
+using StandIns.Shared;
 
 namespace DevExpress.XtraRichEdit
 {
@@ -81,18 +82,7 @@ namespace DevExpress.XtraRichEdit
             var rtf = new StringBuilder(@"{\rtf1\ansi\ansicpg1252\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ");
             foreach (var paragraph in paragraphs)
             {
-                foreach (var c in paragraph)
-                {
-                    if (c == '\\' || c == '{' || c == '}')
-                        rtf.Append('\\').Append(c);
-                    else if (c == '\t')
-                        rtf.Append(@"\tab ");
-                    else if (c > 127)
-                        rtf.Append(@"\u").Append((int)(short)c).Append('?');
-                    else if (c >= 32)
-                        rtf.Append(c);
-                }
-                rtf.Append(@"\par ");
+                rtf.Append(PlainExport.EscapeRtf(paragraph)).Append(@"\par ");
             }
             return rtf.Append('}').ToString();
         }

@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using StandIns.Shared;
 
 namespace combit.ListLabel21
 {
@@ -64,39 +65,22 @@ namespace combit.ListLabel21
 
         private static string WriteHtml(ExportDocument document)
         {
-            var html = new StringBuilder();
-            html.AppendLine("<!DOCTYPE html>");
-            html.AppendLine("<html><head><meta charset=\"utf-8\"><title>" + Encode(document.Title) + "</title></head><body>");
+            var html = PlainExport.StartHtml(document.Title);
             if (document.Variables.Count > 0)
             {
                 html.AppendLine("<table class=\"variables\">");
                 foreach (var variable in document.Variables)
                 {
-                    html.AppendLine("<tr><th>" + Encode(variable.Key) + "</th><td>" + Encode(variable.Value) + "</td></tr>");
+                    html.AppendLine("<tr><th>" + PlainExport.HtmlEncode(variable.Key) + "</th><td>" + PlainExport.HtmlEncode(variable.Value) + "</td></tr>");
                 }
                 html.AppendLine("</table>");
             }
             foreach (var table in document.Tables)
             {
-                html.AppendLine("<h2>" + Encode(table.Heading) + "</h2>");
-                html.AppendLine("<table class=\"data\">");
-                html.AppendLine("<tr>" + string.Concat(table.Columns.Select(c => "<th>" + Encode(c) + "</th>")) + "</tr>");
-                foreach (var row in table.Rows)
-                {
-                    html.AppendLine("<tr>" + string.Concat(row.Select(v => "<td>" + Encode(v) + "</td>")) + "</tr>");
-                }
-                html.AppendLine("</table>");
+                PlainExport.AppendHtmlTable(html, table.Heading, "data", table.Columns, table.Rows);
             }
             html.AppendLine("</body></html>");
             return html.ToString();
-        }
-
-        /// <summary>
-        /// Escapes the HTML special characters only; other text stays as it is in the UTF-8 file.
-        /// </summary>
-        private static string Encode(string text)
-        {
-            return (text ?? string.Empty).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         private static string WriteRtf(ExportDocument document)
@@ -105,40 +89,19 @@ namespace combit.ListLabel21
             rtf.Append(@"{\rtf1\ansi\ansicpg1252\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ");
             foreach (var variable in document.Variables)
             {
-                rtf.Append(@"{\b ").Append(EscapeRtf(variable.Key)).Append(@":} ").Append(EscapeRtf(variable.Value)).Append(@"\par ");
+                rtf.Append(@"{\b ").Append(PlainExport.EscapeRtf(variable.Key)).Append(@":} ").Append(PlainExport.EscapeRtf(variable.Value)).Append(@"\par ");
             }
             foreach (var table in document.Tables)
             {
-                rtf.Append(@"\par {\b ").Append(EscapeRtf(table.Heading)).Append(@"}\par ");
-                rtf.Append(EscapeRtf(string.Join("\t", table.Columns))).Append(@"\par ");
+                rtf.Append(@"\par {\b ").Append(PlainExport.EscapeRtf(table.Heading)).Append(@"}\par ");
+                rtf.Append(PlainExport.EscapeRtf(string.Join("\t", table.Columns))).Append(@"\par ");
                 foreach (var row in table.Rows)
                 {
-                    rtf.Append(EscapeRtf(string.Join("\t", row))).Append(@"\par ");
+                    rtf.Append(PlainExport.EscapeRtf(string.Join("\t", row))).Append(@"\par ");
                 }
             }
             rtf.Append("}");
             return rtf.ToString();
-        }
-
-        private static string EscapeRtf(string text)
-        {
-            var escaped = new StringBuilder();
-            foreach (var c in text ?? string.Empty)
-            {
-                if (c == '\\' || c == '{' || c == '}')
-                    escaped.Append('\\').Append(c);
-                else if (c == '\t')
-                    escaped.Append(@"\tab ");
-                else if (c == '\n')
-                    escaped.Append(@"\line ");
-                else if (c == '\r')
-                    continue;
-                else if (c > 127)
-                    escaped.Append(@"\u").Append((int)(short)c).Append('?');
-                else
-                    escaped.Append(c);
-            }
-            return escaped.ToString();
         }
 
         private static string WriteText(ExportDocument document)

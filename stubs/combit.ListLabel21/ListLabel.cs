@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using StandIns.Shared;
 
 namespace combit.ListLabel21
 {
@@ -162,14 +163,14 @@ namespace combit.ListLabel21
             var document = new ExportDocument { Title = (projectType & ~LlProject.DisableUserProject).ToString() };
             foreach (var variable in Variables)
             {
-                document.Variables.Add(new KeyValuePair<string, string>(variable.Key, FormatValue(variable.Value)));
+                document.Variables.Add(new KeyValuePair<string, string>(variable.Key, PlainExport.Format(variable.Value)));
             }
             foreach (var table in GetTables())
             {
                 var columns = new List<DataColumn>();
                 foreach (DataColumn column in table.Columns)
                 {
-                    if (IsPrintable(column.DataType) && !IsSuppressed(table.TableName + "." + column.ColumnName, null))
+                    if (PlainExport.IsPrintable(column.DataType) && !IsSuppressed(table.TableName + "." + column.ColumnName, null))
                     {
                         columns.Add(column);
                     }
@@ -182,7 +183,7 @@ namespace combit.ListLabel21
                 };
                 foreach (DataRow row in table.Rows)
                 {
-                    exportTable.Rows.Add(columns.Select(c => FormatValue(row[c])).ToList());
+                    exportTable.Rows.Add(columns.Select(c => PlainExport.Format(row[c])).ToList());
                 }
                 document.Tables.Add(exportTable);
             }
@@ -210,25 +211,6 @@ namespace combit.ListLabel21
             var e = new AutoDefineElementEventArgs(name, value);
             handler(this, e);
             return e.Suppress;
-        }
-
-        private static bool IsPrintable(Type type)
-        {
-            return type != typeof(byte[]) && !typeof(System.Drawing.Image).IsAssignableFrom(type);
-        }
-
-        private static string FormatValue(object value)
-        {
-            if (value == null || value is DBNull)
-            {
-                return string.Empty;
-            }
-            if (value is DateTime)
-            {
-                var date = (DateTime)value;
-                return date.TimeOfDay == TimeSpan.Zero ? date.ToString("d", CultureInfo.CurrentCulture) : date.ToString("g", CultureInfo.CurrentCulture);
-            }
-            return Convert.ToString(value, CultureInfo.CurrentCulture);
         }
 
         private void WriteDebugLog(string line)
