@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using StandIns.Shared;
 
 namespace combit.ListLabel21
 {
@@ -17,7 +18,6 @@ namespace combit.ListLabel21
     {
         public ListLabel(LlLanguage language)
         {
-            Language = language;
             Core = new LlCore();
             Variables = new VariableCollection();
             Dictionary = new ListLabelDictionary();
@@ -31,8 +31,6 @@ namespace combit.ListLabel21
         /// field is left out of the output.
         /// </summary>
         public event EventHandler<AutoDefineElementEventArgs> AutoDefineField;
-
-        public LlLanguage Language { get; private set; }
 
         /// <summary>
         /// The licensing text the application gives; the stand-in unlocks nothing with it.
@@ -165,14 +163,14 @@ namespace combit.ListLabel21
             var document = new ExportDocument { Title = (projectType & ~LlProject.DisableUserProject).ToString() };
             foreach (var variable in Variables)
             {
-                document.Variables.Add(new KeyValuePair<string, string>(variable.Key, FormatValue(variable.Value)));
+                document.Variables.Add(new KeyValuePair<string, string>(variable.Key, PlainExport.Format(variable.Value)));
             }
             foreach (var table in GetTables())
             {
                 var columns = new List<DataColumn>();
                 foreach (DataColumn column in table.Columns)
                 {
-                    if (IsPrintable(column.DataType) && !IsSuppressed(table.TableName + "." + column.ColumnName, null))
+                    if (PlainExport.IsPrintable(column.DataType) && !IsSuppressed(table.TableName + "." + column.ColumnName, null))
                     {
                         columns.Add(column);
                     }
@@ -185,7 +183,7 @@ namespace combit.ListLabel21
                 };
                 foreach (DataRow row in table.Rows)
                 {
-                    exportTable.Rows.Add(columns.Select(c => FormatValue(row[c])).ToList());
+                    exportTable.Rows.Add(columns.Select(c => PlainExport.Format(row[c])).ToList());
                 }
                 document.Tables.Add(exportTable);
             }
@@ -213,25 +211,6 @@ namespace combit.ListLabel21
             var e = new AutoDefineElementEventArgs(name, value);
             handler(this, e);
             return e.Suppress;
-        }
-
-        private static bool IsPrintable(Type type)
-        {
-            return type != typeof(byte[]) && !typeof(System.Drawing.Image).IsAssignableFrom(type);
-        }
-
-        private static string FormatValue(object value)
-        {
-            if (value == null || value is DBNull)
-            {
-                return string.Empty;
-            }
-            if (value is DateTime)
-            {
-                var date = (DateTime)value;
-                return date.TimeOfDay == TimeSpan.Zero ? date.ToString("d", CultureInfo.CurrentCulture) : date.ToString("g", CultureInfo.CurrentCulture);
-            }
-            return Convert.ToString(value, CultureInfo.CurrentCulture);
         }
 
         private void WriteDebugLog(string line)
@@ -267,21 +246,16 @@ namespace combit.ListLabel21
     {
         private static readonly Regex IdentifierPattern = new Regex(@"(?<![\w.@])[A-Za-z_][A-Za-z0-9_]*(?:[.:][A-Za-z_][A-Za-z0-9_]*)+", RegexOptions.Compiled);
 
-        private readonly Dictionary<LlOption, int> _options = new Dictionary<LlOption, int>();
-        private readonly Dictionary<LlProject, string> _fileExtensions = new Dictionary<LlProject, string>();
-
         public void LlSetOption(LlOption option, int value)
         {
-            _options[option] = value;
         }
 
         /// <summary>
         /// Sets the extension of project files of a kind (without dot); the print and sketch
-        /// extensions may be empty.
+        /// extensions may be empty. The stand-in opens no file dialog, so it keeps none of them.
         /// </summary>
         public void LlSetFileExtensions(LlProject projectType, string projectExtension, string printerConfigExtension, string sketchExtension)
         {
-            _fileExtensions[projectType & ~LlProject.DisableUserProject] = projectExtension;
         }
 
         /// <summary>
@@ -300,8 +274,6 @@ namespace combit.ListLabel21
 
         public void Dispose()
         {
-            _options.Clear();
-            _fileExtensions.Clear();
         }
     }
 }
