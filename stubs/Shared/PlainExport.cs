@@ -1,5 +1,6 @@
-// Shared by the List & Label and DevExpress stand-ins (compiled into both, see their project
-// files): the pieces of the plain export both write in place of a rendered report.
+// Stands in for the renderers of combit List & Label 21 and DevExpress XtraReports (not available):
+// the pieces of the plain export both stand-ins write in place of a rendered report (compiled into
+// both, see their project files).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
