@@ -1,10 +1,11 @@
 // Stands in for the maker's framework PrineNex.Common (not available): builds and inspects a database connection string.
 using System;
 using System.Data.Common;
+using PrineNex.Common.Security;
 
 namespace PrineNex.Common.Data.SQL
 {
-    public partial class DatabaseConnectionStringBuilder
+    public class DatabaseConnectionStringBuilder
     {
         private readonly DbConnectionStringBuilder _builder = new DbConnectionStringBuilder();
         private readonly bool _isAzure;
@@ -15,7 +16,7 @@ namespace PrineNex.Common.Data.SQL
         public DatabaseConnectionStringBuilder(string connectionString, DBMSType dbType, bool decrypted)
         {
             if (!decrypted && !string.IsNullOrEmpty(connectionString))
-                DecryptConnectionString(ref connectionString);
+                connectionString = IQSecurity.Instance.Decrypt(connectionString);
 
             DbType = dbType;
             _builder.ConnectionString = connectionString ?? string.Empty;
@@ -42,12 +43,6 @@ namespace PrineNex.Common.Data.SQL
             if (!string.IsNullOrEmpty(schema))
                 _builder["Schema"] = schema;
         }
-
-        /// <summary>
-        /// Turns a stored (encrypted) connection string into plain text. Implemented beside the
-        /// framework's security code; without it the string is taken as it is.
-        /// </summary>
-        partial void DecryptConnectionString(ref string connectionString);
 
         public string ConnectionString
         {
