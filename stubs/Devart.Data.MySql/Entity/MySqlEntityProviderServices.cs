@@ -28,7 +28,6 @@ namespace Devart.Data.MySql.Entity
 
 		private MySqlEntityProviderServices()
 		{
-			MySqlProviderFactory.Register();
 			AddDependencyResolver(new SingletonDependencyResolver<DbProviderFactory>(MySqlProviderFactory.Instance, MySqlProviderFactory.InvariantName));
 			AddDependencyResolver(new SingletonDependencyResolver<IProviderInvariantName>(new ProviderInvariantName(), MySqlProviderFactory.Instance));
 		}

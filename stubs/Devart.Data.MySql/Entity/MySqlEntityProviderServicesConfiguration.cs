@@ -12,12 +12,11 @@ namespace Devart.Data.MySql.Entity
 		}
 
 		/// <summary>
-		/// The provider services; creating them also registers the ADO.NET factory with
-		/// DbProviderFactories under <see cref="InvariantName"/>.
+		/// The provider services. The ADO.NET factory is registered with DbProviderFactories by the
+		/// framework's DatabaseProviderFactories.RegisterDBProviders.
 		/// </summary>
 		public DbProviderServices CreateProviderServices()
 		{
-			MySqlProviderFactory.Register();
 			return MySqlEntityProviderServices.Instance;
 		}
 	}

@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using System.Reflection;
 
 namespace PrineNex.Common.Data.SQL
 {
@@ -58,8 +59,18 @@ namespace PrineNex.Common.Data.SQL
             }
         }
 
+        /// <summary>
+        /// The table DbProviderFactories.GetFactory reads. System.Data keeps the table it read from the
+        /// "system.data" section (Mono reads the section anew on each GetSection call, so rows added to
+        /// that copy would be lost); where that kept table cannot be reached, the section's DataSet.
+        /// </summary>
         private static DataTable GetFactoryTable()
         {
+            var getProviderTable = typeof(DbProviderFactories).GetMethod("GetProviderTable", BindingFlags.NonPublic | BindingFlags.Static, null, Type.EmptyTypes, null);
+            var table = getProviderTable == null ? null : getProviderTable.Invoke(null, null) as DataTable;
+            if (table != null)
+                return table;
+
             var section = ConfigurationManager.GetSection("system.data") as DataSet;
             if (section == null || section.Tables.Count == 0)
                 return DbProviderFactories.GetFactoryClasses();
