@@ -455,14 +455,9 @@ namespace PrineNex.Common.Data.BusinessObjects
             if (target == null)
                 throw new ArgumentNullException("target");
 
-            foreach (var type in Ancestors(GetType()))
-            {
-                if (!type.IsInstanceOfType(target))
-                    continue;
-                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!typeof(Delegate).IsAssignableFrom(field.FieldType))
-                        field.SetValue(target, field.GetValue(this));
-            }
+            foreach (var field in new ObjectMetaData(GetType()).FieldInfos)
+                if (field.DeclaringType.IsInstanceOfType(target) && !typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    field.SetValue(target, field.GetValue(this));
             return target;
         }
 
@@ -514,17 +509,9 @@ namespace PrineNex.Common.Data.BusinessObjects
 
         private static FieldInfo[] GetSerializableFields(Type type)
         {
-            return Enumerable.Range(0, 1)
-                .SelectMany(_ => Ancestors(type))
-                .SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            return new ObjectMetaData(type).FieldInfos
                 .Where(f => !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType))
                 .ToArray();
-        }
-
-        private static System.Collections.Generic.IEnumerable<Type> Ancestors(Type type)
-        {
-            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
-                yield return t;
         }
     }
 }
