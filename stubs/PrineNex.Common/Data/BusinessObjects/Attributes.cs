@@ -19,17 +19,11 @@ namespace PrineNex.Common.Data.BusinessObjects
         {
             PromptName = name;
             TableName = tableName;
-            IsExcludeFromEnumeration = isExcludeFromEnumeration;
-            IsGloballyNullable = isGloballyNullable;
-            IsVisibleOnList = isVisibleOnList;
             ResourceAccess = true;
         }
 
         public string PromptName { get; private set; }
         public string TableName { get; private set; }
-        public bool IsExcludeFromEnumeration { get; private set; }
-        public bool IsGloballyNullable { get; private set; }
-        public bool IsVisibleOnList { get; private set; }
         /// <summary>False: the prompt name is shown as it is, not looked up in the resources.</summary>
         public bool ResourceAccess { get; set; }
         public string PromptVisibilityPropertyName { get; set; }

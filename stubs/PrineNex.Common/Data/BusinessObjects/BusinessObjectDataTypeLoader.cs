@@ -13,11 +13,9 @@ namespace PrineNex.Common.Data.BusinessObjects
             if (dataModel == null)
                 throw new ArgumentNullException("dataModel");
             DataModel = dataModel;
-            Cache = cache;
         }
 
         public IDataModel DataModel { get; private set; }
-        public IDataCache Cache { get; private set; }
 
         /// <summary>The objects of the type whose LockedBySid column is set; null when the type has no such column.</summary>
         public IList LoadLocked(Type type)

@@ -10,17 +10,12 @@ namespace PrineNex.Common.Data.SQL
     public class SQLQueryGenerator
     {
         /// <summary>
-        /// The database system the application works with; set when the data configuration is made.
+        /// For the database system the application works with (<see cref="AppConfig.DbType"/>, set
+        /// when the data configuration is made).
         /// </summary>
-        public static DBMSType CurrentDbType
-        {
-            get { return AppConfig.DbType; }
-            set { AppConfig.DbType = value; }
-        }
-
         public static SQLQueryGenerator Instance
         {
-            get { return new SQLQueryGenerator(CurrentDbType); }
+            get { return new SQLQueryGenerator(AppConfig.DbType); }
         }
 
         public SQLQueryGenerator(DBMSType dbType)

@@ -12,21 +12,11 @@ namespace PrineNex.Common.Exceptions
         public InvalidVersionException(string message, Version requiredVersion)
             : base(message)
         {
-            RequiredVersion = requiredVersion;
         }
 
         protected InvalidVersionException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            RequiredVersion = (Version)info.GetValue("RequiredVersion", typeof(Version));
-        }
-
-        public Version RequiredVersion { get; private set; }
-
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            base.GetObjectData(info, context);
-            info.AddValue("RequiredVersion", RequiredVersion);
         }
     }
 }

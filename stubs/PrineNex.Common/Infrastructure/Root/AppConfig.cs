@@ -41,7 +41,7 @@ namespace PrineNex.Common
 
         /// <summary>
         /// Version of the running application (the entry assembly; the library's caller when
-        /// there is none). A host may set it.
+        /// there is none).
         /// </summary>
         public static Version AssemblyVersion
         {
@@ -54,7 +54,6 @@ namespace PrineNex.Common
                 }
                 return _assemblyVersion;
             }
-            set { _assemblyVersion = value; }
         }
 
         /// <summary>
@@ -98,7 +97,6 @@ namespace PrineNex.Common
                 }
                 return _webServiceUrl;
             }
-            set { _webServiceUrl = value; }
         }
 
         /// <summary>
@@ -108,7 +106,6 @@ namespace PrineNex.Common
         public static DBMSType DbType
         {
             get { return _dbType; }
-            set { _dbType = value; }
         }
 
         /// <summary>

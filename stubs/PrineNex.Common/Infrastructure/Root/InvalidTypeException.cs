@@ -13,18 +13,12 @@ namespace PrineNex.Common
         public InvalidTypeException(Type actualType, Type expectedType)
             : base(BuildMessage(actualType, expectedType))
         {
-            ActualType = actualType;
-            ExpectedType = expectedType;
         }
 
         protected InvalidTypeException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
         }
-
-        public Type ActualType { get; private set; }
-
-        public Type ExpectedType { get; private set; }
 
         private static string BuildMessage(Type actualType, Type expectedType)
         {

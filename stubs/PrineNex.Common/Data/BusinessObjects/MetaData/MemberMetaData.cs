@@ -11,9 +11,6 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
             Property = property;
             Field = field;
             ColumnInfo = columnInfo;
-
-            var navigation = (NavigationInfoAttribute)Attribute.GetCustomAttribute(property, typeof(NavigationInfoAttribute));
-            NavigationPropertyName = navigation == null ? null : navigation.NavigationPropertyName;
         }
 
         public PropertyInfo Property { get; private set; }
@@ -30,6 +27,5 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
         }
 
         public int ColumnSize { get { return ColumnInfo.MaxLength; } }
-        public string NavigationPropertyName { get; private set; }
     }
 }

@@ -16,7 +16,6 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
 
         private ModelMetaData(Type modelType)
         {
-            ModelType = modelType;
             // The model's metadata is named after the class generated for it: the one that
             // derives from DbContext directly.
             var generatedType = modelType;
@@ -68,7 +67,6 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
             return _cache.GetOrAdd(modelType, t => new ModelMetaData(t));
         }
 
-        public Type ModelType { get; private set; }
         public string NameSpace { get; private set; }
 
         /// <summary>Every entity set's type: tables and views.</summary>
@@ -102,7 +100,7 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
         /// </summary>
         public string CreateStatement
         {
-            get { return GetCreateStatement(SQLQueryGenerator.CurrentDbType); }
+            get { return GetCreateStatement(AppConfig.DbType); }
         }
 
         public string GetCreateStatement(DBMSType dbType)
