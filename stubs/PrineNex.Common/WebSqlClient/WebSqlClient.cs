@@ -11,7 +11,7 @@ namespace PrineNex.Common.WebSqlClient
     {
         public string InvariantName
         {
-            get { return "PrineNex.Common.WebSqlClient"; }
+            get { return PrineNex.Common.Data.SQL.DatabaseProviderNames.WEBSQL; }
         }
 
         public DbProviderServices CreateProviderServices()

@@ -221,17 +221,11 @@ namespace PrineNex.Common.Data.BusinessObjects
                 throw new ArgumentException("The navigation must be a property of " + typeof(T).Name + ".", "navigation");
 
             var fieldName = (FieldNameAttribute)Attribute.GetCustomAttribute(property, typeof(FieldNameAttribute), true);
-            if (fieldName != null)
+            var field = fieldName == null ? null : MetaData.BusinessObjectMetaData.FindField(item.GetType(), fieldName.Name);
+            if (field != null)
             {
-                for (var type = item.GetType(); type != null; type = type.BaseType)
-                {
-                    var field = type.GetField(fieldName.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                    if (field != null)
-                    {
-                        field.SetValue(item, value);
-                        return;
-                    }
-                }
+                field.SetValue(item, value);
+                return;
             }
             if (property.CanWrite)
                 property.SetValue(item, value, null);

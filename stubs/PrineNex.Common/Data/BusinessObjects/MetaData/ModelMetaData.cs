@@ -153,7 +153,7 @@ namespace PrineNex.Common.Data.BusinessObjects.MetaData
             if (type == typeof(DateTime))
                 return mySql ? "DATETIME(6)" : "DATETIME2";
             if (type == typeof(decimal) || type == typeof(double))
-                return mySql ? "DECIMAL(19,4)" : "DECIMAL(19,4)";
+                return "DECIMAL(19,4)";
             return mySql ? "VARCHAR(4000)" : "NVARCHAR(4000)";
         }
     }
