@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using PrineNex.Common.Data.SQL;
 using PrineNex.Common.Exceptions;
@@ -66,9 +67,14 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D1_Connect_WrongPasswordFails()
+        public void D1_Connect_SavedSettingsLoadBack_WrongPasswordFails()
         {
-            Assert.True(GarraToPMModelConnection.Connect(new DatabaseConfiguration(_db.ConnectionString, DBMSType.MYSQL), false));
+            // the settings file holds the connection string encrypted; loading decrypts it
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            new DatabaseConfiguration(_db.ConnectionString, DBMSType.MYSQL).SaveToFile(folder);
+            Assert.DoesNotContain("garrato", File.ReadAllText(Path.Combine(folder, "connect.info")).Split(new[] { ";;;" }, StringSplitOptions.None)[1]);
+            Assert.True(GarraToPMModelConnection.Connect(DatabaseConfiguration.LoadFromFile(Path.Combine(folder, "connect.info")), false));
             Assert.True(GarraToPMModelConnection.IsConnected);
 
             var wrong = new DatabaseConfiguration(_db.ConnectionString.Replace("Password=garrato", "Password=wrong"), DBMSType.MYSQL);
