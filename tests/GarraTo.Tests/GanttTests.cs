@@ -1,7 +1,11 @@
 using System;
+using System.Linq;
+using PrineNex.Common.Data.BusinessObjects;
 using PrineNex.Common.Gantt.Data;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.Gantt;
+using SchedulingReservation = PrineNex.GarraTo.Data.Gantt.SchedulingReservation;
+using SchedulingResource = PrineNex.GarraTo.Data.Gantt.SchedulingResource;
 using Xunit;
 
 namespace GarraTo.Tests
@@ -61,6 +65,50 @@ namespace GarraTo.Tests
                 Assert.Equal(gantt.EndDate, review.EndTime);
                 Assert.Equal(review.StartTime, build.EndTime);
                 Assert.Equal(TimeSpan.FromHours(16), build.Duration);
+            }
+        }
+
+        [Fact]
+        public void ResourceLoadSumsOverlapsAveragesTheTeamAndFlagsOverbooking()
+        {
+            using (var model = new GarraToPMModel())
+            {
+                PrineNex.Common.AppConfig.Application = PrineNex.Common.AppKeys.GarraToClient;
+                Contact.SetCurrentContact(model.GetQueryable<Contact>().OrderBy(c => c.CreatedDate).First());
+                var anna = Contact.NewDefault("anna@crew.example.org", AddressBook.GLOBALADDRESSBOOKID);
+                var ben = Contact.NewDefault("ben@crew.example.org", AddressBook.GLOBALADDRESSBOOKID);
+                var team = new Team { Name = "Site crew" };
+                model.Add(anna);
+                model.Add(ben);
+                model.Add(team);
+                team.Members.Add(anna);
+                team.Members.Add(ben);
+                var project = new Project { Name = "Site", StartDate = Day(1, 0) };
+                model.Add(project);
+                var planning = project.CreatePlanning(false, "Build");
+                project.Plannings.Add(planning);
+                // 6 h in 12 working hours, 6 h in 6, 4 h in 8: 50 %, 100 %, 50 %.
+                foreach (var w in new[] { Tuple.Create(anna, 6.0, Day(1, 8), Day(2, 12)), Tuple.Create(anna, 6.0, Day(1, 8), Day(1, 14)), Tuple.Create(ben, 4.0, Day(1, 8), Day(1, 16)) })
+                {
+                    var package = project.CreateWorkPackage("Work");
+                    package.Resource = w.Item1;
+                    package.WorkAmount = w.Item2;
+                    package.StartDateTime = w.Item3;
+                    package.EndDateTime = w.Item4;
+                    planning.WorkPackages.Add(package);
+                }
+                model.SaveChanges();
+
+                var load = new SchedulingResourceModel();
+                load.DataBind(new BusinessObjectList<Team> { team }, new BusinessObjectList<Division>(), new BusinessObjectList<Planning> { planning });
+                var crew = load.Resources.OfType<SchedulingResource>().Single();
+                var annaRow = crew.ChildResources.OfType<SchedulingResource>().Single(r => r.ResourceId == anna.ContactId);
+                Func<SchedulingResource, float[]> units = row => row.Reservations.OfType<SchedulingReservation>().Select(r => r.Units).ToArray();
+                Assert.Equal(new[] { 1.5f, 0.5f }, units(annaRow));
+                // The crew averages its two contacts: (150 + 50) / 2, (50 + 50) / 2, 50 / 2.
+                Assert.Equal(new[] { 1f, 0.5f, 0.25f }, units(crew));
+                Assert.Equal(((int)SchedulingResourceModel.ResourceInfoType.Waring).ToString(), annaRow.Info);
+                Assert.NotEqual(annaRow.Info, crew.Info);
             }
         }
     }

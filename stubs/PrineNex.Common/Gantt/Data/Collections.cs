@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace PrineNex.Common.Gantt.Data
 {
@@ -58,6 +59,7 @@ namespace PrineNex.Common.Gantt.Data
 		{
 			if (item == null)
 				throw new ArgumentNullException("item");
+			item = Resolve(item);
 			if (_items.Contains(item) || !CanInsert(item))
 				return;
 			if (index < 0 || index > _items.Count)
@@ -127,6 +129,12 @@ namespace PrineNex.Common.Gantt.Data
 		protected virtual bool CanInsert(T item)
 		{
 			return true;
+		}
+
+		/// <summary>The item that goes in for the one given.</summary>
+		protected virtual T Resolve(T item)
+		{
+			return item;
 		}
 
 		protected abstract void OnInserted(T item, int index);
@@ -208,6 +216,23 @@ namespace PrineNex.Common.Gantt.Data
 		public ReservationCollection(ProjectSchedulingModel model)
 		{
 			_model = model;
+		}
+
+		/// <summary>
+		/// A business object that converts implicitly to a scheduling reservation (a work package
+		/// naming a contact) goes in as that reservation, which names the contact's resource row.
+		/// </summary>
+		protected override IReservation Resolve(IReservation item)
+		{
+			if (!(item is SchedulingReservation))
+			{
+				foreach (MethodInfo method in item.GetType().GetMethods(BindingFlags.Public | BindingFlags.Static))
+				{
+					if (method.Name == "op_Implicit" && typeof(SchedulingReservation).IsAssignableFrom(method.ReturnType))
+						return (IReservation)method.Invoke(null, new object[] { item });
+				}
+			}
+			return item;
 		}
 
 		protected override void OnInserted(IReservation item, int index)
