@@ -168,7 +168,7 @@ namespace Aspose.Tasks {
 				Task pred;
 				byUid.TryGetValue(Int(pair.Value, "PredecessorUID", -1), out pred);
 				var link = new TaskLink(pred, pair.Key, (TaskLinkType)Int(pair.Value, "Type", (int)TaskLinkType.FinishToStart));
-				link.LinkLag = Int(pair.Value, "LinkLag", 0) / 10;
+				link.LinkLag = Int(pair.Value, "LinkLag", 0);
 				link.LagFormat = (TimeUnitType)Int(pair.Value, "LagFormat", (int)TimeUnitType.Day);
 				// A link to a task outside this file keeps a null predecessor.
 				project.TaskLinks.Add(link);

@@ -155,7 +155,7 @@ namespace Aspose.Tasks {
 				xml.WriteElementString("PredecessorUID", link.PredTask.Uid.ToString());
 				xml.WriteElementString("Type", ((int)link.LinkType).ToString());
 				xml.WriteElementString("CrossProject", "0");
-				xml.WriteElementString("LinkLag", (link.LinkLag * 10L).ToString());
+				xml.WriteElementString("LinkLag", link.LinkLag.ToString());
 				xml.WriteElementString("LagFormat", ((int)link.LagFormat).ToString());
 				xml.WriteEndElement();
 			}

@@ -14,7 +14,7 @@ namespace Aspose.Tasks {
 
 		public TaskLinkType LinkType { get; set; }
 
-		/// <summary>The lag in minutes of working time (the file keeps tenths of minutes).</summary>
+		/// <summary>The lag in tenths of a minute of working time, as the file keeps it.</summary>
 		public int LinkLag { get; set; }
 
 		/// <summary>The unit MS Project shows the lag in.</summary>

@@ -50,7 +50,8 @@ namespace GarraTo.Tests
                 project.Plannings.Add(planning);
                 gantt.Add(planning);
             }
-            gantt.NewConstraint((SchedulingPlanning)design, (SchedulingPlanning)build, ConstraintType.FinishToStart);
+            // one working day of lag, in tenths of a minute
+            ((SchedulingPlanningDependency)(PlanningConstraintRelation)gantt.NewConstraint((SchedulingPlanning)design, (SchedulingPlanning)build, ConstraintType.FinishToStart)).Lag = 4800;
             var package = project.CreateWorkPackage("Draw");
             package.ContactId = Contact.CurrentContact.ContactId;
             design.WorkPackages.Add(package);
@@ -61,6 +62,7 @@ namespace GarraTo.Tests
             {
                 Assert.True(new PlanningConverter().SaveMSProjectFile(project, project.Plannings, file, ConverterFileFormat.XML));
                 Assert.Contains("<Name>" + Contact.CurrentContact.DisplayName + "</Name>", File.ReadAllText(file));
+                Assert.Contains("<LinkLag>4800</LinkLag>", File.ReadAllText(file));
                 var target = NewProject("Import");
                 new PlanningConverter().LoadMSProjectFile<Planning>(file, ConverterFileFormat.XML, target);
                 target.SaveChanges();

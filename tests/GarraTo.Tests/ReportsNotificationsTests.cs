@@ -57,6 +57,14 @@ namespace GarraTo.Tests
             Assert.Contains("Paint the stand", text.Item2);
             Assert.Contains("Notify fair", text.Item2);
             Assert.Contains("Nora Notified", text.Item1);
+
+            project = Project.GetLoader().LoadSingle(project.ProjectId);
+            package = project.WorkPackages.Single();
+            package.Name = "Paint the big stand";
+            package.WorkAmount *= 2;
+            Assert.True(project.NotifyWorkPackages(ChangeStates.Modified));
+            Assert.Contains(package, project.ClusterNotifications);
+            Assert.Contains("Paint the big stand", package.Recipients.Single().Template.GetNotificationText().Item2);
         }
 
         [Fact]

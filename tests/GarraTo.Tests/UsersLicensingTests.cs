@@ -8,6 +8,7 @@ using PrineNex.GarraTo.Data.Configuration;
 using PrineNex.GarraTo.Data.Licensing;
 using PrineNex.GarraTo.Data.Security;
 using PrineNex.Common;
+using PrineNex.Common.Resources;
 using PrineNex.Common.Security;
 using PrineNex.Common.UserDefaults;
 using PrineNex.GarraTo.Data.Utils;
@@ -284,6 +285,25 @@ namespace GarraTo.Tests
             Assert.Equal("K-0002", numbers.BuildClientNumber("K-", "", ref counter));
             Assert.Equal("K-0003", numbers.BuildClientNumber("K-", "", ref counter));
             Assert.Equal(3, counter);
+        }
+
+        [Theory]
+        [InlineData("en", "Work package - Modified", "Customer", "Integer")]
+        [InlineData("de", "Arbeitspaket - Geändert", "Kunde", "Ganzzahl")]
+        public void NotificationRoleAndCustomFieldTypeShowTheirNames(string language, string notification, string role, string type)
+        {
+            IQResourceManager.CurrentCulture = CultureInfo.GetCultureInfo(language);
+            try
+            {
+                var template = new GarraToPMModel().GetLoader<Notification>().LoadAll().Single(n => n.ElementType == (int)ElementTypes.WorkPackage && n.EventType == (int)ChangeStates.Modified);
+                Assert.Equal(notification, template.Name);
+                Assert.Equal(role, RolePermission.GetLoader().LoadAll().Single(r => r.RoleType == (int)RoleTypes.Customer).RoleName);
+                Assert.Equal(type, new CustomExpandDefault { Type = DataTypes.Int }.LocalizedDefaultType);
+            }
+            finally
+            {
+                IQResourceManager.CurrentCulture = null;
+            }
         }
 
         static void Save(ConfigurationBase configuration)

@@ -509,6 +509,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         Validate(workPackages);
                     }
                     _workPackages = workPackages;
+                    Notifications.AddRange(_workPackages);
                     _workPackages.Inserting += _workPackages_Inserted;
                     _workPackages.Removed += _workPackages_Removed;
                 }
