@@ -126,6 +126,27 @@ namespace GarraTo.Tests
         }
 
         [Fact]
+        public void D3_DefaultTemplates_LoadIntoANewProject()
+        {
+            var project = new Project { Name = "From templates" };
+            MindMap map;
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(project);
+                model.GetQueryable<PlanningTemplate>().Single(t => t.Name == "Exhibition").LoadTemplate(project, DateTime.Today, true);
+                map = model.GetQueryable<MindMapTemplate>().Single(t => t.Name == "Exhibition").LoadTemplate(project);
+                model.SaveChanges();
+            }
+
+            var plannings = Planning.GetLoader().Where(p => p.ProjectId == project.ProjectId).ToList();
+            Assert.Equal(new[] { "Milestone", "Phase", "Task" }, plannings.Select(p => p.Name).OrderBy(n => n));
+            Assert.Equal(plannings.Single(p => p.Name == "Phase").PlanningId, plannings.Single(p => p.Name == "Task").ParentPlanningId);
+            Assert.True(plannings.Single(p => p.Name == "Milestone").IsMilestone);
+            var nodes = MindMapNode.GetLoader().Where(n => n.MindMapId == map.MindMapId).ToList();
+            Assert.Equal(nodes.Single(n => n.Description == "Topic").MindMapNodeId, nodes.Single(n => n.Description == "Subtopic").ParentNodeId);
+        }
+
+        [Fact]
         public void D5_UnitOfWork_AddReadChangeDelete()
         {
             var project = new Project { Name = "D5 project" };
