@@ -112,6 +112,15 @@ namespace GarraTo.Tests
                     Assert.True(nodes[1].IsBold);
                     Assert.Equal(System.Drawing.Color.FromArgb(0xff, 0xea, 0xee, 0xff).ToArgb(), nodes[2].NodeColor);
                 }
+
+                // Imported into a map and saved, the notes read back.
+                var imported = new PlanningConverter().LoadMindManagerFile(mmap);
+                var project = NewProject("Imported map");
+                var map = new MindMap(project) { Name = "Imported" };
+                project.MindMaps.Add(map);
+                map.Nodes.AddRange(imported);
+                map.SaveChanges();
+                Assert.Equal("Plan the work", MindMapNode.GetLoader().LoadSingle(imported[1].MindMapNodeId).LongDescription);
             }
             finally
             {

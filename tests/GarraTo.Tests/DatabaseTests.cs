@@ -157,6 +157,21 @@ namespace GarraTo.Tests
         }
 
         [Fact]
+        public void D5_Refresh_ListFromWhereShowsChangesMadeThroughSql()
+        {
+            using (var model = new GarraToPMModel())
+            {
+                model.Add(new Category { Name = "D5 first" });
+                model.Add(new Category { Name = "D5 second" });
+                model.SaveChanges();
+                var list = model.GetLoader<Category>().Where(c => c.Name.StartsWith("D5 "));
+                model.Database.ExecuteSqlCommand("UPDATE Category SET Name = CONCAT(Name, @p0) WHERE Name LIKE @p1", " changed", "D5 %");
+                model.Refresh(list);
+                Assert.Equal(new[] { "D5 first changed", "D5 second changed" }, list.Select(c => c.Name).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
         public void D6_Cache_FillsAndReloads()
         {
             BusinessObjectCache.ReloadCache();

@@ -252,7 +252,8 @@ namespace GarraTo.Tests
                 Assert.Equal(new[] { "notes.txt", "notes.txt", "plan.txt", "plan.txt" },
                     model.GetQueryable<Document>().Where(d => d.ProjectId == otherId).Select(d => d.FileName).OrderBy(n => n).ToArray());
                 Assert.False(model.GetQueryable<Document>().Any(d => d.ProjectId == firstId));
-                Assert.Equal(1, model.GetQueryable<DocumentObjectRelation>().Count(r => r.ObjectId == workId));
+                // The copy of plan keeps its link to the work package.
+                Assert.Equal(2, model.GetQueryable<DocumentObjectRelation>().Count(r => r.ObjectId == workId));
             }
         }
 

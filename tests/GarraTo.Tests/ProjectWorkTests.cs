@@ -146,10 +146,22 @@ namespace GarraTo.Tests
             open.IsBilled = true;
             project.UpdatePositionBilledStatus();
             Assert.Equal(new[] { 1, 2 }, new[] { paint.OrdinalPosition, nails.OrdinalPosition });
+            // Each position of a quote changes the planned revenues, whose older history entry
+            // gives way to the new one.
+            var quote = project.CreateBudget(BudgetTypes.PlannedRevenues, BudgetState.GetDefaultBudgetState());
+            project.Budgets.Add(quote);
+            foreach (var price in new[] { 10, 20 })
+            {
+                var position = BudgetPosition.NewDefault(Contact.CurrentContact.ContactId, group, quote);
+                position.Quantity = 1;
+                position.SecondaryPricePerUnit = price;
+                quote.Positions.Add(position);
+            }
             project.SaveChanges();
 
             var reloaded = Project.GetLoader().LoadSingle(project.ProjectId);
             Assert.Equal(100, reloaded.PlannedCostsOther);
+            Assert.Equal(30, reloaded.PlannedRevenues);
             Assert.True(reloaded.AllPositionsBilled);
             Assert.Equal(100, new OverviewPosition(reloaded, group).PlannedCostsOther);
             Assert.Throws<ArgumentNullException>(() => new OverviewPosition(reloaded, null));

@@ -24,7 +24,7 @@ namespace PrineNex.Common.Collections.Generics
         }
 
         public T Item { get; private set; }
-        public int Index { get; private set; }
+        public int Index { get; internal set; }
     }
 
     public class ObserverListRemoveEventArgs<T> : CancelEventArgs
@@ -107,13 +107,17 @@ namespace PrineNex.Common.Collections.Generics
         public new virtual void Insert(int index, T item)
         {
             var args = new ObserverListInsertEventArgs<T>(item, index);
+            bool atEnd = index == Count;
             if (Inserting != null)
             {
                 Inserting(this, args);
                 if (args.Cancel)
                     return;
             }
-            base.Insert(index, item);
+            // the end is taken after the Inserting handlers, which may have changed the list
+            if (atEnd)
+                args.Index = Count;
+            base.Insert(args.Index, item);
             OnInserted(args);
         }
 

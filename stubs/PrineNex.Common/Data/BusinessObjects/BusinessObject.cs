@@ -1,5 +1,6 @@
 // Stands in for the maker's framework PrineNex.Common (not available): the base of every business object (state, data model, parent, change events, copy, locks).
 using System;
+using System.Data.Entity;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -17,6 +18,9 @@ namespace PrineNex.Common.Data.BusinessObjects
         // The model that tracks this object's changes stays alive as long as the object does.
         [NonSerialized]
         private IDataModel _trackingModel;
+        // A model of its own: the fresh model a new object without a parent got for itself.
+        [NonSerialized]
+        private IDataModel _ownModel;
         [NonSerialized]
         protected BusinessObject _parent;
         [NonSerialized]
@@ -137,10 +141,26 @@ namespace PrineNex.Common.Data.BusinessObjects
             get { return _dataModel == null ? null : _dataModel.Target as IDataModel; }
         }
 
+        /// <summary>
+        /// Sets the model. Leaving a model of its own for another one, the object takes along the
+        /// objects added there before (so they are saved with it).
+        /// </summary>
         public virtual void SetDataModel(IDataModel dataModel)
         {
+            var ownModel = _trackingModel == null && _parent == null && IsCreated && dataModel is DbContext
+                && !((DbContext)dataModel).ChangeTracker.Entries().Any() ? dataModel : _ownModel;
             _dataModel = dataModel == null ? null : new WeakReference(dataModel);
             _trackingModel = dataModel;
+            _ownModel = ownModel == dataModel ? ownModel : null;
+            if (ownModel == null || ownModel == dataModel || dataModel == null)
+                return;
+
+            foreach (var entry in ((DbContext)ownModel).ChangeTracker.Entries().Where(e => e.State == EntityState.Added).ToList())
+            {
+                entry.State = EntityState.Detached;
+                dataModel.Add((BusinessObject)entry.Entity);
+                ((BusinessObject)entry.Entity).SetDataModel(dataModel);
+            }
         }
 
         /// <summary>Takes the object into a model with the given state (no StateChanged is raised).</summary>

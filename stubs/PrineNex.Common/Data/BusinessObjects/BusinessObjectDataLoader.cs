@@ -82,7 +82,7 @@ namespace PrineNex.Common.Data.BusinessObjects
 
         public BusinessObjectList<T> Where(Expression<Func<T, bool>> predicate)
         {
-            return new BusinessObjectList<T>(GetQueryable().Where(predicate).ToList());
+            return new BusinessObjectList<T> { EntityList = GetQueryable().Where(predicate) };
         }
 
         public BusinessObjectList<T> Where(ExpressionCollection<T> conditions)
