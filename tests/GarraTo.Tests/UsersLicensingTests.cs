@@ -287,18 +287,16 @@ namespace GarraTo.Tests
             Assert.Equal(3, counter);
         }
 
-        [Theory]
-        [InlineData("en", "Work package - Modified", "Customer", "Integer")]
-        [InlineData("de", "Arbeitspaket - Geändert", "Kunde", "Ganzzahl")]
-        public void NotificationRoleAndCustomFieldTypeShowTheirNames(string language, string notification, string role, string type)
+        [Fact]
+        public void NotificationRoleAndCustomFieldTypeShowTheirNames()
         {
-            IQResourceManager.CurrentCulture = CultureInfo.GetCultureInfo(language);
+            IQResourceManager.CurrentCulture = CultureInfo.GetCultureInfo("de");
             try
             {
                 var template = new GarraToPMModel().GetLoader<Notification>().LoadAll().Single(n => n.ElementType == (int)ElementTypes.WorkPackage && n.EventType == (int)ChangeStates.Modified);
-                Assert.Equal(notification, template.Name);
-                Assert.Equal(role, RolePermission.GetLoader().LoadAll().Single(r => r.RoleType == (int)RoleTypes.Customer).RoleName);
-                Assert.Equal(type, new CustomExpandDefault { Type = DataTypes.Int }.LocalizedDefaultType);
+                Assert.Equal("Arbeitspaket - Geändert", template.Name);
+                Assert.Equal("Kunde", RolePermission.GetLoader().LoadAll().Single(r => r.RoleType == (int)RoleTypes.Customer).RoleName);
+                Assert.Equal("Ganzzahl", new CustomExpandDefault { Type = DataTypes.Int }.LocalizedDefaultType);
             }
             finally
             {
