@@ -41,9 +41,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         $Action$.$PhaseId$,
         $Action$.$ChangedByContactId$,
         #DATEDIFF($Action$.$StartDateTime$, $Action$.$EndDateTime$)# AS $DurationMinutes$,
-        $Contact$.$ImageId$ AS $ChangedByContactImageId$,
+        $ChangedByContact$.$ImageId$ AS $ChangedByContactImageId$,
         $Action$.$CreatedByContactId$,
-        $Contact$.$ImageId$ AS $CreatedByContactImageId$,
+        $CreatedByContact$.$ImageId$ AS $CreatedByContactImageId$,
         $Contact$.$ImageId$ as $PerformedByContactImageId$,
         $Action$.$CreatedDate$,
         $Action$.$ChangedDate$,
@@ -75,6 +75,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             LEFT JOIN $Group$ ON $Action$.$GroupId$ = $Group$.$GroupId$
             LEFT JOIN $PlanningReservation$ ON $Action$.$PlanningReservationId$ = $PlanningReservation$.$PlanningReservationId$
             LEFT JOIN $Contact$ ON $Action$.$PerformedByContactId$ = $Contact$.$ContactId$
+            LEFT JOIN $Contact$ $ChangedByContact$ ON $Action$.$ChangedByContactId$ = $ChangedByContact$.$ContactId$
+            LEFT JOIN $Contact$ $CreatedByContact$ ON $Action$.$CreatedByContactId$ = $CreatedByContact$.$ContactId$
             LEFT JOIN $Planning$ ON $Action$.$PhaseId$ = $Planning$.$PlanningId$
             LEFT JOIN $Division$ ON $Project$.$DivisionId$ = $Division$.$DivisionId$
             LEFT JOIN $Client$ ON $Project$.$ClientId$ = $Client$.$ClientId$
