@@ -984,13 +984,17 @@ namespace PrineNex.GarraTo.Data.BusinessObjects {
         {
           get 
           {
-            // An empty Guid means no group is assigned, and no cache lookup is made. The value
-            // from the last lookup is returned as it stands.
+            // An empty Guid means no group is assigned, and no cache lookup is made. No group is
+            // returned then.
             if(!default(Guid).Equals(_groupId))
             {
               // The lookup runs again on every read while a group is set, so it follows changes to
               // GroupId.
               _group = BusinessObjectCache.Groups[_groupId];
+            }
+            else
+            {
+              _group = null;
             }
    
             return _group; 
