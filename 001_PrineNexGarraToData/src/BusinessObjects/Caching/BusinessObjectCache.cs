@@ -458,7 +458,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Caching
 
         public static void Abandon()
         {
-            if (HttpContext.Current != null && HttpContext.Current.Cache != null)
+            if (HttpContext.Current != null && HttpContext.Current.Cache != null && HttpContext.Current.Session != null)
             {
                 HttpContext.Current.Cache.Remove(PrimaryKey);
             }
