@@ -178,44 +178,44 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Caching
 
         internal BusinessObjectList<T> GetItems<T>(Expression<Func<T, bool>> condition) where T : BusinessObject
         {
-            IEnumerable items = null;
-            // The check is repeated inside the lock so that a thread that waited for another's
-            // load uses the stored list instead of loading it again.
-            if (!_listItemsCache.TryGetValue(typeof(T), out items))
+            if (condition != null)
             {
-                lock (this)
+                return new BusinessObjectList<T>(GetItems<T>().Where(condition.Compile()));
+            }
+            IEnumerable items = null;
+            // The check and the load both run under the lock, so a thread that waited for
+            // another's load uses the stored list instead of loading it again.
+            lock (this)
+            {
+                if (!_listItemsCache.TryGetValue(typeof(T), out items))
                 {
-                    if (!_listItemsCache.TryGetValue(typeof(T), out items))
-                    {
 
-                        IEnumerable cacheItems;
-                        // A request for any one of these six types loads all six from a single
-                        // project cache query and stores each under its own type, so a later
-                        // request for another of them is served from the cache.
-                        if (typeof(T) == typeof(Calendar) || typeof(T) == typeof(Category) || typeof(T) == typeof(ProjectStatus) || typeof(T) == typeof(WorkingTime) || typeof(T) == typeof(WorkingTimeDayOff) || typeof(T) == typeof(BudgetState))
+                    IEnumerable cacheItems;
+                    // A request for any one of these six types loads all six from a single
+                    // project cache query and stores each under its own type, so a later
+                    // request for another of them is served from the cache.
+                    if (typeof(T) == typeof(Calendar) || typeof(T) == typeof(Category) || typeof(T) == typeof(ProjectStatus) || typeof(T) == typeof(WorkingTime) || typeof(T) == typeof(WorkingTimeDayOff) || typeof(T) == typeof(BudgetState))
+                    {
+                        cacheItems = DataModel.GetProjectCache();
+                        AddItems(cacheItems.OfType<Calendar>());
+                        AddItems(cacheItems.OfType<Category>());
+                        AddItems(cacheItems.OfType<ProjectStatus>());
+                        AddItems(cacheItems.OfType<WorkingTime>());
+                        AddItems(cacheItems.OfType<WorkingTimeDayOff>());
+                        AddItems(cacheItems.OfType<BudgetState>());
+                        items = _listItemsCache[typeof(T)];
+                    }
+                    else
+                    {
+                        IQueryable<T> queryable = DataModel.GetQueryable<T>();
+                        // A condition is applied to the full cached list before this point,
+                        // so the list stored under the type holds every item of T.
+                        if (condition != null)
                         {
-                            cacheItems = DataModel.GetProjectCache();
-                            AddItems(cacheItems.OfType<Calendar>());
-                            AddItems(cacheItems.OfType<Category>());
-                            AddItems(cacheItems.OfType<ProjectStatus>());
-                            AddItems(cacheItems.OfType<WorkingTime>());
-                            AddItems(cacheItems.OfType<WorkingTimeDayOff>());
-                            AddItems(cacheItems.OfType<BudgetState>());
-                            items = _listItemsCache[typeof(T)];
+                            queryable = queryable.Where(condition);
                         }
-                        else
-                        {
-                            IQueryable<T> queryable = DataModel.GetQueryable<T>();
-                            // The condition applies only to the load that first fills the cache.
-                            // The result is stored under the type alone, so later calls for T
-                            // return this same list whatever condition they pass.
-                            if (condition != null)
-                            {
-                                queryable = queryable.Where(condition);
-                            }
-                            items = new BusinessObjectList<T>(queryable);
-                            AddItems(items as BusinessObjectList<T>);
-                        }
+                        items = new BusinessObjectList<T>(queryable);
+                        AddItems(items as BusinessObjectList<T>);
                     }
                 }
             }
@@ -280,31 +280,28 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Caching
             var listItems = new BusinessObjectList<UserPermission>();
             // On the first lookup an empty list is registered under UserPermission. It is then
             // filled one sid at a time as the database finds them.
-            if (!_listItemsCache.TryGetValue(typeof(UserPermission), out items))
+            lock (this)
             {
-                lock (this)
+                if (!_listItemsCache.TryGetValue(typeof(UserPermission), out items))
                 {
                     AddItems(listItems);
                 }
-            }
-            else
-            {
-                listItems = items as BusinessObjectList<UserPermission>;
-            }
-
-            UserPermission permission = listItems.FirstOrDefault(p => p.UserSid == sid);
-            if (permission == null)
-            {//load from db
-                lock (this)
+                else
                 {
+                    listItems = items as BusinessObjectList<UserPermission>;
+                }
+
+                UserPermission permission = listItems.FirstOrDefault(p => p.UserSid == sid);
+                if (permission == null)
+                {//load from db
                     // Only permissions that were found are added, so a sid with no row is queried
                     // from the database again on every call.
                     permission = DataModel.GetQueryable<UserPermission>().FirstOrDefault(p => p.UserSid == sid);
                     if (permission != null)
                         listItems.Add(permission);
                 }
+                return permission;
             }
-            return permission;
         }
 
         internal void UpdateContact(Contact contact)
@@ -366,10 +363,13 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Caching
 
         internal void AddContact(Contact contact)
         {
-            // Unlike the other contact members, this check and add run without the lock.
-            if (!ContactCache.ContainsKey(contact.ContactId))
+            // Like the other contact members, this check and add run under the lock.
+            lock (this)
             {
-                ContactCache.Add(contact.ContactId, contact);
+                if (!ContactCache.ContainsKey(contact.ContactId))
+                {
+                    ContactCache.Add(contact.ContactId, contact);
+                }
             }
         }
 
