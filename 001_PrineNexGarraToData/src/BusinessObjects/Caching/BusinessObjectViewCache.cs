@@ -24,6 +24,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Caching
         private BusinessObjectList<CustomExpand>      _customExpands;
         private Dictionary<Guid, int>             _unreadNotes;
         private BusinessObjectList<Document>             _freeDocuments;
+        private Guid                              _freeDocumentsReservationId;
 
         /// <summary>
         /// Null flags are treated as false, so the duration, category and contact filters then
@@ -290,12 +291,13 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Caching
         }
 
         /// <summary>
-        /// The list is built on the first call only. Every later call returns that stored list.
+        /// The list is built on the first call for a reservation id. Later calls with the same id return that stored list.
         /// </summary>
         internal BusinessObjectList<Document> FreeDocuments(Guid planningReservationId)
         {
-            if (_freeDocuments == null)
+            if (_freeDocuments == null || _freeDocumentsReservationId != planningReservationId)
             {
+                _freeDocumentsReservationId = planningReservationId;
                 using (var dc = new GarraToPMModel())
                 {
                     var documenQy = dc.GetQueryable<Document>();
