@@ -189,9 +189,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             if (obj == null)
                 return 1;
 
-            // A null Name on this instance throws here, while a null Name on the other category
-            // sorts before any non-null name.
-            return Name.CompareTo(obj.Name);
+            // A null Name on either category sorts before any non-null name.
+            return string.Compare(Name, obj.Name);
         }
     }
 }
