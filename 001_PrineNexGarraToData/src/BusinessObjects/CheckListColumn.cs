@@ -395,6 +395,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
                 // finally set the value
                 _columnType = value;
+                _localizedDefaultType = null;
 
                 if (IsAttached && oldValue != value)
                 {
@@ -456,9 +457,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 if (Parent == null)
                     return string.Empty;
 
-                // The label is looked up once and cached. A later change of Type does not refresh
-                // it, so it keeps the label of the type seen on the first read after a parent was
-                // set.
+                // The label is looked up once and cached. A change of ColumnType clears the cache,
+                // so the next read looks up the label of the new type.
                 if (_localizedDefaultType == null)
                     _localizedDefaultType = ResourceManager.GetString("CustomExpandType_" + Type);
 
