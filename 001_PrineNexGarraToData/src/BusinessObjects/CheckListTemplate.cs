@@ -332,7 +332,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 IEnumerable<string> csvRow = from field in row.ItemArray
                                                 where field.GetType() != typeof(Guid)
                                                 select field.ToString() into field
-                                                select (field.StartsWith(@"{\rtf") ? TextConverter.RTFToPlainText(field) : field);
+                                                select QuoteCSVCell(field.StartsWith(@"{\rtf") ? TextConverter.RTFToPlainText(field) : field);
 
                 csv.AppendLine(String.Join(";", (csvRow)));
             }
@@ -341,6 +341,16 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             // for import.
             File.WriteAllText(path, csv.ToString(),Encoding.Default);
         } 
+
+        /// <summary>
+        /// Encloses a cell in quotes when it holds a separator or line break, or starts with a quote
+        /// </summary>
+        private static string QuoteCSVCell(string cell)
+        {
+            if (cell.IndexOfAny(new[] { ';', '\r', '\n' }) < 0 && !cell.StartsWith("\""))
+            { return cell; }
+            return "\"" + cell.Replace("\"", "\"\"") + "\"";
+        }
         #endregion
 
         #region Save
@@ -376,6 +386,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
             // Get the root node
             XmlNode root = XmlDocument.SelectSingleNode("/CheckList");
+            while (root.HasChildNodes)
+            { root.RemoveChild(root.FirstChild); }
 
             // Add contact-specific data to the root node
             XmlAttribute templateName = _xmlDocument.CreateAttribute(NAME_PROPERTYNAME);
@@ -766,9 +778,15 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
             // Create the rows
             i = 0;
-            foreach (string valueString in lines)
+            string openRow = null;
+            foreach (string line in lines)
             {
-                string[] values = valueString.Split(';');
+                // A quoted cell can hold line breaks, so its row goes on in the next line.
+                string valueString = openRow == null ? line : openRow + Environment.NewLine + line;
+                string[] values = SplitCSVLine(valueString);
+                openRow = values == null ? valueString : null;
+                if (values == null)
+                    continue;
 
                 // which column is the value part of
                 int j = 0;
@@ -791,6 +809,29 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
 
             return checkList;
+        }
+
+        /// <summary>
+        /// Splits a CSV line at the separators outside quoted cells. Returns null while a quoted
+        /// cell is still open at the end of the line.
+        /// </summary>
+        private static string[] SplitCSVLine(string line)
+        {
+            List<string> cells = new List<string>();
+            bool quoted = false;
+            int start = 0;
+            for (int k = 0; k < line.Length; k++)
+            {
+                if (line[k] == '"' && line[start] == '"')
+                { quoted = !quoted; }
+                else if (line[k] == ';' && !quoted)
+                {
+                    cells.Add(line.Substring(start, k - start));
+                    start = k + 1;
+                }
+            }
+            cells.Add(line.Substring(start));
+            return quoted ? null : cells.ToArray();
         }
 
         /// <summary>
