@@ -421,10 +421,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             if (obj == null)
                 return 1;
 
-            // A null Number sorts before any argument, even one whose Number is also null, so two
-            // such clients each compare as less than the other.
+            // A null Number sorts before any argument with a number; two clients without a number
+            // compare as equal.
             if (Number == null)
-                return -1;
+                return obj.Number == null ? 0 : -1;
 
             // Uses culture-sensitive string comparison; a null obj.Number sorts first, so this
             // returns 1 when the argument has no number.
