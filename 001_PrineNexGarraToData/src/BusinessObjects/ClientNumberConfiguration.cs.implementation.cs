@@ -457,7 +457,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 							factory.GetLoader<Configuration>().LoadSingle(ClientNumber_Incremential_BeginNumber);
 						if (configBeginNumber != null) maxNumber = configBeginNumber.GetValue<int>();
 						++maxNumber;
-						configBeginNumber.Value = maxNumber.ToString();
+						if (configBeginNumber != null) configBeginNumber.Value = maxNumber.ToString();
 						factory.SaveChanges();
 					}
 				}
