@@ -44,7 +44,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Comparer
                 var yValue = func(y) as IComparable;
 
                 // Null or non-IComparable values sort after all others.
-                if (xValue == null) return 1;
+                if (xValue == null) return yValue == null ? 0 : 1;
                 if (yValue == null) return -1;
 
                 return xValue.CompareTo(yValue);
