@@ -3631,8 +3631,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 //no exchange user found when the sid was populated??? create from this context
                 contact = identity.CurrentOutlookContact != null ? GetContactByOutlookContact(identity.CurrentOutlookContact, false, false) : new Contact();
                 // This line is reached whenever no contact was found and the early return did not
-                // apply. If UserSid has no value here, reading .Value throws.
-                contact.Sid = identity.UserSid.Value;
+                // apply. The Sid is taken from the identity only when it has one.
+                if (identity.UserSid != null)
+                    contact.Sid = identity.UserSid.Value;
 				model.Add(contact);
             }
 
