@@ -670,9 +670,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
 		/// <summary>
 		/// Sort order is by OrdinalPosition. Null or a different runtime type returns 1, so this
-		/// record sorts after it. A record without an ordinal returns -1 before the other side is
-		/// checked, so it sorts first. Two records without ordinals therefore each report being
-		/// smaller.
+		/// record sorts after it. A record without an ordinal returns -1 when the other side has one,
+		/// so it sorts first; two records without ordinals compare as equal.
 		/// </summary>
 		int IComparable.CompareTo(object obj)
 		{
@@ -681,7 +680,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
 			// The other argument's type was already checked above, so the cast below cannot fail.
 			if (!OrdinalPosition.HasValue)
-				return -1;
+				return ((CustomExpandDefault)obj).OrdinalPosition.HasValue ? -1 : 0;
 
 			CustomExpandDefault customExpandDefault = (CustomExpandDefault)obj;
 
