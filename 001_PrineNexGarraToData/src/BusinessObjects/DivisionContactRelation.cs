@@ -132,7 +132,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 		private bool _valueInDB = true;
 		public bool ValueInDB
 		{
-			get { return _valueInDB = true; }
+			get { return _valueInDB; }
 			set { _valueInDB = value; }
 		}
 		#endregion
