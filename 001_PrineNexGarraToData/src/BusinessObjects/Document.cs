@@ -1973,8 +1973,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         break;
                 }
 
-                // CouldNotDeleteSourceFile means the target already exists, so the document still
-                // belongs to the new project.
+                // CouldNotDeleteSourceFile means the file was copied but its source stays, so the
+                // document still belongs to the new project.
                 if ((result == FileOperationResult.Success) ||
                     (result == FileOperationResult.CouldNotDeleteSourceFile))
                     ProjectId = project.ProjectId;
@@ -2042,8 +2042,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         }
 
         /// <summary>
-        /// Local move implemented as copy, then delete. The delete always runs, and its failure
-        /// overrides the copy result with CouldNotDeleteSourceFile.
+        /// Local move implemented as copy, then delete. The delete runs only after a successful
+        /// copy, and its failure overrides the copy result with CouldNotDeleteSourceFile.
         /// </summary>
         private FileOperationResult Move(string sourcePath, string targetPath, DocumentFolder folder)
         {
@@ -2059,15 +2059,15 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 DocumentFolder = folder;
                 DocumentFolderId = folder.DocumentFolderId;
                 UpdateFileInfo();
-            }
 
-            try
-            {
-                File.Delete(sourcePath);
-            }
-            catch
-            {
-                fileOperationResult = FileOperationResult.CouldNotDeleteSourceFile;
+                try
+                {
+                    File.Delete(sourcePath);
+                }
+                catch
+                {
+                    fileOperationResult = FileOperationResult.CouldNotDeleteSourceFile;
+                }
             }
 
             return fileOperationResult;
