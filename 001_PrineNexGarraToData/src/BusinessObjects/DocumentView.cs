@@ -2123,8 +2123,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             get
             {
                 // Cached like FullName: an empty result, such as for internet links, is built
-                // again on each read. For project documents this needs DocumentFolder to be loaded
-                // already, because it does not load the folder itself.
+                // again on each read. For project documents the folder is loaded on first need,
+                // as in FullName.
                 if (string.IsNullOrEmpty(_filePath))
                 {
                     if (IsInternetLink == true)
@@ -2135,6 +2135,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     }
                     else
                     {
+                        if (DocumentFolder == null)
+                        {
+                            DocumentFolder = DataModel.GetLoader<DocumentFolder>().LoadSingle(DocumentFolderId);
+                        }
                         if (IsSPSDocument == true)
                         {
                             _filePath = DocumentFolder.FolderPath;
