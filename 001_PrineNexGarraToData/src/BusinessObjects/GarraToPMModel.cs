@@ -654,10 +654,12 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         // An ambient transaction is reused when one is already open, so the bulk
                         // insert and SaveChanges share it. Disposing the using block only ends a
                         // transaction that this call began.
+                        DbContextTransaction ambientTransaction = this.Database.CurrentTransaction;
                         using (
-                            DbContextTransaction transaction = this.Database.CurrentTransaction ??
-                                                               this.Database.BeginTransaction())
+                            DbContextTransaction ownTransaction = ambientTransaction == null ?
+                                                               this.Database.BeginTransaction() : null)
                         {
+                            DbContextTransaction transaction = ambientTransaction ?? ownTransaction;
                             IEnumerable<DbEntityEntry> localEntities = ChangeTracker.Entries();
 
                             // This snapshots the state of every tracked entry before anything is
@@ -684,7 +686,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                                 // The commit happens before bulk-inserted entries go back to
                                 // Unchanged, so a failed commit leaves them in their pre-save
                                 // state for the rollback below.
-                                transaction.Commit();
+                                if (ownTransaction != null)
+                                    transaction.Commit();
 
                                 localBulkInsert.SetState(EntityState.Unchanged);
 
@@ -996,10 +999,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
         public void DeleteLoadedLocksAsync()
         {
-            var entries = ChangeTracker.Entries();
+            var entries = ChangeTracker.Entries().ToList();
             // The entries are captured on the calling thread and processed later under the model
             // lock.
-            IQAppDomain.BeginInvoke(() => DeleteLoadedLocks(entries.ToList()));
+            IQAppDomain.BeginInvoke(() => DeleteLoadedLocks(entries));
         }
 
         public void DeleteLoadedLocks()
