@@ -614,7 +614,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         {
                             // The logical name and file path come from the original connection
                             // string and are embedded as quoted literals.
-                            command.CommandText = "CREATE DATABASE garrato on (name='" + EscapeSqlLiteral(databaseName) + "', filename='" + EscapeSqlLiteral(fileName) + "')";
+                            command.CommandText = "CREATE DATABASE [" + databaseName.Replace("]", "]]") + "] on (name='" + EscapeSqlLiteral(databaseName) + "', filename='" + EscapeSqlLiteral(fileName) + "')";
                             command.ExecuteNonQuery();
                         }
                     }
