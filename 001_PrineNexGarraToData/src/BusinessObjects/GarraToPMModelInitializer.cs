@@ -101,7 +101,7 @@ private string _masterLicense;
         // The intern client is created once with a fixed id. The lookup reads only locally tracked
         // clients, so an intern client that is saved but not loaded returns null, and the project
         // then has no client.
-        if (!ExistsBusinessObject<Client>(clientInternId))
+        if (!ExistsBusinessObject<Client>(clientInternId) && !DataModel.Client.Local.Any(p => p.ClientId == clientInternId))
         {
             Client demoClient = new Client();
             demoClient.SetPrimaryKeyValue(clientInternId);
@@ -219,7 +219,7 @@ private string _masterLicense;
                 var grundprojekt = new Guid("25C432CD-C907-4CCD-A330-2ED03E62B240");
                 // The "Risk" custom field is shared by all demo projects. It is added only by the
                 // first of them, because later checks find it in the data model.
-                if (!ExistsBusinessObject<CustomExpandDefault>(grundprojekt))
+                if (!ExistsBusinessObject<CustomExpandDefault>(grundprojekt) && !DataModel.Set<CustomExpandDefault>().Local.Any(c => c.PrimaryKeyValue == grundprojekt))
                 {
                     CustomExpandDefault customExpand = new
                     CustomExpandDefault();
@@ -325,7 +325,7 @@ private string _masterLicense;
             //create ProjectCustomExpanded
             {
                 var grundprojekt = new Guid("25C432CD-C907-4CCD-A330-2ED03E62B240");
-                if (!ExistsBusinessObject<CustomExpandDefault>(grundprojekt))
+                if (!ExistsBusinessObject<CustomExpandDefault>(grundprojekt) && !DataModel.Set<CustomExpandDefault>().Local.Any(c => c.PrimaryKeyValue == grundprojekt))
                 {
                     CustomExpandDefault customExpand = new
                     CustomExpandDefault();
@@ -429,7 +429,7 @@ private string _masterLicense;
             //create ProjectCustomExpanded
             {
                 var grundprojekt = new Guid("25C432CD-C907-4CCD-A330-2ED03E62B240");
-                if (!ExistsBusinessObject<CustomExpandDefault>(grundprojekt))
+                if (!ExistsBusinessObject<CustomExpandDefault>(grundprojekt) && !DataModel.Set<CustomExpandDefault>().Local.Any(c => c.PrimaryKeyValue == grundprojekt))
                 {
                     CustomExpandDefault customExpand = new
                     CustomExpandDefault();
