@@ -58,7 +58,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         public BusinessObjectList<ProjectView> GetProjects(ProjectFilter filter, List<Guid> projectIds)
         {
             return
-                _query.GetProjects(ProjectFilter.None)
+                _query.GetProjects(filter)
                     .Where(p => projectIds.Contains(p.ProjectId))
                     .ToBusinessObjectList(_query.Model);
         }
