@@ -156,8 +156,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 if (_relatedObject == null)
                 {
                     // Assumes the parent is a Project; with no parent, or a parent of another
-                    // type, the lookups below throw a NullReferenceException.
+                    // type, nothing is searched and the result stays null.
                     var parent = Parent as Project;
+                    if (parent == null)
+                        return null;
 
                     // Search order matters: the first collection holding the id wins, so actions
                     // are tried before work packages, plannings, documents, budgets and mind maps.
