@@ -452,7 +452,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration
                 // Only the table name is matched, across all schemas visible to the connection. A
                 // separate model instance is used, so the query runs outside the migration's
                 // DataModel and Transaction.
-                return model.Database.SqlQuery<int>(sqlcmd, new SqlParameter("tablename", tableName)).FirstOrDefault() == 0;
+                return model.Database.SqlQuery<int>(sqlcmd, new SqlParameter("tablename", tableName)).FirstOrDefault() > 0;
             }
         }
 
@@ -469,7 +469,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration
             {
                 // Table and column name are both matched, across all schemas. Like TableExists,
                 // this opens its own model on Configuration.
-                return model.Database.SqlQuery<int>(sqlcmd, new SqlParameter("tablename", tableName), new SqlParameter("columnname", columnName)).FirstOrDefault() == 0;
+                return model.Database.SqlQuery<int>(sqlcmd, new SqlParameter("tablename", tableName), new SqlParameter("columnname", columnName)).FirstOrDefault() > 0;
             }
         }
 
