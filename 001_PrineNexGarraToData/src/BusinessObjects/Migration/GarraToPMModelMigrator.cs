@@ -189,9 +189,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration
 
             if (targetMigration != null)
             {
-                // With a target given, migrations above the target are taken out of the applied
-                // set, so Except returns them as pending again.
-                applied = applied.Where(l => l.TargetVersion > targetMigration.TargetVersion);
+                // With a target given, migrations above the target are added to the applied
+                // set, so Except does not return them as pending.
+                applied = applied.Union(allMigrations.Where(l => l.TargetVersion > targetMigration.TargetVersion));
             }
 
             // Except compares instances, which works here because both sequences come from the
@@ -345,10 +345,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration
                     // The entry is set to Unchanged before the batch runs, so the later
                     // SaveChanges does not insert the row a second time.
                     entityEntry.State = EntityState.Unchanged;
-                    // The entity is added to the batch here and may be added again a few lines
-                    // below when it has parameters.
+                    // The entity is added to the batch a few lines below when it has parameters.
                     var entity = new DbInsertEntity(entityEntry, DatabaseConfiguration.DbType);
-                    scriptEntities.Add(entity);
                     foreach (var propName in entityEntry.CurrentValues.PropertyNames)
                     {
                         var currentValue = entityEntry.Property(propName);
