@@ -397,10 +397,11 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 			// written.
 			var isDocumentReadAllowedInCurrentLicense = this.MindMap.Project.Permission.DocumentReadAllowed;
 
-			// New Node elements are appended to the root of the cached document; they are not
-			// cleared first, so saving twice without resetting _xmlDocument appends the nodes a
-			// second time. OverwriteTemplate resets the cache before saving.
+			// New Node elements are appended to the root of the cached document; Node elements
+			// from an earlier save are removed first. OverwriteTemplate resets the cache before saving.
 			var mindMapNode = XmlDocument.SelectSingleNode("/MindMap");
+			foreach (XmlNode oldNode in mindMapNode.SelectNodes("Node").Cast<XmlNode>().ToList())
+				mindMapNode.RemoveChild(oldNode);
 
 			for (int i = 0; i < mindMap.Nodes.Count; i++)
 			{
