@@ -3413,14 +3413,13 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         if (PROGRESS_PROPERTYNAME == e.PropertyName)
                         {
                             // DoneDate follows Progress. It is stamped once, on the first reach of
-                            // 100, and cleared as soon as Progress drops below 100. e.NewValue is
-                            // cast to int, so Progress must not be set to null while this handler
-                            // is attached.
-                            if ((int)e.NewValue == 100 && DoneDate == null)
+                            // 100, and cleared as soon as Progress drops below 100. A null
+                            // Progress counts as below 100.
+                            if ((e.NewValue as int?) == 100 && DoneDate == null)
                             {
                                 DoneDate = DateTime.Now;
                             }
-                            else if ((int)e.NewValue != 100 && DoneDate != null)
+                            else if ((e.NewValue as int?) != 100 && DoneDate != null)
                             {
                                 DoneDate = null;
                             }
