@@ -129,9 +129,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 		/// <param name="context">The destination (see StreamingContext) for this serialization.</param>
 		public PlanningReservationDurView(SerializationInfo info, StreamingContext context): base(info, context)
 		{
-			// Deserialized copies are marked Deleted so they are not mistaken for current view
-			// rows.
-			ObjectState = PrineNex.Common.Data.BusinessObjects.BusinessObjectState.Deleted;
+
 		}
 
 		#region DataLoader
