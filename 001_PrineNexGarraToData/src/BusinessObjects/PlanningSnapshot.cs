@@ -921,7 +921,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 			var other = (PlanningSnapshot)obj;
 
 			var otherStartDate = other.CreatedDateTime;
-			if (otherStartDate == null) return -1;
+			if (otherStartDate == null) return CreatedDateTime == null ? 0 : -1;
 
 			var startDate = CreatedDateTime;
 			if (startDate == null) return 1;
