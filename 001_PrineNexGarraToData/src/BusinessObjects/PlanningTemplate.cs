@@ -709,9 +709,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                                     dependencyType = (ConstraintType)int.Parse(childNode.InnerText);
                                     break;
                                 case "Lag":
-                                    // Lag is read as an int, so a fractional lag in the XML makes
-                                    // this parse throw.
-                                    lag = int.Parse(childNode.InnerText);
+                                    // Lag is read as a double with the template's culture, as it
+                                    // was written.
+                                    lag = double.Parse(childNode.InnerText, Culture);
                                     break;
                                 case "LagFormat":
                                     lagFormat = int.Parse(childNode.InnerText);
