@@ -781,14 +781,14 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         #endregion
 
         /// <summary>
-        /// Init marks the position both billable and billed. NewDefault sets IsBilled back to false
-        /// afterwards, so positions made there start as NotBilled.
+        /// Init marks the position billable and not yet billed, so new positions start as
+        /// NotBilled.
         /// </summary>
         protected override void Init()
         {
             base.Init();
             IsBillable = true;
-            IsBilled = true;
+            IsBilled = false;
         }
         #endregion
 
