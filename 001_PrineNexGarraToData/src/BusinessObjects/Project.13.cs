@@ -535,6 +535,11 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             var createdSubfolders = false;
 
             bool isDocumentsFolderEmpty = String.IsNullOrEmpty(this.DocumentFolder);
+            string previousDocumentFolder = this.DocumentFolder;
+            var previousIsSPSDocumentStore = this.IsSPSDocumentStore;
+            var previousSPSSite = this.SPSSite;
+            var previousSPSDocumentLibrary = this.SPSDocumentLibrary;
+            var previousSPSSubfolders = this.SPSSubfolders;
             string storeFolder = string.Empty;
 
             // A locked project returns the locking SID without touching any store.
@@ -631,15 +636,24 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             }
             finally
             {
-                // On success the created path is kept; on failure DocumentFolder is reset only if
-                // it was empty before, so a set store path is never overwritten by a failed
-                // attempt. This runs on every return, including the early ones.
+                // On success the created path is kept; on failure DocumentFolder is cleared if
+                // it was empty before and otherwise restored with the previous store settings, so
+                // a set store path is never overwritten by a failed attempt. This runs on every
+                // return, including the early ones.
                 if (createdSubfolders)
                     this.DocumentFolder = storeFolder;
                 else
                 {
                     if (isDocumentsFolderEmpty)
                         this.DocumentFolder = string.Empty;
+                    else
+                    {
+                        this.IsSPSDocumentStore = previousIsSPSDocumentStore;
+                        this.SPSSite = previousSPSSite;
+                        this.SPSDocumentLibrary = previousSPSDocumentLibrary;
+                        this.SPSSubfolders = previousSPSSubfolders;
+                        this.DocumentFolder = previousDocumentFolder;
+                    }
                 }
             }
         }
