@@ -318,7 +318,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         void Project_PlanningModified(object sender, EventArgs e)
         {
             AddTraceEntry(PLANNINGS_PROPERTYNAME);
-            PlanningModified -= PlanningModified;
+            PlanningModified -= Project_PlanningModified;
         }
 
         #endregion Private Methods
