@@ -551,7 +551,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             // queried again on each update.
             if (IsCreated || BudgetsInitialized)
             {
-                budgetTypeBudgets = this.Budgets;
+                BusinessObjectList<Budget> visibleBudgets = this.Budgets;
+                budgetTypeBudgets = _budgets;
             }
             else
             {
