@@ -122,6 +122,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             _reportActions = null;
             _reportMindMaps = null;
             _reportResources = null;
+            _reportGroups = null;
             _reportWorkPackages = null;
             _reportCheckList = null;
         }
@@ -271,6 +272,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 // whenever its id no longer matches the current _projectStatusId.
                 if (_status == null || _status.ProjectStatusId != (_projectStatusId ?? new Guid()))
                 {
+                    _status = null;
                     if (_projectStatusId.HasValue)
                     {
                         _status = BusinessObjectCache.ProjectStates[_projectStatusId.Value];
