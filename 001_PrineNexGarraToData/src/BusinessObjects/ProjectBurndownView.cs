@@ -23,7 +23,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects {
                       ON (CONVERT(DATE, $C2$.$ClosedDateTime$) >= $C1$.$Day$
                       OR $C2$.$ClosedDateTime$ IS NULL)
                       AND (CONVERT(DATE, $C2$.$CreatedDateTime$) <= $C1$.$Day$)
-                    WHERE $C2$.$IsRecycled$ <> 1 AND $C2$.$IsArchived$ <> 1
+                      AND ISNULL($C2$.$IsRecycled$, 0) <> 1 AND ISNULL($C2$.$IsArchived$, 0) <> 1
                     GROUP BY $C1$.$Day$", 1, DBMSType.MSSQLServer)]
     public class ProjectBurndownView : BusinessObjectBase {
 
