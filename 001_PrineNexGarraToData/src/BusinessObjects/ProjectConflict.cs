@@ -223,6 +223,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             else if (PropertyName == "CustomExpand")
             {
                 CustomExpand value2 = value as CustomExpand;
+                if (value2 == null)
+                    return string.Empty;
                 // Memo types read their raw string value; every other type goes through GetValue.
                 var value3 = value2.Type != DataTypes.TECHS_Memo ? (object)value2.GetValue() : value2.StringValue;
                 // Booleans are turned into a localized word by looking up "TRUE" or "FALSE" as a
