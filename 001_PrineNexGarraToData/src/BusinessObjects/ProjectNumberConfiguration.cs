@@ -571,6 +571,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         return true;
                     case NumberPrefixType.Regex:
                         // nur gült, wenn die Regeln gelten
+                        if (configuration.GetPrefixRegexRule() == null) return false;
                         Regex regex = new Regex(configuration.GetPrefixRegexRule());
                         Match m = regex.Match(value);
                         // The match must span the whole value. Example: rule "[A-Z]{2}" accepts
@@ -647,6 +648,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         return true;
                     case NumberSuffixType.Regex:
                         // nur gült, wenn die Regeln gelten
+                        if (configuration.GetSuffixRegexRule() == null) return false;
                         Regex regex = new Regex(configuration.GetSuffixRegexRule());
                         Match m = regex.Match(value);
                         // Same full-match rule as for the prefix.
