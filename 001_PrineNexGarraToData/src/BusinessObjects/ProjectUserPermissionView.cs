@@ -17,7 +17,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         public const string PROJECTID_PROPERTYNAME = "ProjectId";
 
         /// <summary>
-        /// ProjectId is the only column marked as primary key, and it must not be null.
+        /// ProjectId and ContactId together form the primary key, and ProjectId must not be null.
         /// </summary>
         [PrineNex.Common.Data.BusinessObjects.PropertyName(name: ProjectUserPermissionView.PROJECTID_PROPERTYNAME)]
         [global::PrineNex.Common.Data.BusinessObjects.MetaData.ColumnInfo(isPrimaryKey: true, isNullable: false)]
@@ -31,7 +31,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         /// start with null.
         /// </summary>
         [PrineNex.Common.Data.BusinessObjects.PropertyName(name: ProjectUserPermissionView.CONTACTID_PROPERTYNAME)]
-        [global::PrineNex.Common.Data.BusinessObjects.MetaData.ColumnInfo(isPrimaryKey: false, isNullable: true)]
+        [global::PrineNex.Common.Data.BusinessObjects.MetaData.ColumnInfo(isPrimaryKey: true, isNullable: true)]
         private global::System.Guid? _contactId;
 
         public const string PROJECTREAD_PROPERTYNAME = "ProjectRead";
@@ -206,7 +206,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         /// </summary>
         [PrineNex.Common.Data.BusinessObjects.FieldName(name: "_contactId")]
         [global::PrineNex.Common.Data.BusinessObjects.PromptName(name: ProjectUserPermissionView.CONTACTID_PROPERTYNAME, tableName: null, isExcludeFromEnumeration: false, isGloballyNullable: false)]
-        [global::PrineNex.Common.Data.BusinessObjects.MetaData.ColumnInfo(isPrimaryKey: false, isNullable: true)]
+        [global::PrineNex.Common.Data.BusinessObjects.MetaData.ColumnInfo(isPrimaryKey: true, isNullable: true)]
         public virtual global::System.Guid? ContactId
         {
             get
