@@ -137,9 +137,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         {
             get
             {
-                // Unlike the other amounts, this one is shown with planning read rights alone;
-                // budget read rights are not checked.
-                return this.Permission.PlanningReadAllowed
+                // Like the planned amounts, this one needs both planning and budget read rights.
+                return this.Permission.PlanningReadAllowed && this.Permission.BudgetReadAllowed
                     ? this.ActivityCostAmount
                     : (double?)null;
             }
@@ -580,9 +579,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         // Counts planned rows whose end lies in the past. For rows without an end
                         // date, the current time takes the place of the end date in the
                         // comparison.
+                        var now = DateTime.Now;
                         var workPackageDurations =
                             this.Cache.WorkPackageDurations.Where(planning => (planning.ProjectId == this.ProjectId) &&
-                                (planning.PlanningId != null) && ((planning.EndDateTime ?? DateTime.Now) < DateTime.Now));
+                                (planning.PlanningId != null) && ((planning.EndDateTime ?? now) < now));
 
                         this._totalEffortPlanDue = this.ToWorkingDays(workPackageDurations.Sum(planning => planning.WorkAmount));
                     }
