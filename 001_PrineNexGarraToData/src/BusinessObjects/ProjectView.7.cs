@@ -32,9 +32,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         // A missing end date counts as now, and now is never earlier than now, so
                         // entries with no end date are never overdue. IsDone != true also counts
                         // entries whose IsDone is null as open.
+                        var now = DateTime.Now;
                         var planningReservations = Cache.WorkPackageDurations.Where(planning => planning.ProjectId == ProjectId
                                                                                                 && planning.PlanningId != null
-                                                                                                && (planning.EndDateTime ?? DateTime.Now) < DateTime.Now
+                                                                                                && (planning.EndDateTime ?? now) < now
                                                                                                 && (planning.IsDone != true));
                         // For example, 24 overdue hours at 8 working hours per day gives 3.
                         _totalEffortOverdue = ToWorkingDays(planningReservations.Sum(planning => planning.WorkAmount));
@@ -219,7 +220,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             {
                 if (StatusProgress != null)
                 {
-                    var span = new TimeSpan(StartDate.Ticks - EndDate.Ticks);
+                    var span = new TimeSpan(EndDate.Ticks - StartDate.Ticks);
                     return StartDate.AddTicks(span.Ticks * StatusProgress.Value / 100);
                 }
                 return EndDate;
