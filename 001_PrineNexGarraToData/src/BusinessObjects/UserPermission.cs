@@ -1875,14 +1875,18 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
         }
 
         /// <summary>
-        /// Transitions into Deleted are not passed to the base class. Every other transition is
-        /// forwarded as usual.
+        /// Transitions into Deleted are not passed to the base class; the matching Authentication
+        /// is removed directly instead. Every other transition is forwarded as usual.
         /// </summary>
         protected override void OnStateChanged(BusinessObjectStateChangedEventArgs e)
         {
             if (e.CurrentState != BusinessObjectState.Deleted)
             {
                 base.OnStateChanged(e);
+            }
+            else
+            {
+                UserPermission_StateChanged(this, e);
             }
         }
 
@@ -2008,10 +2012,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                 }
                 else
                 {
-                    // displayName is read without a Contains check, so a directory entry that has
-                    // a cn but no displayName makes Value null, and ToString throws out of this
-                    // method. userPrincipalName is appended only when it is present.
-                    string displayName = userDirectoryEntry.Properties["displayName"].Value.ToString();
+                    // A directory entry that has a cn but no displayName falls back to the cn.
+                    // userPrincipalName is appended only when it is present.
+                    object displayNameValue = userDirectoryEntry.Properties["displayName"].Value;
+                    string displayName = displayNameValue != null ? displayNameValue.ToString() : cn;
                     if (userDirectoryEntry.Properties.Contains("userPrincipalName"))
                     {
                         displayName += " (" + userDirectoryEntry.Properties["userPrincipalName"].Value + ")";
