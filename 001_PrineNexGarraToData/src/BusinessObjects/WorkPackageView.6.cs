@@ -572,8 +572,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             //Find the first
             return BusinessObjectCache.MyOutlookItems.Where(element => element.NotificationType ==
                                                                        (int) notificationType &&
-                                                                       ((element.PlanningId == PlanningId) ||
-                                                                        (element.PlanningReservationId ==
+                                                                       ((element.PlanningId == PlanningId && element.PlanningReservationId == PlanningReservationId) ||
+                                                                        (element.PlanningId == Guid.Empty && element.PlanningReservationId ==
                                                                          PlanningReservationId))).FirstOrDefault();
         }
 
