@@ -25,6 +25,8 @@ namespace PrineNex.GarraTo.Data.Configuration
         private string _providerName;
         private string _connectionString;
         private EntityConnectionBuilder _entityConnectionBuilder;
+        [NonSerialized]
+        private Type _entityConnectionType;
         private bool _isAzure;
         private bool _isLocalDb;
 
@@ -215,15 +217,16 @@ namespace PrineNex.GarraTo.Data.Configuration
         }
 
         /// <summary>
-        /// The builder is cached on first use, so later calls with a different T still get the
-        /// metadata of the first T.
+        /// The builder is cached for the last T requested and rebuilt when a different T is
+        /// requested.
         /// </summary>
         private EntityConnectionBuilder GetEntityConnectionBuilder<T>()
         {
-            if (_entityConnectionBuilder == null)
+            if (_entityConnectionBuilder == null || _entityConnectionType != typeof(T))
             {
                 ModelMetaData metaData = ModelMetaData.GetMetaData(typeof(T));
                 _entityConnectionBuilder = new EntityConnectionBuilder(metaData, this.DbType, this.ConnectionString);
+                _entityConnectionType = typeof(T);
             }
             return _entityConnectionBuilder;
         }
