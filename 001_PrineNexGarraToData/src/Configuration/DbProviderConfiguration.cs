@@ -114,6 +114,12 @@ namespace PrineNex.GarraTo.Data.Configuration
             // because of the loaded flags.
             DbProviderConfiguration providerConfig = new DbProviderConfiguration(dbType);
             providerConfig.SetProviderServiceConfiguration();
+            // SQL CE already sets its own configuration in the constructor; other types make this
+            // instance the one EF uses, so its registrations take effect.
+            if (dbType != DBMSType.MSSQLCE)
+            {
+                DbConfiguration.SetConfiguration(providerConfig);
+            }
         }
 
         #endregion
