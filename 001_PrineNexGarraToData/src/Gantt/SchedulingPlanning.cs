@@ -481,10 +481,9 @@ namespace PrineNex.GarraTo.Data.Gantt
                 {
                     if (SchedulingBusinessObject.Documents.Count > 0)
                     {
-                        // The image comes from the static cache shared by every item. The tooltip
-                        // is attached to that one shared instance, so the last writer's file list
-                        // is the one that sticks.
-                        _hasLinksImage = GetImage("GANTTICONS_PAPERCLIP");
+                        // The image is a copy of the one in the static cache shared by every item,
+                        // so each item keeps its own file list as tooltip.
+                        _hasLinksImage = (Image)GetImage("GANTTICONS_PAPERCLIP").Clone();
                         _hasLinksImage.SetToolTip(string.Join("\r\n", SchedulingBusinessObject.Documents.Select(d => d.FileName)));
                     }
                     else
@@ -1424,9 +1423,8 @@ namespace PrineNex.GarraTo.Data.Gantt
                 case PROGRESS_PROPERTYNAME:
                     base.OnActivityChanged(new ActivitiesChangeEventArgs(this, e.PropertyName, e.NewValue, e.OldValue));
                     OnRefresh(e);
-                    // The new value is taken as an int percentage, so a null progress in the event
-                    // would fail here.
-                    SetWorkComplete(((int)e.NewValue) / 100f);
+                    // The new value is taken as an int percentage. A missing progress counts as 0.
+                    SetWorkComplete(((int?)e.NewValue ?? 0) / 100f);
                     break;
                 case "DisplayName":
                     base.OnActivityChanged(new ActivitiesChangeEventArgs(this, NAME_PROPERTYNAME, e.NewValue, e.OldValue));
@@ -1473,6 +1471,7 @@ namespace PrineNex.GarraTo.Data.Gantt
             _hasResourcesImage = null;
             _automaticPSPCode = null;
             _timeTrackingDurationString = null;
+            _timeTrackingWorkAmoutString = null;
             _relatedDocuments = null;
 
             if (Parent != null)
