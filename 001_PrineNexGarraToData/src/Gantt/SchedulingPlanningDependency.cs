@@ -18,6 +18,7 @@ namespace PrineNex.GarraTo.Data.Gantt
             _innerConstraint = FormatterServices.GetUninitializedObject(typeof(PlanningConstraintRelation)) as PlanningConstraintRelation;
 
             _innerConstraint.SetGanttModel(model);
+            SetConstraintType(type);
         }
 
         internal SchedulingPlanningDependency(SchedulingBaseModel model, PlanningConstraintRelation constraint)
@@ -93,7 +94,10 @@ namespace PrineNex.GarraTo.Data.Gantt
 
         protected override void SetConstraintType(ConstraintType type)
         {
-            InnerConstraint.DependencyType = (int)type;
+            if (_innerConstraint != null)
+            {
+                _innerConstraint.DependencyType = (int)type;
+            }
         }
 
         public void SetFromPlanning(SchedulingPlanning planning)
