@@ -387,12 +387,19 @@ namespace PrineNex.GarraTo.Data.Gantt
                 // ToList snapshots the matches so the collection can be changed inside the loop.
                 foreach (var r in resources.OfType<SchedulingResource>().Where(predicate).ToList())
                 {
-                    RemoveReservations(r);
+                    RemoveSubtreeReservations(r);
                     resources.Remove(r);
                     modified = true;
                 }
                 return modified;
             }
+        }
+
+        void RemoveSubtreeReservations(SchedulingResource resource)
+        {
+            foreach (var child in resource.ChildResources.OfType<SchedulingResource>().ToList())
+                RemoveSubtreeReservations(child);
+            RemoveReservations(resource);
         }
 
         void RemoveReservations(SchedulingResource resource)
@@ -430,13 +437,18 @@ namespace PrineNex.GarraTo.Data.Gantt
         void AssignParentResources(SchedulingResource resource)
         {
             var resources = new List<SchedulingReservation>();
+            var weights = new Dictionary<SchedulingReservation, int>();
             // Children are aggregated first, depth-first, so a parent sums the freshly rebuilt
             // bars of its sub-nodes as well as the leaf reservations.
             foreach (SchedulingResource childResource in resource.ChildResources)
             {
                 if (childResource.ChildResources.Count != 0)
                     AssignParentResources(childResource);
-                resources.AddRange(childResource.Reservations.OfType<SchedulingReservation>());
+                var childReservations = childResource.Reservations.OfType<SchedulingReservation>().ToList();
+                var weight = Math.Max(1, GetChildResources(new[] { childResource }).GroupBy(c => c.DataItem.PrimaryKeyValue).Count());
+                foreach (var childReservation in childReservations)
+                    weights[childReservation] = weight;
+                resources.AddRange(childReservations);
             }
 
             // This node's earlier aggregate bars are removed before new ones are built, so
@@ -444,7 +456,7 @@ namespace PrineNex.GarraTo.Data.Gantt
             // list first and are left untouched.
             RemoveReservations(resource);
 
-            var reservations = resources.Select(r => new { r.Activity.StartTime, r.Activity.EndTime, r.Units }).ToList();
+            var reservations = resources.Select(r => new { r.Activity.StartTime, r.Activity.EndTime, Units = r.Units * weights[r] }).ToList();
 
             var startTimes = reservations.Select(r => r.StartTime);
             var endTimes = reservations.Select(r => r.EndTime);
