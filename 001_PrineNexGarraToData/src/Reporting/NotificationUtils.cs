@@ -256,9 +256,9 @@ namespace PrineNex.GarraTo.Data.Reporting
                     
                     LL.ExportOptions.Add(LlExportOption.Filename, Path.GetFileName(sNotificationFileName));
                     LL.ExportOptions.Add(LlExportOption.DestinationPath, Path.GetDirectoryName(sNotificationFileName));
-                    // The target directory is cleared before export, so only the new result file
-                    // is in it.
-                    LL.ExportOptions.Add(LlExportOption.ClearExportDir, "1");
+                    // The target directory is the shared temp folder, so it is not cleared before
+                    // export.
+                    LL.ExportOptions.Add(LlExportOption.ClearExportDir, "0");
                     using (var mem = new MemoryStream(Template.UncompressedData))
                     {
                         LL.DataSource = ds;
