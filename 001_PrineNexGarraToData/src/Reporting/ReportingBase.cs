@@ -1058,7 +1058,7 @@ namespace PrineNex.GarraTo.Data.Reporting
                 BusinessObjectMetaData bomd = new BusinessObjectMetaData(item.GetType());
                 foreach (System.Reflection.PropertyInfo pInfo in bomd.PropertyInfos)
                 {
-                    foreach (var attri in pInfo.GetCustomAttributes(false))
+                    foreach (var attri in pInfo.GetCustomAttributes(false).Where(a => a is MemberVisibilityAttribute || a is ColumnInfoAttribute).Take(1))
                         if (attri is MemberVisibilityAttribute || attri is ColumnInfoAttribute)
                         {
                             // The non-short-circuit | evaluates both sides; either a business
