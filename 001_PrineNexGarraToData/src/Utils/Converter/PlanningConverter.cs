@@ -169,8 +169,8 @@ namespace PrineNex.GarraTo.Data.Utils.Converter {
 
             Aspose.Tasks.Project file = new Aspose.Tasks.Project();
 
-            // Any exception below is swallowed, and the file comes back partly filled. Callers
-            // cannot tell a partial export from a full one.
+            // Any exception below is passed on to the caller, so a partly filled file is never
+            // returned.
             try {
                 // set project values
                 DateTime minDate = DateTime.Now;
@@ -190,8 +190,8 @@ namespace PrineNex.GarraTo.Data.Utils.Converter {
 					// calendars from these base calendars by name.
 					file.CalcCalendarUids();
 
-                    // Min and Max throw on an empty planning list. The catch above then returns a
-                    // file with no tasks.
+                    // Min and Max throw on an empty planning list. The exception then reaches the
+                    // caller.
                     minDate = _plannings.Min(p => p.StartDateTime);
                     maxDate = _plannings.Max(p => p.EndDateTime);
                 }
@@ -239,6 +239,7 @@ namespace PrineNex.GarraTo.Data.Utils.Converter {
 
             }
             catch(Exception){
+                throw;
             }
 
             return file;
@@ -741,8 +742,7 @@ namespace PrineNex.GarraTo.Data.Utils.Converter {
 			if (0 < planning.ToConstraints.Count) {
 				foreach (PlanningConstraintRelation relation in planning.ToConstraints) {
 					// Every predecessor and successor must already have been added as a task. If
-					// either is missing, .Value throws and the surrounding catch in GetProjectFile
-					// stops adding anything more to the file.
+					// either is missing, .Value throws and GetProjectFile passes the exception on.
 					int uidPred = _taskMapper.FindByGuidId(relation.FromPlanningId).Value;
 					Aspose.Tasks.Task predTask = file.GetTaskByUid(uidPred);
 					int uidSucc = _taskMapper.FindByGuidId(relation.ToPlanningId).Value;
