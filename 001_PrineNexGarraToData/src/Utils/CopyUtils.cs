@@ -172,9 +172,8 @@ namespace PrineNex.GarraTo.Data.Utils
                     budgetPosition.BudgetId = budget.BudgetId;
                     budgetPosition.SetParentBusinessObject(budget);
                     targetModel.Add(budgetPosition);
-                    // Records the budget again, not the position; AddMapping ignores a key already
-                    // present, so positions get no map entry.
-                    AddMapping(budget);
+                    // Records the position so later copies can re-link to it.
+                    AddMapping(budgetPosition);
                 }
             }
         }
