@@ -32,8 +32,7 @@ namespace PrineNex.GarraTo.Data.Utils.MindManagerUtils.MindManager
             // check if it is mindmanager version < 7.1
             if (filename.ToLower().EndsWith("xml"))
             {
-                // Any read or parse failure is swallowed here, leaving the map and filename null;
-                // AllTopics then fails and Save throws "No Filename specified.".
+                // Any read or parse failure is passed on to the caller.
                 try
                 {
                     using (var reader = new StreamReader(filename))
@@ -45,8 +44,9 @@ namespace PrineNex.GarraTo.Data.Utils.MindManagerUtils.MindManager
                     }
                     m_filename = filename;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
+                    throw;
                 }
             }
             else //// Load a version 7.1 or greater file (zipped)
@@ -167,8 +167,19 @@ namespace PrineNex.GarraTo.Data.Utils.MindManagerUtils.MindManager
             {
                 throw new MindManagerException("No Filename specified.");
             }
-            // Saving always writes the zipped format, even when the map was loaded from a plain
-            // XML file.
+            // A map loaded from a plain XML file is saved back as plain XML.
+            if (m_filename.ToLower().EndsWith("xml"))
+            {
+                if (m_map == null)
+                {
+                    throw new MindManagerException("No map.");
+                }
+                using (var writer = new StreamWriter(m_filename))
+                {
+                    new XmlSerializer(typeof(Map)).Serialize(writer, m_map);
+                }
+                return;
+            }
             SaveAs(m_filename);
         }
         /// <summary>
@@ -194,11 +205,19 @@ namespace PrineNex.GarraTo.Data.Utils.MindManagerUtils.MindManager
                     zipStreamOut.PutNextEntry(newEntry);
                     XmlSerializer serializer = new XmlSerializer(typeof(Map));
 
-                    // Only Document.xml is written, so the attachments loaded into BinaryData are
-                    // not part of the saved file.
+                    // Document.xml is written first, followed by the attachments held in BinaryData.
                     serializer.Serialize(zipStreamOut, m_map);
 
                     zipStreamOut.CloseEntry();
+                    if (BinaryData != null)
+                    {
+                        foreach (var attachment in BinaryData)
+                        {
+                            zipStreamOut.PutNextEntry(new ZipEntry(attachment.Key));
+                            zipStreamOut.Write(attachment.Value, 0, attachment.Value.Length);
+                            zipStreamOut.CloseEntry();
+                        }
+                    }
                     //based on http://support.microsoft.com/kb/814410/en-us/de
                     zipStreamOut.Flush();
                     
