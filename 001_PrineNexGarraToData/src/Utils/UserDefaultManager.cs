@@ -239,7 +239,7 @@ namespace PrineNex.GarraTo.Data.Utils
             }
             else
             {
-                userDefaultList = PrineNex.GarraTo.Data.BusinessObjects.UserDefault.GetLoader().Where(entry => entry.Key == key);
+                userDefaultList = PrineNex.GarraTo.Data.BusinessObjects.UserDefault.GetLoader().Where(entry => entry.Key == key && entry.Sid == null);
             }
             return userDefaultList;
         }
