@@ -75,7 +75,7 @@ namespace GarraTo.Setup.Client.BootstrapperExtension.Environment
             IntPtr lpReserved_MustBeZero,    // reserved
             IntPtr lpType,          // class string buffer
             IntPtr lpDataName,  // size of class string buffer
-            ref int lpcDataName    // last write time
+            ref long lpcDataName    // last write time
             );
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace GarraTo.Setup.Client.BootstrapperExtension.Environment
                 // Must be reset on every call: RegEnumKeyEx is given the buffer size in characters
                 // and overwrites it with the length of the name it returns.
                 int keyNameLength = keyName.Capacity;
-                int classStringLength = 0;
+                long classStringLength = 0;
 
                 int returnValue = RegEnumKeyEx(regKeyHandle, i,
                     keyName, ref keyNameLength,
