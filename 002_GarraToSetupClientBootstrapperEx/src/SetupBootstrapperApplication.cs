@@ -63,6 +63,7 @@ namespace GarraTo.Setup.Client.BootstrapperExtension
 			catch (Exception ex)
 			{
 				HandleException(ex);
+				this.Engine.Quit((int)ActionResult.Failure);
 			}
 		}
 
