@@ -995,8 +995,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 		}
 
 		/// <summary>
-		/// Reloaded from the cache on every read while GroupId is set; with an empty GroupId the
-		/// last loaded group, or null, is returned.
+		/// Reloaded from the cache on every read while GroupId is set; with an empty GroupId null
+		/// is returned.
 		/// </summary>
 		public Group Group
 		{
@@ -1005,6 +1005,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 				Guid emptyId = Guid.Empty;
                 if (!emptyId.Equals(GroupId))
                     _group = BusinessObjectCache.Groups[GroupId];
+                else
+                    _group = null;
 		
 				return _group;
 			}
