@@ -533,9 +533,9 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 		int IComparable<BudgetPositionTemplate>.CompareTo(BudgetPositionTemplate obj)
 		{
 			// A null other object sorts before this one; a null ShortDescription here sorts first,
-			// even against another null description.
+			// and two null descriptions compare as equal.
 			if (obj == null) return 1;
-			if (ShortDescription == null) return -1;
+			if (ShortDescription == null) return obj.ShortDescription == null ? 0 : -1;
 			// String CompareTo uses culture-sensitive ordering, and a null description on the
 			// other side sorts before a non-null one.
 			return ShortDescription.CompareTo(obj.ShortDescription);

@@ -559,8 +559,8 @@ public class Calendar : BusinessObjectBase, IComparable<Calendar>
 
 
 	/// <summary>
-	/// A null other sorts first. A null own Name sorts before anything, including another null
-	/// Name.
+	/// A null other sorts first. A null own Name sorts before any other Name and equals another
+	/// null Name.
 	/// </summary>
 	int IComparable<Calendar>.CompareTo(Calendar obj)
 	{
@@ -571,7 +571,7 @@ public class Calendar : BusinessObjectBase, IComparable<Calendar>
 
 		if (Name == null)
 		{
-			return -1;
+			return obj.Name == null ? 0 : -1;
 		}
 
 		return Name.CompareTo(obj.Name);
