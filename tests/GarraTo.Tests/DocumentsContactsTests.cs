@@ -92,11 +92,19 @@ namespace GarraTo.Tests
                 Assert.Contains(loaded.Values, v => v.StringValue == "two days");
                 Assert.Equal(checkList.Columns.Select(c => c.Name), loaded.Columns.Select(c => c.Name));
                 Assert.Equal(2, loaded.DataTable.Rows.Count);
+                string split = "one;two" + Environment.NewLine + "three";
+                checkList.DataTable.Rows[0][checkList.Columns[2].CheckListColumnId.ToString()] = split;
+                new CheckListTemplate(checkList).SaveToCSV(csv);
+                loaded = new CheckListTemplate().LoadFromCSVAsync(csv).Result;
+                Assert.Equal(2, loaded.DataTable.Rows.Count);
+                Assert.Contains(loaded.Values, v => v.StringValue == split);
 
                 var template = new CheckListTemplate(checkList);
                 template.Save(Path.Combine(dir, "list.xml"), true);
+                template.Save(Path.Combine(dir, "list.xml"), true);
                 var copy = new CheckListTemplate().LoadFromFile(Path.Combine(dir, "list.xml"));
                 Assert.Equal(2, copy.DataTable.Rows.Count);
+                Assert.Equal(3, copy.Columns.Count);
                 var rows = new BusinessObjectList<CheckListValue>(checkList.Values.Where(v => v.OrdinalPosition == checkList.Values.Min(m => m.OrdinalPosition)));
                 checkList.Paste(rows);
                 Assert.Equal(3, checkList.DataTable.Rows.Count);
