@@ -229,6 +229,7 @@ namespace GarraTo.Tests
                 options.AddToDataModel(model);
                 var work = project.CreateWorkPackage("Review");
                 project.WorkPackages.Add(work);
+                project.WorkPackages.Add(project.CreateWorkPackage("Idle"));
                 plan.AddBusinessObjectLink(work);
                 model.SaveChanges();
 
@@ -262,6 +263,9 @@ namespace GarraTo.Tests
                 Assert.False(model.GetQueryable<Document>().Any(d => d.ProjectId == firstId));
                 // The copy of plan keeps its link to the work package.
                 Assert.Equal(2, model.GetQueryable<DocumentObjectRelation>().Count(r => r.ObjectId == workId));
+                // The work packages of one load share a view cache, yet each lists its own linked documents.
+                var views = WorkPackageView.GetLoader().Where(v => v.ProjectId == firstId).OrderBy(v => v.Name == "Review").ToList();
+                Assert.Equal(new[] { 0, 2 }, views.Select(v => v.FreeDocuments.Count));
             }
         }
 
