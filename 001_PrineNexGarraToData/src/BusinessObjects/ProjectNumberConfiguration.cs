@@ -692,7 +692,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
                     // Neue Laufnummer erzeugen und in Konfiguration speichern
                     maxNumber = maxNumber + 1;
-                    config.Value = maxNumber.ToString();
+                    if (config != null)
+                        config.Value = maxNumber.ToString();
 
                     model.SaveChanges();
 
