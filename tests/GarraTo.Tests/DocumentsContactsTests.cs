@@ -240,6 +240,9 @@ namespace GarraTo.Tests
                 Assert.Equal(Path.Combine(store, "Docs two", "notes.txt"), notes.FullName);
                 Assert.False(File.Exists(Path.Combine(store, "Docs", "notes.txt")));
                 Assert.Equal("the plan", File.ReadAllText(Path.Combine(store, "Docs two", "plan.txt")));
+                // A move onto a file that is already there fails and keeps the source.
+                Assert.Equal(FileOperationResult.FileAlreadyExists, plan.AssignProject(other, "", FileOperationType.Move, null));
+                Assert.Equal("the plan", File.ReadAllText(Path.Combine(store, "Docs", "plan.txt")));
 
                 plan.SetContent(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("new plan")));
                 Assert.True(plan.SaveAs(plan.FullName));
