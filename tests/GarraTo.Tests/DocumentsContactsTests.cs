@@ -264,6 +264,7 @@ namespace GarraTo.Tests
                 Assert.Equal(new[] { "notes.txt", "notes.txt", "plan.txt", "plan.txt" },
                     model.GetQueryable<Document>().Where(d => d.ProjectId == otherId).Select(d => d.FileName).OrderBy(n => n).ToArray());
                 Assert.False(model.GetQueryable<Document>().Any(d => d.ProjectId == firstId));
+                Assert.Equal(Path.Combine(store, "Docs two") + Path.DirectorySeparatorChar, model.GetQueryable<DocumentView>().First(d => d.ProjectId == otherId && d.FileName == "notes.txt").FilePath);
                 // The copy of plan keeps its link to the work package.
                 Assert.Equal(2, model.GetQueryable<DocumentObjectRelation>().Count(r => r.ObjectId == workId));
                 // The work packages of one load share a view cache, yet each lists its own linked documents.
