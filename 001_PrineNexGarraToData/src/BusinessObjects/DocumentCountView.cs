@@ -59,7 +59,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 		/// </summary>
 		public DocumentCountView(SerializationInfo info, StreamingContext context): base(info, context)
 		{
-			ObjectState = PrineNex.Common.Data.BusinessObjects.BusinessObjectState.Deleted;
 		}
 
 		#region DataLoader

@@ -74,9 +74,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 		/// <param name="context">The destination (see StreamingContext) for this serialization.</param>
 		public PlanningReservationCountView(SerializationInfo info, StreamingContext context): base(info, context)
 		{
-			// A deserialized view object is flagged Deleted, so it is never treated as a live row
-			// of the view after crossing a serialization boundary.
-			ObjectState = PrineNex.Common.Data.BusinessObjects.BusinessObjectState.Deleted;
 		}
 
 		#region DataLoader
