@@ -136,6 +136,13 @@ namespace GarraTo.Tests
                 model.GetQueryable<PlanningTemplate>().Single(t => t.Name == "Exhibition").LoadTemplate(project, DateTime.Today, true);
                 map = model.GetQueryable<MindMapTemplate>().Single(t => t.Name == "Exhibition").LoadTemplate(project);
                 model.SaveChanges();
+
+                // a template made from the map and saved twice holds each node once
+                var saved = new MindMapTemplate(map);
+                var file = Path.GetTempFileName();
+                saved.Save(file);
+                saved.Save(file);
+                Assert.Equal(map.Nodes.Count, saved.XmlDocument.SelectNodes("/MindMap/Node").Count);
             }
 
             var plannings = Planning.GetLoader().Where(p => p.ProjectId == project.ProjectId).ToList();

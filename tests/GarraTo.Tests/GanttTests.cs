@@ -60,6 +60,12 @@ namespace GarraTo.Tests
                 Assert.Equal(TimeSpan.FromHours(16), design.Duration);
                 Assert.Equal(Day(5, 16), build.EndTime);
 
+                // Done date follows progress; clearing the progress clears it.
+                design.Progress = 100;
+                Assert.NotNull(design.DoneDate);
+                design.Progress = null;
+                Assert.Null(design.DoneDate);
+
                 // Backward: everything ends as late as the project's end allows.
                 gantt.BackwardScheduling = true;
                 Assert.Equal(gantt.EndDate, review.EndTime);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using PrineNex.Common;
 using PrineNex.Common.Data.BusinessObjects;
@@ -56,6 +57,13 @@ namespace GarraTo.Tests
             Assert.Null(view.Search("zzz", true));
             ProjectView.ToggleFavorite(new BusinessObjectList<ProjectView> { view });
             Assert.True(ProjectView.GetLoader().LoadSingle(alpha.ProjectId).IsFavorite);
+            using (var model = new GarraToPMModel())
+            {
+                // the list query for given projects keeps to its filter
+                var ids = new List<Guid> { alpha.ProjectId, beta.ProjectId };
+                Assert.Equal(2, model.Query.List.GetProjects(ProjectFilter.None, ids).Count);
+                Assert.Empty(model.Query.List.GetProjects(ProjectFilter.Archive, ids));
+            }
 
             Assert.Equal(ProjectClusterOperationResults.Success, loaded.CreateCluster("Cluster"));
             Assert.Equal(ProjectClusterOperationResults.Success, loaded.Cluster.AddProject(beta.ProjectId));
