@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using PrineNex.Common.Data.BusinessObjects;
+using PrineNex.Common.Gantt.Data;
 using PrineNex.GarraTo.Data.BusinessObjects;
+using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.Common;
 using PrineNex.Common.Utils;
 using PrineNex.Common.Windows.Outlook;
@@ -153,7 +155,10 @@ namespace GarraTo.Tests
                 Assert.Equal(new byte[] { 1, 2, 3, 4 }, view2.UncompressedData);
 
                 var planning = project.AddPlanning("Phase 1", "", 0, new DateTime(2026, 3, 2), 480);
-                project.AddPlanning("Phase 2", "", 0, new DateTime(2026, 3, 3), 960);
+                var next = project.AddPlanning("Phase 2", "", 0, new DateTime(2026, 3, 3), 960);
+                foreach (var added in new[] { planning, next })
+                    project.GanttModel.Add(added);
+                ((SchedulingPlanningDependency)(PlanningConstraintRelation)project.GanttModel.NewConstraint((SchedulingPlanning)planning, (SchedulingPlanning)next, ConstraintType.FinishToStart)).Lag = 2.5;
                 model.SaveChanges();
                 var planningFile = Path.Combine(dir, "plan.xml");
                 new PlanningTemplate(project.Plannings).Save(planningFile, true);
@@ -161,6 +166,8 @@ namespace GarraTo.Tests
                 var plannings = planningTemplate.LoadTemplate(target, planningFile, false);
                 model.SaveChanges();
                 Assert.Equal(new[] { "Phase 1", "Phase 2" }, plannings.Select(p => p.Name));
+                // A fractional lag is read back as written.
+                Assert.Equal(2.5, target.GanttModel.Constraints.Cast<PlanningConstraintRelation>().Single().Lag);
 
                 var report = new Report();
                 report.UncompressedData = System.Text.Encoding.UTF8.GetBytes("<XtraReport/>");
