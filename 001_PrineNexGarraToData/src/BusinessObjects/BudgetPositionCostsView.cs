@@ -10,9 +10,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 	/// Read-only running total per calendar day, project and budget type. Each day joins every
 	/// budget position charged on or before it, so SumAmount on a day is the cumulative amount up
 	/// to that day, for example charges of 100 on the 1st and 50 on the 3rd give 100 on the 1st and
-	/// 2nd and 150 from the 3rd on. The WHERE filter on project flags also drops days with no
-	/// matching position, because the outer-joined project columns are then NULL and NULL &lt;&gt;
-	/// 1 is not true.
+	/// 2nd and 150 from the 3rd on. NULL project flags count as not set, so days with no
+	/// matching position are kept.
 	/// </summary>
 	[Serializable]
 	[DoNotObfuscateType()]
@@ -30,8 +29,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                     LEFT OUTER JOIN $Project$ AS $C2$
                       ON $C1$.ProjectId = $C2$.ProjectId
                       ON (CONVERT(DATE, $C1$.$ChargeDate$) <= $C0$.$Day$)
-                    WHERE $C2$.$IsRecycled$ <> 1
-                    AND $C2$.$IsArchived$ <> 1
+                    WHERE ISNULL($C2$.$IsRecycled$, 0) <> 1
+                    AND ISNULL($C2$.$IsArchived$, 0) <> 1
                     GROUP BY $C0$.$Day$
                             ,$C1$.$ProjectId$
                             ,$C1$.$BudgetType$
