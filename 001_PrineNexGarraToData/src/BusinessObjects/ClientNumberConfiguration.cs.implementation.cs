@@ -354,8 +354,8 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 						if ((configuration.GetPrefixFixText() == null) || (!configuration.GetPrefixFixText().Equals(value))) return false;
 						return true;
 					case NumberPrefixType.Regex:
-						// The rule comes from the stored setting; a null rule makes the Regex
-						// constructor throw ArgumentNullException.
+						// The rule comes from the stored setting; without a rule the value fails.
+						if (configuration.GetPrefixRegexRule() == null) return false;
 						System.Text.RegularExpressions.Regex regEx = new Regex(configuration.GetPrefixRegexRule());
 						if (!regEx.IsMatch(value)) return false;
 						return true;
@@ -401,6 +401,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 						if ((configuration.GetSuffixFixText() == null) || (!configuration.GetSuffixFixText().Equals(value))) return false;
 						return true;
 					case NumberSuffixType.Regex:
+						if (configuration.GetSuffixRegexRule() == null) return false;
 						System.Text.RegularExpressions.Regex regEx = new Regex(configuration.GetSuffixRegexRule());
 						if (!regEx.IsMatch(value)) return false;
 						return true;
