@@ -64,6 +64,8 @@ namespace GarraTo.Tests
                 Assert.Equal(2, model.Query.List.GetProjects(ProjectFilter.None, ids).Count);
                 Assert.Empty(model.Query.List.GetProjects(ProjectFilter.Archive, ids));
             }
+            var halfDone = new ProjectView { StartDate = new DateTime(2027, 1, 1), EndDate = new DateTime(2027, 1, 11), StatusProgress = 50 };
+            Assert.Equal(new DateTime(2027, 1, 6), halfDone.EstimatedEndDate);
 
             Assert.Equal(ProjectClusterOperationResults.Success, loaded.CreateCluster("Cluster"));
             Assert.Equal(ProjectClusterOperationResults.Success, loaded.Cluster.AddProject(beta.ProjectId));

@@ -139,6 +139,9 @@ namespace GarraTo.Tests
             try
             {
                 Assert.Equal(new[] { carla.ContactId }, UserPermission.GetAllAdministrators().Select(c => c.ContactId));
+                var contacts = ProjectUserPermissionView.GetLoader().Where(p => p.ProjectId == project.ProjectId).Select(p => p.ContactId).ToList();
+                Assert.Contains(carla.ContactId, contacts);
+                Assert.Contains(dave.ContactId, contacts);
 
                 Contact.SetCurrentContact(carla);
                 BusinessObjectCache.ReloadCache();
