@@ -115,6 +115,18 @@ namespace GarraTo.Tests
                 Assert.Equal(new[] { 1f, 0.5f, 0.25f }, units(crew));
                 Assert.Equal(((int)SchedulingResourceModel.ResourceInfoType.Waring).ToString(), annaRow.Info);
                 Assert.NotEqual(annaRow.Info, crew.Info);
+
+                // A division over a sub-division of the two: the sub-division's average stands for both.
+                var works = new Division { DisplayName = "Works" };
+                var assembly = new Division { DisplayName = "Assembly" };
+                model.Add(works);
+                model.Add(assembly);
+                works.ChildDivisions.Add(assembly);
+                assembly.Resources.Add(anna);
+                assembly.Resources.Add(ben);
+                var divisions = new SchedulingResourceModel();
+                divisions.DataBind(new BusinessObjectList<Team>(), new BusinessObjectList<Division> { works }, new BusinessObjectList<Planning> { planning });
+                Assert.Equal(new[] { 1f, 0.5f, 0.25f }, units(divisions.Resources.OfType<SchedulingResource>().Single()));
             }
         }
     }
