@@ -57,6 +57,9 @@ namespace GarraTo.Tests
 
                 zipped.Save();
                 AssertSample(new MindManagerMap(mmap));
+                Assert.Equal(new byte[] { 1, 2, 3 }, new MindManagerMap(mmap).BinaryData["bin/picture.png"]);
+                plain.Save();
+                AssertSample(new MindManagerMap(xml));
 
                 var copy = Path.Combine(dir, "Copy.mmap");
                 plain.SaveAs(copy);
@@ -87,9 +90,7 @@ namespace GarraTo.Tests
             File.WriteAllText(xml, "<notamap/>");
             try
             {
-                var map = new MindManagerMap(xml);
-                Assert.Equal("No Filename specified.", Assert.Throws<MindManagerException>(() => map.Save()).Message);
-                Assert.Equal("No map.", Assert.Throws<MindManagerException>(() => map.SaveAs(xml + ".mmap")).Message);
+                Assert.Throws<InvalidOperationException>(() => new MindManagerMap(xml));
             }
             finally
             {
