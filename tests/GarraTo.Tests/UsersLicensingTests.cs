@@ -220,6 +220,9 @@ namespace GarraTo.Tests
                 Assert.Equal(5, defaults.GetInteger(StorageType.User, "Grid.Missing", 5));
                 defaults.DeleteKey(StorageType.User, "Grid.Width");
                 Assert.Equal(0, defaults.GetInteger(StorageType.User, "Grid.Width", 0));
+                defaults.SetValue(StorageType.Global, "Grid.Title", "All");
+                Assert.Equal("Mine", defaults.GetValue(StorageType.User, "Grid.Title", null));
+                Assert.Equal("All", defaults.GetValue(StorageType.Global, "Grid.Title", null));
 
                 var mine = new View { Name = "B mine", ContactId = fay.ContactId, Type = 1 };
                 var shared = new View { Name = "A shared", ContactId = gus.ContactId, IsGlobalView = true, Type = 1 };
