@@ -3127,14 +3127,14 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
         int IComparable<Document>.CompareTo(Document obj)
         {
-            // A non-null instance sorts after null. A null FullName sorts first, even against
-            // another null FullName.
+            // A non-null instance sorts after null. A null FullName sorts first; two null
+            // FullNames compare as equal.
             if (obj == null)
                 return 1;
 
             if (FullName == null)
             {
-                return -1;
+                return obj.FullName == null ? 0 : -1;
             }
 
             // Culture-sensitive string compare on FullName.
