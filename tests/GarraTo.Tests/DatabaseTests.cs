@@ -67,7 +67,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D1_Connect_SavedSettingsLoadBack_WrongPasswordFails()
+        public void Connect_SavedSettingsLoadBack_WrongPasswordFails()
         {
             // the settings file holds the connection string encrypted; loading decrypts it
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -84,7 +84,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D2_Create_ObjectsExist_ExistingDatabaseFails()
+        public void Create_ObjectsExist_ExistingDatabaseFails()
         {
             using (var model = new GarraToPMModel())
             {
@@ -110,7 +110,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D3_Initialize_DefaultsAreThere()
+        public void Initialize_DefaultsAreThere()
         {
             using (var model = new GarraToPMModel())
             {
@@ -126,7 +126,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D3_DefaultTemplates_LoadIntoANewProject()
+        public void DefaultTemplates_LoadIntoANewProject()
         {
             var project = new Project { Name = "From templates" };
             MindMap map;
@@ -154,9 +154,9 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D5_UnitOfWork_AddReadChangeDelete()
+        public void UnitOfWork_AddReadChangeDelete()
         {
-            var project = new Project { Name = "D5 project" };
+            var project = new Project { Name = "Unit of work project" };
             using (var model = new GarraToPMModel())
             {
                 model.Add(project);
@@ -166,8 +166,8 @@ namespace GarraTo.Tests
             using (var model = new GarraToPMModel())
             {
                 var read = model.GetQueryable<Project>().Single(p => p.ProjectId == project.ProjectId);
-                Assert.Equal("D5 project", read.Name);
-                read.Name = "D5 project changed";
+                Assert.Equal("Unit of work project", read.Name);
+                read.Name = "Unit of work project changed";
                 model.Add(read);
                 model.SaveChanges();
             }
@@ -175,7 +175,7 @@ namespace GarraTo.Tests
             using (var model = new GarraToPMModel())
             {
                 var read = model.GetQueryable<Project>().Single(p => p.ProjectId == project.ProjectId);
-                Assert.Equal("D5 project changed", read.Name);
+                Assert.Equal("Unit of work project changed", read.Name);
                 model.Delete(read);
                 model.SaveChanges();
             }
@@ -185,22 +185,22 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D5_Refresh_ListFromWhereShowsChangesMadeThroughSql()
+        public void Refresh_ListFromWhereShowsChangesMadeThroughSql()
         {
             using (var model = new GarraToPMModel())
             {
-                model.Add(new Category { Name = "D5 first" });
-                model.Add(new Category { Name = "D5 second" });
+                model.Add(new Category { Name = "Refresh first" });
+                model.Add(new Category { Name = "Refresh second" });
                 model.SaveChanges();
-                var list = model.GetLoader<Category>().Where(c => c.Name.StartsWith("D5 "));
-                model.Database.ExecuteSqlCommand("UPDATE Category SET Name = CONCAT(Name, @p0) WHERE Name LIKE @p1", " changed", "D5 %");
+                var list = model.GetLoader<Category>().Where(c => c.Name.StartsWith("Refresh "));
+                model.Database.ExecuteSqlCommand("UPDATE Category SET Name = CONCAT(Name, @p0) WHERE Name LIKE @p1", " changed", "Refresh %");
                 model.Refresh(list);
-                Assert.Equal(new[] { "D5 first changed", "D5 second changed" }, list.Select(c => c.Name).OrderBy(n => n));
+                Assert.Equal(new[] { "Refresh first changed", "Refresh second changed" }, list.Select(c => c.Name).OrderBy(n => n));
             }
         }
 
         [Fact]
-        public void D6_Cache_FillsAndReloads()
+        public void Cache_FillsAndReloads()
         {
             BusinessObjectCache.ReloadCache();
             int before = BusinessObjectCache.ProjectCategories.Count;
@@ -208,13 +208,13 @@ namespace GarraTo.Tests
 
             using (var model = new GarraToPMModel())
             {
-                model.Add(new Category { Name = "D6 category" });
+                model.Add(new Category { Name = "Reloaded category" });
                 model.SaveChanges();
             }
 
             Assert.Equal(before, BusinessObjectCache.ProjectCategories.Count);
             BusinessObjectCache.ReloadCache();
-            Assert.Contains(BusinessObjectCache.ProjectCategories, c => c.Name == "D6 category");
+            Assert.Contains(BusinessObjectCache.ProjectCategories, c => c.Name == "Reloaded category");
         }
     }
 }

@@ -104,7 +104,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void I1_WizardWalksFromLicenceToComplete()
+        public void WizardWalksFromLicenceToComplete()
         {
             var result = Run(new[] { "-burnhost.delay=0" }, new[] { "acceptCheckBox", "installButton", "finishButton" });
 
@@ -113,7 +113,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void I1_CancelOnLicencePageExits1602()
+        public void CancelOnLicencePageExits1602()
         {
             var result = Run(new[] { "-burnhost.delay=0" }, new[] { "cancelButton" });
 
@@ -122,7 +122,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void I1_CancelDuringProgressStopsApplyAndExits1602()
+        public void CancelDuringProgressStopsApplyAndExits1602()
         {
             var result = Run(new[] { "-burnhost.delay=200" }, new[] { "acceptCheckBox", "installButton", "cancelButton" });
 
@@ -131,7 +131,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void I1_FailedApplyShowsErrorPageAndExits1603()
+        public void FailedApplyShowsErrorPageAndExits1603()
         {
             var result = Run(new[] { "-burnhost.delay=0", "-burnhost.applyfailure=0x80070643" }, new[] { "acceptCheckBox", "installButton", "finishButton" });
 
@@ -142,7 +142,7 @@ namespace GarraTo.Tests
         [Theory]
         [InlineData("repairButton", "RepairProgress", "RepairComplete", "execute: Repair")]
         [InlineData("uninstallButton", "UnistallProgress", "UninstallComplete", "execute: Uninstall")]
-        public void I2_InstalledBundleOpensOnMaintenance(string button, string progressPage, string completePage, string planned)
+        public void InstalledBundleOpensOnMaintenance(string button, string progressPage, string completePage, string planned)
         {
             var result = Run(new[] { "-burnhost.delay=0", "-burnhost.installed" }, new[] { button, "finishButton" });
 
@@ -152,7 +152,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void I3_SilentInstallStoresPropertiesAndExits0()
+        public void SilentInstallStoresPropertiesAndExits0()
         {
             var result = Run(new[] { "/quiet", "INSTALLFOLDER=x", "-burnhost.delay=0" });
 
@@ -163,7 +163,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void I3_SilentFailedApplyExits1603_PassiveClosesItself()
+        public void SilentFailedApplyExits1603_PassiveClosesItself()
         {
             Assert.Equal(1603, Run(new[] { "/quiet", "-burnhost.delay=0", "-burnhost.applyfailure=0x80070643" }).ExitCode);
 
@@ -173,7 +173,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void I4_EnvironmentDetectionFromRegistry()
+        public void EnvironmentDetectionFromRegistry()
         {
             var result = Run(new[] { "/quiet", "-burnhost.delay=0" }, registryValues: new[]
             {

@@ -13,7 +13,7 @@ using Xunit;
 namespace GarraTo.Tests
 {
     /// <summary>
-    /// D4: the upgrade of an 8.x database. The test builds its own database (it downgrades it), so
+    /// The upgrade of an 8.x database. The test builds its own database (it downgrades it), so
     /// it runs in the database collection and puts the fixture's connection back at the end.
     /// </summary>
     [Collection("Database")]
@@ -113,7 +113,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D4_Migrator_UpgradesAn8xDatabaseToLatest()
+        public void Migrator_UpgradesAn8xDatabaseToLatest()
         {
             var config = Create83Database("garrato_migrate_" + Guid.NewGuid().ToString("N").Substring(0, 8));
             try
@@ -159,7 +159,7 @@ namespace GarraTo.Tests
         }
 
         [Fact]
-        public void D4_Migrator_RefusesVersionsItCannotUpgrade()
+        public void Migrator_RefusesVersionsItCannotUpgrade()
         {
             var config = Create83Database("garrato_migrate_" + Guid.NewGuid().ToString("N").Substring(0, 8));
             try

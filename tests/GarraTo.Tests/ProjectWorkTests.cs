@@ -11,8 +11,8 @@ using Action = PrineNex.GarraTo.Data.BusinessObjects.Action;
 
 namespace GarraTo.Tests
 {
-    // Jobs D11-D14 on the initialised MariaDB database, run as the client application does with
-    // its first contact signed in.
+    // Projects, actions, budgets and plannings on the initialised MariaDB database, run as the
+    // client application does with its first contact signed in.
     [Collection("Database")]
     public class ProjectWorkTests
     {

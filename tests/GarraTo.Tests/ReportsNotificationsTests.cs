@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GarraTo.Tests
 {
-    // Jobs D23 (reports) and D24 (notifications) and a list query with a view filter, on the
+    // Reports and notifications and a list query with a view filter, on the
     // initialised MariaDB database with the setup contact signed in as the client does.
     [Collection("Database")]
     public class ReportsNotificationsTests
