@@ -320,11 +320,11 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
                 foreach (var customIndex in table.CustomIndexes)
                 {
-                    #region Skip second index creation for Oracle creation on big string columns from bug #64516
+                    #region Skip second index creation for Oracle creation on big string columns
 
                     if (_dataModel.DataConfiguration.DbType == DBMSType.Oracle || _dataModel.DataConfiguration.DbType == DBMSType.MySQL)
                     {
-                        // skip index creation for big string includes on Oracle for index creadtion bug #64516
+                        // skip index creation for big string includes on Oracle
                         if (customIndex.IncludeColumns.Count() > 0)
                         {
                             // Only the first include column decides the skip. If that name is not
@@ -337,7 +337,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                         }
                     }
 
-                    #endregion Skip second index creation for Oracle creation on big string columns from bug #64516
+                    #endregion Skip second index creation for Oracle creation on big string columns
 
                     string indexColumn = customIndex.IndexColumn;
                     string includeStatement = string.Empty;

@@ -258,7 +258,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects
                                             {
                                                 if (metaDataColumnsForSelect.ElementAt(i).ColumnName == "StartDateTime")
                                                 {
-                                                    // workaround for changing Start- and EndDateTime property of actions of GarraToServerOwn before Bug 47539, Task 47854
+                                                    // workaround for changing Start- and EndDateTime property of actions of GarraToServerOwn
                                                     MigrateActionStartEndDateTime(result, businessObject, metaDataColumnsForSelect, table, updateEntity);
                                                     // Starttime is always before endtime; that means end date must be >= start date!;                                                
                                                     continue;
@@ -338,7 +338,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects
         }
         #region Attention
         /// <summary>
-        /// workaround for changing Start- and EndDateTime property of actions of GarraToServerOwn before Bug 47539, Task 47854 
+        /// workaround for changing Start- and EndDateTime property of actions of GarraToServerOwn 
         /// </summary>
         private void MigrateActionStartEndDateTime(object[] action, BusinessObject bo, List<MemberMetaData> dateTimeColumns, BusinessObjectMetaData actionMetaData, DbUpdateEntity updateEntity)
         {
@@ -935,7 +935,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Migration.MigrationObjects
                             // ignores a root that is blank or whitespace.
                             if (!String.IsNullOrWhiteSpace(documentProjectRoot) && docPath != null && docPath.StartsWith(documentProjectRoot, StringComparison.OrdinalIgnoreCase))
                             {
-                                // Task 38193:
                                 // The new version also supports pathes which are NOT ALWAYS case sensitive as it was in 8.3!
                                 // It starts with the root
                                 updateEntity.AddColumn("IsFileLink", false);
