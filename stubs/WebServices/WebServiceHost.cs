@@ -1,4 +1,4 @@
-// Stands in for the maker's web services (not available): the local HTTP server that routes 001's client calls to the document, notification and account stand-ins.
+// Stands in for the maker's web services (not available): the local HTTP server that routes the data library's client calls to the document, notification and account stand-ins.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -13,7 +13,7 @@ using Xunit;
 namespace GarraTo.Tests
 {
     /// <summary>
-    /// 001's web clients against the web-service stand-in (stubs/WebServices) on a free port.
+    /// The data library's web clients against the web-service stand-in (stubs/WebServices) on a free port.
     /// A found account's database configuration sets the application's database type, so these
     /// tests run in the database collection and set the type back.
     /// </summary>
