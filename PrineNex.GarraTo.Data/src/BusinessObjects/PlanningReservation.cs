@@ -1327,7 +1327,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 			{
 				if (ContactId.HasValue && (ContactId != Contact.CurrentContact.ContactId))
 				{
-					DefaultRecipients.Add(Resource, ChangeStates.PredecessorWorkPackagesDone, e);
+					DefaultRecipients.Add(Resource, ChangeStates.Delegated, e);
 				}
 			}
 
