@@ -129,7 +129,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 		/// <param name="context">The destination (see StreamingContext) for this serialization.</param>
 		public PlanningReservationDurView(SerializationInfo info, StreamingContext context): base(info, context)
 		{
-
 		}
 
 		#region DataLoader

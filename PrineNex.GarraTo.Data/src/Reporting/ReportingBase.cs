@@ -1058,7 +1058,7 @@ namespace PrineNex.GarraTo.Data.Reporting
                 BusinessObjectMetaData bomd = new BusinessObjectMetaData(item.GetType());
                 foreach (System.Reflection.PropertyInfo pInfo in bomd.PropertyInfos)
                 {
-                    foreach (var attri in pInfo.GetCustomAttributes(false).Where(a => a is MemberVisibilityAttribute || a is ColumnInfoAttribute).Take(1))
+                    foreach (var attri in pInfo.GetCustomAttributes(false))
                         if (attri is MemberVisibilityAttribute || attri is ColumnInfoAttribute)
                         {
                             // The non-short-circuit | evaluates both sides; either a business
@@ -1104,6 +1104,8 @@ namespace PrineNex.GarraTo.Data.Reporting
                                     LoadDataSetContent(subItems, ds, parentPath + "_" + pInfo.Name, parentObjectTypeId);
                                 }
                             }
+                            // One matching attribute is enough; the collection is loaded once.
+                            break;
                         }
                 }
             }

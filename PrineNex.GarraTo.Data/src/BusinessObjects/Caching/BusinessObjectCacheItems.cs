@@ -208,12 +208,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Caching
                     else
                     {
                         IQueryable<T> queryable = DataModel.GetQueryable<T>();
-                        // A condition is applied to the full cached list before this point,
-                        // so the list stored under the type holds every item of T.
-                        if (condition != null)
-                        {
-                            queryable = queryable.Where(condition);
-                        }
                         items = new BusinessObjectList<T>(queryable);
                         AddItems(items as BusinessObjectList<T>);
                     }
