@@ -283,5 +283,13 @@ namespace GarraTo.Tests
             source.SaveChanges();
             Assert.Equal(1, ProjectClusterRelation.GetLoader().Where(r => r.ProjectId == id).Single().OrdinalPosition);
         }
+
+        [Fact]
+        public void ValidatePositionsRenumbersDuplicatePositions()
+        {
+            var plannings = new BusinessObjectList<Planning> { new Planning { Name = "A" }, new Planning { Name = "B" }, new Planning { Name = "C" } };
+            plannings.ValidatePositions(p => p.AbsolutePosition);
+            Assert.Equal(new[] { 0, 1, 2 }, plannings.Select(p => p.AbsolutePosition));
+        }
     }
 }

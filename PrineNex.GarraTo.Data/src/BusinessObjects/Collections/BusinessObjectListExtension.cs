@@ -515,7 +515,7 @@ namespace PrineNex.GarraTo.Data.BusinessObjects.Collections
             {
                 // Ordering by the current value keeps the relative order while the positions are
                 // renumbered 0, 1, 2 and so on.
-                var sortedList = items.OrderBy(ordinalPositionFunc);
+                var sortedList = items.OrderBy(ordinalPositionFunc).ToList();
                 for (int position = 0; position < sortedList.Count(); position++)
                 {
                     var current = sortedList.ElementAt(position);
