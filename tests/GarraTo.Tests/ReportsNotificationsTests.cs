@@ -4,9 +4,11 @@ using System.IO;
 using System.Linq;
 using PrineNex.Common;
 using PrineNex.Common.Data.BusinessObjects;
+using PrineNex.Common.Gantt.Data;
 using PrineNex.Common.Windows.Outlook;
 using PrineNex.GarraTo.Data.BusinessObjects;
 using PrineNex.GarraTo.Data.BusinessObjects.Caching;
+using PrineNex.GarraTo.Data.Gantt;
 using PrineNex.GarraTo.Data.Reporting;
 using Xunit;
 
@@ -65,6 +67,29 @@ namespace GarraTo.Tests
             Assert.True(project.NotifyWorkPackages(ChangeStates.Modified));
             Assert.Contains(package, project.ClusterNotifications);
             Assert.Contains("Paint the big stand", package.Recipients.Single().Template.GetNotificationText().Item2);
+        }
+
+        [Fact]
+        public void FinishingAnActivitysWorkPackagesTellsTheSuccessorsResourceItsPredecessorIsDoneNotDelegated()
+        {
+            var resource = NewContact("Sam Successor", "sam@example.com");
+            var project = new Project { Name = "Successor fair" };
+            var build = project.CreatePlanning(false, "Build");
+            var paint = project.CreatePlanning(false, "Paint");
+            project.Plannings.Add(build);
+            project.Plannings.Add(paint);
+            project.GanttModel.Add(build);
+            project.GanttModel.Add(paint);
+            project.GanttModel.NewConstraint((SchedulingPlanning)build, (SchedulingPlanning)paint, ConstraintType.FinishToStart);
+            var walls = project.CreateWorkPackage("Build walls");
+            build.WorkPackages.Add(walls);
+            var stand = project.CreateWorkPackage("Paint the stand");
+            paint.WorkPackages.Add(stand);
+            stand.ContactId = resource.ContactId;
+            Assert.Equal(MessageEventType.WorkPackageDelegated, stand.DefaultRecipients.Single(m => m.ToContactId == resource.ContactId).MessageEventType);
+
+            walls.IsDone = true;
+            Assert.Equal(MessageEventType.WorkPackagePredecessorDone, stand.DefaultRecipients.Single(m => m.ToContactId == resource.ContactId).MessageEventType);
         }
 
         [Fact]

@@ -553,10 +553,10 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
                             case ChangeStates.PredecessorDone: return MessageEventType.WorkPackagePredecessorDone;
                             case ChangeStates.Done: return MessageEventType.WorkPackageDone;
                             case ChangeStates.Published: return MessageEventType.WorkPackagePublished;
-                            // Only work packages map PredecessorWorkPackagesDone, and it maps to
-                            // WorkPackageDelegated. For other elements this state falls through to
-                            // the fallback.
-                            case ChangeStates.PredecessorWorkPackagesDone: return MessageEventType.WorkPackageDelegated;
+                            // Only work packages map PredecessorWorkPackagesDone and Delegated. For
+                            // other elements these states fall through to the fallback.
+                            case ChangeStates.PredecessorWorkPackagesDone: return MessageEventType.WorkPackagePredecessorDone;
+                            case ChangeStates.Delegated: return MessageEventType.WorkPackageDelegated;
                         }
                         break;
                     }

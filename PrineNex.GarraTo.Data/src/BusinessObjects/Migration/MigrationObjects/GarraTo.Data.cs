@@ -486,7 +486,7 @@ public enum ChangeStates
 	Done = 9,
 	Published = 10,
 	RevertDoneState = 11,
-	Delegated = 12,
+	Delegated = 13,
 }
 
 public enum CheckListState
