@@ -242,6 +242,28 @@ namespace GarraTo.Tests
         }
 
         [Fact]
+        public void UpdateDocumentsKeepsItsGuardAgainstCallsNestedInTheRefresh()
+        {
+            var stored = new Project { Name = "Docs", DocumentFolder = "Docs" };
+            stored.SaveChanges();
+            var project = Project.GetLoader().LoadSingle(stored.ProjectId);
+            Assert.Empty(project.Documents);
+            int reloads = 0;
+            project.PropertyValueChanged += (s, e) =>
+            {
+                // The folder reloaded by the refresh raises this; both nested calls must return.
+                if (e.PropertyName != Project.DOCUMENTFOLDER_PROPERTYNAME || string.IsNullOrEmpty(project.DocumentFolder) || reloads++ > 0)
+                    return;
+                project.UpdateDocuments();
+                project.DocumentFolder = "";
+                project.UpdateDocuments();
+            };
+            project.DocumentFolder = "";
+            project.UpdateDocuments();
+            Assert.Equal(1, reloads);
+        }
+
+        [Fact]
         public void PlanningListsAreNumberedCopiedMovedAndPublished()
         {
             Guid id = NewProject("Tree");

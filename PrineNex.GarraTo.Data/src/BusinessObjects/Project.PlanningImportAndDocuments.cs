@@ -357,12 +357,12 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
         public void UpdateDocuments()
         {
+            // This guards against re-entry while a refresh is running. It returns before the try,
+            // so only the call that set the flag clears it in the finally block.
+            if (IsCreated || !DocumentsInitialized || _isDocumentUpdating)
+                return;
             try
             {
-                // This guards against re-entry while a refresh is running. The finally block
-                // clears the flag on every path, including the early return.
-                if (IsCreated || !DocumentsInitialized || _isDocumentUpdating)
-                    return;
                 _isDocumentUpdating = true;
 
                 // An empty document folder path is reloaded from the stored project before the
