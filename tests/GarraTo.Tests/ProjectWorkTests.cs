@@ -242,6 +242,14 @@ namespace GarraTo.Tests
         }
 
         [Fact]
+        public void UpdatePlanningsOnAnUnsavedProjectReturnsWithoutTouchingTheGanttModel()
+        {
+            var project = new Project { Name = "Unsaved" };
+            project.UpdatePlannings();
+            Assert.False(project.GanttModelInitialized);
+        }
+
+        [Fact]
         public void UpdateDocumentsKeepsItsGuardAgainstCallsNestedInTheRefresh()
         {
             var stored = new Project { Name = "Docs", DocumentFolder = "Docs" };

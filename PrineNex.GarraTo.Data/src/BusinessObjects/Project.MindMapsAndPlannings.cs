@@ -435,20 +435,19 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
 
         public void UpdatePlannings()
         {
+            // Returns early for an unsaved project, for plannings never loaded, or when an update
+            // is already running, so a refresh triggered during the update cannot re-enter it. It
+            // returns before the try, so the finally block runs only for the call that got past.
+            if (IsCreated || !PlanningsInitialized || _isPlanningUpdating) { return; }
             try
             {
-                // Returns early for an unsaved project, for plannings never loaded, or when an
-                // update is already running, so a refresh triggered during the update cannot
-                // re-enter it.
-                if (IsCreated || !PlanningsInitialized || _isPlanningUpdating) { return; }
-
                 _isPlanningUpdating = true;
                 // PlanningModified is detached for the whole refresh so changes made by reloading
                 // do not raise it; the finally block always reattaches it.
                 PlanningModified -= Project_PlanningModified;
 
                 // Each BeginScheduleSession is matched by EndScheduleSession in the finally block,
-                // even when the refresh throws or returns early.
+                // even when the refresh throws.
                 GanttModel.BeginScheduleSession();
 
                 // Reading Cluster and clearing the cached _cluster when it is null leaves the test
@@ -471,9 +470,6 @@ namespace PrineNex.GarraTo.Data.BusinessObjects
             {
 
                 _isPlanningUpdating = false;
-                // This also runs after the early return above, so EndScheduleSession can run
-                // without a matching BeginScheduleSession; it also builds the Gantt model if it is
-                // still null.
                 GanttModel.EndScheduleSession();
                 PlanningModified += Project_PlanningModified;
             }
