@@ -272,6 +272,22 @@ namespace GarraTo.Tests
         }
 
         [Fact]
+        public void RemovingAPlanningDeletesItsNotificationRelation()
+        {
+            Guid id = NewProject("Notified planning");
+            var project = Project.GetLoader().LoadSingle(id);
+            var design = project.CreatePlanning(false, "Design");
+            project.Plannings.Add(design);
+            project.NotificationObjectRelations.Add(new NotificationObjectRelation { ObjectId = design.PlanningId, ProjectId = id, ContactId = Contact.CurrentContact.ContactId });
+            project.SaveChanges();
+
+            var loaded = Project.GetLoader().LoadSingle(id);
+            loaded.Plannings.Remove(loaded.Plannings.Single(p => p.Name == "Design"));
+            loaded.SaveChanges();
+            Assert.Empty(NotificationObjectRelation.GetLoader().Where(n => n.ObjectId == design.PlanningId));
+        }
+
+        [Fact]
         public void PlanningListsAreNumberedCopiedMovedAndPublished()
         {
             Guid id = NewProject("Tree");
