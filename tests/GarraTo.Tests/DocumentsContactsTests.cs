@@ -198,6 +198,16 @@ namespace GarraTo.Tests
         }
 
         [Fact]
+        public void XmlBuilderKeepsTheBytesOfAByteArrayColumn()
+        {
+            var bytes = new byte[] { 0x00, 0x80, 0xFF };
+            var xml = new XmlBuilder(new Project { Name = "Bytes" });
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml(xml.GetDocument(new BusinessObjectList<PlanningReservationTemplate> { new PlanningReservationTemplate { Data = bytes } }).OuterXml);
+            Assert.Equal(bytes, xml.GetBusinessObjects<PlanningReservationTemplate>(doc).Single().Data);
+        }
+
+        [Fact]
         public void DocumentsGoIntoTheProjectFileStore()
         {
             var store = TempDir();

@@ -175,7 +175,7 @@ namespace PrineNex.GarraTo.Data.Utils
 
                 if (value is byte[])
                 {
-                    value = System.Text.Encoding.Default.GetString((byte[])value);
+                    value = Convert.ToBase64String((byte[])value);
                 }
 
                 return value.ToString();
@@ -374,7 +374,7 @@ namespace PrineNex.GarraTo.Data.Utils
                 }
                 else if (type == typeof(byte[]))
                 {
-                    value = System.Text.Encoding.Default.GetBytes(node.InnerText);
+                    value = Convert.FromBase64String(node.InnerText);
                 }
                 else if (typeof(DateTime) == type)
                 {         
